@@ -1,0 +1,35 @@
+using System;
+using System.Globalization;
+using System.IO;
+using ZedGraph;
+
+namespace ZENVAREL.Visualizers
+{
+	internal class DateDataSerializer : IDataSerializer
+	{
+
+		public void ExportDataPoint(TextWriter twData, PointPair DataPoint, string strSeparator)
+		{
+			// X holds an XDate value, which is converted to a DateTime for output. The written
+			// times go down to ten-thousandths of a second.
+			DateTime d = XDate.XLDateToDateTime(DataPoint.X);
+			twData.Write("{0:yyyy-MM-dd HH:mm:ss.ffff}{1}{2}", d, strSeparator, DataPoint.Y);
+		}
+
+		public bool ParseValue(string strXValue, string strYValue, out PointPair ParsedValue)
+		{
+			DateTime d;
+			double x, y;
+			// The date is parsed with the current culture, and Y with the invariant culture.
+			if (DateTime.TryParse(strXValue, out d) && double.TryParse(strYValue, NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+			{
+				x = XDate.DateTimeToXLDate(d);
+				ParsedValue = new PointPair(x, y);
+				return true;
+			}
+
+			ParsedValue = null;
+			return false;
+		}
+	}
+}

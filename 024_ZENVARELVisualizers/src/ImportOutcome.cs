@@ -1,0 +1,11 @@
+namespace ZENVAREL.Visualizers
+{
+    /// <summary>
+    /// Two-valued result of an import; it carries no reason for a failure.
+    /// </summary>
+    public enum ImportOutcome
+    {
+        Success,
+        Failed
+    }
+}

@@ -1,0 +1,13 @@
+namespace ZENVAREL.Persistence
+{
+	/// <summary>
+	/// The explicit values fix the numbering of each group regardless of member order.
+	/// </summary>
+	public enum MomentorGroup
+	{
+		Services = 0,
+		Components = 1,
+		Visualizers = 2,
+		WindowLayout = 3,
+	}
+}
