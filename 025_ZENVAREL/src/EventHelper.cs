@@ -50,7 +50,7 @@ namespace ZENVAREL
             }
         }
 
-        static public void Dispatch<TValue>(EventHandler<EventValueArgs<TValue>> Event, object Sender, TValue NewValue)
+        static public void Dispatch<TValue>(this EventHandler<EventValueArgs<TValue>> Event, object Sender, TValue NewValue)
         {
             if (Event != null)
             {
@@ -81,7 +81,7 @@ namespace ZENVAREL
             }
         }
 
-        static public void Dispatch(EventHandler Event, object Sender)
+        static public void Dispatch(this EventHandler Event, object Sender)
         {
             if (Event != null)
             {
@@ -171,7 +171,7 @@ namespace ZENVAREL
         /// DynamicInvoke uses reflection and wraps handler exceptions in TargetInvocationException,
         /// so the traced message is that wrapper's, not the inner one's.
         /// </summary>
-        static public void Dispatch<EventArgType>(Delegate Event, object Sender, Func<EventArgType> ArgumentBuilder) where EventArgType : EventArgs
+        static public void Dispatch<EventArgType>(this Delegate Event, object Sender, Func<EventArgType> ArgumentBuilder) where EventArgType : EventArgs
         {
             if (Event != null)
             {

@@ -33,26 +33,8 @@ namespace ZENVAREL.ServicesModel
 
 		public void RegisterService<T>(T instance)
 		{
-			if (instance == null) throw new ArgumentNullException("instance");
-
-			var typeToRegister = typeof(T);
-			try
-			{
-				m_Lock.EnterWriteLock();
-
-				// Each type can be registered once; a second registration throws rather than
-				// replacing the first.
-				if (m_RegisteredServices.ContainsKey(typeToRegister))
-					throw new ArgumentException(typeToRegister.FullName + " is already present");
-
-				// Keyed by typeof(T), so registering a derived object as Register<IFoo>(x) is
-				// found only by GetService<IFoo>(), never by its concrete type.
-				m_RegisteredServices[typeToRegister] = instance;
-			}
-			finally
-			{
-				m_Lock.ExitWriteLock();
-			}
+			// One registry serves the whole program: the one in ZENVAREL.Services.
+			ZENVAREL.Services.AppServices.Register<T>(instance);
 		}
 
 		#endregion
@@ -95,20 +77,7 @@ namespace ZENVAREL.ServicesModel
 		/// </summary>
 		public object GetService(Type serviceType)
 		{
-			try
-			{
-				m_Instance.m_Lock.EnterReadLock();
-
-				object result;
-				if (m_Instance.m_RegisteredServices.TryGetValue(serviceType, out result))
-					return result;
-
-				return null;
-			}
-			finally
-			{
-				m_Instance.m_Lock.ExitReadLock();
-			}
+			return ZENVAREL.Services.AppServices.Services.GetService(serviceType);
 		}
 
 		#endregion
@@ -261,9 +230,8 @@ namespace ZENVAREL.ServicesModel
 		void RegisterService<T>(T instance);
 	}
 
-	public interface ILogLevelManager
+	public interface ILogLevelManager : ZENVAREL.Services.ILogLevelManager
 	{
-		bool IsEnabled(string strScope = null);
 	}
 	#endregion
 }

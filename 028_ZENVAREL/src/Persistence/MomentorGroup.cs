@@ -9,5 +9,9 @@ namespace ZENVAREL.Persistence
 		Components = 1,
 		Visualizers = 2,
 		WindowLayout = 3,
+		AppState = Services,
+		Content = Components,
+		Storage = Components,
+		Layout = WindowLayout,
 	}
 }

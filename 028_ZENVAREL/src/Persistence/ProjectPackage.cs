@@ -57,8 +57,8 @@ namespace ZENVAREL.Persistence
 			{
 				try
 				{
-					var pkgMaster = OpenPackageFile(strFilename, FileMode, Access, bShadowWrites);
-					return new ProjectPackage(pkgMaster, null, strFilename);
+					var pkgOnly = OpenPackageFile(strFilename, FileMode, Access, bShadowWrites);
+					return new ProjectPackage(pkgOnly, null, strFilename);
 				}
 				catch (FileFormatException ffe)
 				{
@@ -201,6 +201,11 @@ namespace ZENVAREL.Persistence
 				var strMessage = "The file could not be opened";
 				throw new InvalidFileException(strMessage, ffe);
 			}
+			catch (NotImplementedException)
+			{
+				// Mono has no package signatures: the package counts as unsigned.
+				m_SignatureManager = null;
+			}
 		}
 		#endregion
 
@@ -303,13 +308,13 @@ namespace ZENVAREL.Persistence
 		#endregion
 
 		#region Signing
-		public bool IsSigned => m_SignatureManager.IsSigned;
+		public bool IsSigned => m_SignatureManager?.IsSigned == true;
 
 		public bool SignatureIsValid => IsSigned && (m_SignatureManager.VerifySignatures(true) == System.IO.Packaging.VerifyResult.Success);
 
 		public X509Certificate GetSignatory(string strId)
 		{
-			var dsSignature = m_SignatureManager.Signatures.FirstOrDefault(x => x.Signature.Id == strId);
+			var dsSignature = m_SignatureManager?.Signatures.FirstOrDefault(x => x.Signature.Id == strId);
 			if (dsSignature != null)
 				return dsSignature.Signer;
 

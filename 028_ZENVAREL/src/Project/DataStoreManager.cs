@@ -12,7 +12,7 @@ namespace ZENVAREL.Project
     /// Holds one DataStoreItem per creation id, and each of these holds named or instance-keyed
     /// items of that type.
     /// </summary>
-    public class DataStoreManager : Component, IDataStoreManager
+    public class DataStoreManager : Component, IDataStoreManager, IApplicationComponentPersistor
     {
         private readonly IDataStoreFactory m_Factory;
 

@@ -17,5 +17,7 @@ namespace ZENVAREL.Project
 		SaveChanges,
 		DontSaveChanges,
 		Cancel,
+		Save = SaveChanges,
+		Discard = DontSaveChanges,
 	}
 }

@@ -38,5 +38,8 @@ namespace ZENVAREL.Visualizers
 	{
 		None = 0x0,
 		PromptToClose = 0x1,
+		Singleton = 0x2,
+		Temporary = 0x4,
+		NoBatch = 0x8,
 	}
 }

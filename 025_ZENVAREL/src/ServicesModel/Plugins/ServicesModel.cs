@@ -226,7 +226,7 @@ namespace ZENVAREL.ServicesModel.Factory
 }
 namespace ZENVAREL.Services
 {
-	public interface IAppServiceContainer : System.IServiceProvider
+	public interface IAppServiceContainer : ZENVAREL.ServicesModel.IAppServiceContainer
 	{
 		void RegisterService<T>(T instance);
 	}
@@ -601,12 +601,20 @@ namespace ZENVAREL.Persistence
 		Project = 0x1,
 		User = 0x2,
 		Template = 0x4,
-		ProjectAndUser = Project | User
+		ProjectAndUser = Project | User,
+		Workspace = 0x8,
+		SingleDocument = 0x10,
+		AllDocuments = 0x20,
+		Shared = Project | 0x40,
+		// A whole project saved to its own file: every scope a persistor tests.
+		Documentation = ProjectAndUser | Workspace | SingleDocument | AllDocuments | Shared
 	}
 	public enum PersistentScopeSelection
 	{
 		Project,
-		User
+		User,
+		Master,
+		Any
 	}
 }
 namespace ZENVAREL.Persistence
@@ -1227,11 +1235,14 @@ namespace ZENVAREL.ServicesModel.Plugins
 		public void InstallApplicationServices(ZENVAREL.Services.IAppServiceContainer sc)
 		{
 			List<Exception> exceptions = new List<Exception>();
-			foreach (ZENVAREL.Plugins.IAppServiceInstaller ii in SelectEnabledPlugins<ZENVAREL.Plugins.IAppServiceInstaller>())
+			// Both installer kinds run, against the one registry.
+			var installers = SelectEnabledPlugins<ZENVAREL.Plugins.IAppServiceInstaller>().Select(x => (Action)(() => x.InstallApplicationService(sc)))
+				.Concat(SelectEnabledPlugins<ZENVAREL.ServicesModel.IAppServiceInstaller>().Select(x => (Action)(() => x.InstallApplicationService(sc))));
+			foreach (Action install in installers)
 			{
 				try
 				{
-					ii.InstallApplicationService(sc);
+					install();
 				}
 				catch (Exception ex)
 				{
