@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using ZENVAREL.Controls.Stream;
+using SelectionRange = ZENVAREL.Controls.Stream.SelectionRange;
 
 namespace ZENVAREL.Controls
 {
@@ -430,12 +431,12 @@ namespace ZENVAREL.Controls
         void cmsText_CopyReceived_Click(object sender, EventArgs e)
         {
             // Receives a null timestamp format; the buffer decides what that means.
-            CopySelectionToClipboard(SerialData.DataDirection.DataReceived, null);
+            CopySelectionToClipboard(SerialData.DataDirection.Received, null);
         }
 
         void cmsText_CopySent_Click(object sender, EventArgs e)
         {
-            CopySelectionToClipboard(SerialData.DataDirection.DataSent, null);
+            CopySelectionToClipboard(SerialData.DataDirection.Sent, null);
         }
 
         void cmsText_SelectAll_Click(object sender, EventArgs e)
