@@ -235,7 +235,7 @@ namespace ZENVAREL.Controls.Stream
                         m_nLongestLine = 0;
                         foreach(LineData Line in m_Lines) {
                             int nExpandedLength = Line.ApproximateLineLength;
-                            if(Line.Length > nExpandedLength) { // Shouldn't be possible, but just in case...
+                            if(nExpandedLength > m_nLongestLine) {
                                 m_nLongestLine = nExpandedLength;
                             }
                         }
