@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using NLog;
@@ -6,7 +7,7 @@ using ScintillaNET;
 
 namespace ZENVAREL.Editor
 {
-    public static class ScintillaHack
+    public static class CodeEditorTools
     {
         public static void FixScintillaBug()
         {
@@ -37,6 +38,16 @@ namespace ZENVAREL.Editor
             {
                 LogManager.GetCurrentClassLogger().Error(ex, "Failed to set Scintilla module path");
             }
+        }
+
+        /// <summary>
+        /// Sets up an editor to show code: read-only, in a fixed-width font. Callers lift ReadOnly
+        /// while they set the text.
+        /// </summary>
+        public static void ConfigureCodeViewer(Scintilla TextArea)
+        {
+            TextArea.Font = new Font(FontFamily.GenericMonospace, 10f);
+            TextArea.ReadOnly = true;
         }
     }
 }

@@ -80,7 +80,7 @@ namespace ZENVAREL.Measurement
             // The installation id is a GUID stored as binary under "Id". When the value is absent,
             // a new GUID is written and this run counts as first use, so only the first run of an
             // installation reports "/<appId>/start/first".
-            using (var regData = Storage.UserAppDataRegistry(false))
+            using (var regData = Persistence.Storage.UserAppDataRegistry(false))
             {
                 var bytes = regData.GetValue(m_strKeyId) as byte[];
 
@@ -347,7 +347,7 @@ namespace ZENVAREL.Measurement
         {
             get
             {
-                using (var regData = Storage.UserAppDataRegistry(false))
+                using (var regData = Persistence.Storage.UserAppDataRegistry(false))
                 {
                     // A missing value defaults to 1, so reporting is on until the user turns it
                     // off. A value stored as a type other than DWORD makes this cast throw.
@@ -359,7 +359,7 @@ namespace ZENVAREL.Measurement
 
             set
             {
-                using (var regData = Storage.UserAppDataRegistry(false))
+                using (var regData = Persistence.Storage.UserAppDataRegistry(false))
                 {
                     // The setter writes the user's choice only; the debugger override still
                     // applies when the value is read back.

@@ -30,7 +30,7 @@ namespace ZENVAREL.License
 
         public static bool IsRegistered(int nCoder)
         {
-            using (RegistryKey rkRoot = Storage.UserAppDataRegistry(false))
+            using (RegistryKey rkRoot = Persistence.Storage.UserAppDataRegistry(false))
             {
                 string strGSN = GSN(rkRoot);
 
@@ -40,7 +40,7 @@ namespace ZENVAREL.License
 
         public static string GetRegisteredUser()
         {
-            using (RegistryKey rkRoot = Storage.UserAppDataRegistry(false))
+            using (RegistryKey rkRoot = Persistence.Storage.UserAppDataRegistry(false))
                 return GetRegisteredUser(rkRoot);
         }
 
@@ -62,7 +62,7 @@ namespace ZENVAREL.License
 
         public static string GSN()
         {
-            using (RegistryKey rkRoot = Storage.UserAppDataRegistry(false))
+            using (RegistryKey rkRoot = Persistence.Storage.UserAppDataRegistry(false))
                 return GSN(rkRoot);
         }
 
@@ -99,7 +99,7 @@ namespace ZENVAREL.License
 
         public static bool PromptForRegistration(IWin32Window Parent, int nCode)
         {
-            using (RegistryKey rkRoot = Storage.UserAppDataRegistry(false))
+            using (RegistryKey rkRoot = Persistence.Storage.UserAppDataRegistry(false))
                 return PromptForRegistration(rkRoot, Parent, nCode);
         }
 
@@ -147,7 +147,7 @@ namespace ZENVAREL.License
 
         public static void ClearRegistration(IWin32Window wndOwner)
         {
-            using (RegistryKey rkRoot = Storage.UserAppDataRegistry(false))
+            using (RegistryKey rkRoot = Persistence.Storage.UserAppDataRegistry(false))
                 ClearRegistration(wndOwner, rkRoot);
         }
 
@@ -193,7 +193,7 @@ namespace ZENVAREL.License
 
         public static char Options()
         {
-            using (RegistryKey rkRoot = Storage.UserAppDataRegistry(false))
+            using (RegistryKey rkRoot = Persistence.Storage.UserAppDataRegistry(false))
             {
                 string strGSN = GSN(rkRoot);
                 return Validate.Options(strGSN);
@@ -212,7 +212,7 @@ namespace ZENVAREL.License
                     rkOldKey.SetValue("migrated", "done");
                     if (!string.IsNullOrEmpty(strUserName) && !string.IsNullOrEmpty(strSerial))
                     {
-                        using (RegistryKey rkCurrentKey = Storage.UserAppDataRegistry(false)?.CreateSubKey(mc_strRegistryKey))
+                        using (RegistryKey rkCurrentKey = Persistence.Storage.UserAppDataRegistry(false)?.CreateSubKey(mc_strRegistryKey))
                         {
                             if (null == rkCurrentKey.GetValue(mc_strRegistrationValue, null))
                             {
