@@ -1,5 +1,4 @@
 using System;
-using StructuredDataLibrary;
 
 namespace ZENVAREL.Protocols.Expressions
 {
