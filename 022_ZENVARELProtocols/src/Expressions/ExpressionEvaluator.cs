@@ -6,6 +6,7 @@ using System.Linq.Expressions;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using DynamicExpresso;
+using DynamicExpresso.Exceptions;
 
 namespace ZENVAREL.Protocols.Expressions
 	{

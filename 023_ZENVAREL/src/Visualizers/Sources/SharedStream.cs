@@ -91,7 +91,7 @@ namespace ZENVAREL.Visualizers.Sources
 			}
 		}
 
-		private int BlockSize
+		public int BlockSize
 		{
 			get { return m_nBlockSize; }
 			set { m_nBlockSize = value; }

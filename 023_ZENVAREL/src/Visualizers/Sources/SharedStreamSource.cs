@@ -134,7 +134,7 @@ namespace ZENVAREL.Visualizers.Sources {
             get => m_Path;
             set {
                 if (!m_Path.Equals(value)) {
-                    if (m_Path == null)
+                    if (value == null)
                         throw new ArgumentNullException(nameof(value));
 
                     if (IsConnected)
@@ -202,7 +202,7 @@ namespace ZENVAREL.Visualizers.Sources {
                 if (m_nBlockSize != value) {
                     m_nBlockSize = value;
                     if (m_Source != null)
-                        m_nBlockSize = value;
+                        m_Source.BlockSize = value;
                 }
             }
         }
