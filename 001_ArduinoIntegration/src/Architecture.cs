@@ -59,7 +59,7 @@ namespace ArduinoIntegration {
     public ArchitectureVersion FindArchitecture(string strVersion) {
       // The string is converted to a SemVersion before lookup, so it must be a parseable version
       // string.
-      return m_Architectures.TryGetValue((SemVersion)strVersion, out ArchitectureVersion av) ? av : null;
+      return m_Architectures.TryGetValue(SemVersion.Parse(strVersion, SemVersionStyles.OptionalMinorPatch | SemVersionStyles.AllowLeadingZeros), out ArchitectureVersion av) ? av : null;
     }
 
     readonly Vendor m_Vendor; // Vendor that owns this architecture

@@ -68,7 +68,7 @@ namespace ArduinoIntegration {
       try {
         using (var tr = new StreamReader(Path.Combine(m_strInstallFolder, "lib", "version.txt"))) {
           string strVersion = tr.ReadLine();
-          if (SemVersion.TryParse(strVersion, out SemVersion svVersion, false)) {
+          if (SemVersion.TryParse(strVersion, SemVersionStyles.OptionalMinorPatch | SemVersionStyles.AllowLeadingZeros, out SemVersion svVersion)) {
             return svVersion;
           }
         }

@@ -63,7 +63,7 @@ namespace ArduinoIntegration
 
                     // Folder names that are not valid semantic versions (non-strict parsing) are
                     // logged and skipped rather than aborting the scan.
-                    if (SemVersion.TryParse(strVersion, out SemVersion sv, false))
+                    if (SemVersion.TryParse(strVersion, SemVersionStyles.OptionalMinorPatch | SemVersionStyles.AllowLeadingZeros, out SemVersion sv))
                     {
                         ArchitectureVersion av = new ArchitectureVersion(arch, sv, strPath, diArchitecture.FullName);
 
@@ -99,7 +99,7 @@ namespace ArduinoIntegration
                         var strSubToolVersion = diSubTool.Name;
                         var strSubToolFullName = diSubTool.FullName;
                         SemVersion svSub;
-                        if (SemVersion.TryParse(strSubToolVersion, out svSub, false))
+                        if (SemVersion.TryParse(strSubToolVersion, SemVersionStyles.OptionalMinorPatch | SemVersionStyles.AllowLeadingZeros, out svSub))
                         {
                             v.Add(new InstalledToolPath(diSubTool.FullName, strToolName, svSub));
 
@@ -109,7 +109,7 @@ namespace ArduinoIntegration
 
                             // Tracks the highest version seen, e.g. folders 1.2.0 and 1.10.0
                             // select 1.10.0 because comparison is semantic, not textual.
-                            if ((null == svMax) || (svMax < svSub))
+                            if ((null == svMax) || (svMax.CompareSortOrderTo(svSub) < 0))
                             {
                                 svMax = svSub;
                                 strToolPath = strSubToolFullName;

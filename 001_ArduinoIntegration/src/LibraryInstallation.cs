@@ -58,7 +58,7 @@ namespace ArduinoIntegration
                 var semvThis = GetVersionOrDefault();
                 var propSource = Source.GetProperties();
                 var semvSource = propSource.Version;
-                bForce = semvSource > semvThis;
+                bForce = semvSource.CompareSortOrderTo(semvThis) > 0;
                 LogManager.GetCurrentClassLogger().Info(string.Format("Updating {0} from version {1} to version {2}",
                     propSource.Name, semvThis, semvSource));
             }

@@ -23,7 +23,7 @@ namespace ArduinoIntegration
                 // PropertyFileException carrying the file path.
                 if(m_Properties.TryGetValue("version", out strVersion) &&
                     !string.IsNullOrEmpty(strVersion) &&
-                    SemVersion.TryParse(strVersion, out semvRet, false))
+                    SemVersion.TryParse(strVersion, SemVersionStyles.OptionalMinorPatch | SemVersionStyles.AllowLeadingZeros, out semvRet))
                 {
                     return semvRet;
                 }

@@ -10,7 +10,7 @@ namespace ArduinoIntegration
     {
         public int Compare(SemVersion x, SemVersion y)
         {
-            return y.CompareTo(x);
+            return y.CompareSortOrderTo(x);
         }
     }
 }

@@ -38,7 +38,7 @@ namespace ZENVAREL.Update
         // Guard our download client state
         private readonly object m_oDownloadClientLock = new object();
 
-        public string DownloadDestinationFolder { get; set; } = Storage.UserLocalAppDataPath();
+        public string DownloadDestinationFolder { get; set; } = Persistence.Storage.UserLocalAppDataPath();
 
 
         #region Constructor and Destructor
@@ -587,7 +587,7 @@ namespace ZENVAREL.Update
             if( m_LogLevel > 0 )
                 Log.Trace( "Begin update check" );
 
-            if(bAutomatic && m_UpdateData.Mode == UpdateData.EMode.NoAutomaticUpdates)
+            if(bAutomatic && m_UpdateData.Mode == UpdateData.EMode.ManualOnly)
             {
                 if( m_LogLevel > 0 )
                     Log.Trace( "No automatic update checks" );

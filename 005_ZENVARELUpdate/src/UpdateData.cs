@@ -192,7 +192,7 @@ namespace ZENVAREL.Update
         {
           m_Mode = value;
           // Save the update mode to the registry for next time
-          using (RegistryKey rk = Storage.UserAppDataRegistry(false).CreateSubKey(c_strRegistryFolder))
+          using (RegistryKey rk = Persistence.Storage.UserAppDataRegistry(false).CreateSubKey(c_strRegistryFolder))
           {
             rk.SetValue("Update Mode", (int)m_Mode);
           }
@@ -215,7 +215,7 @@ namespace ZENVAREL.Update
           // Store
           m_strScope = value;
           // Save the scope selector to the registry for next time
-          using (RegistryKey rk = Storage.UserAppDataRegistry(false).CreateSubKey(c_strRegistryFolder))
+          using (RegistryKey rk = Persistence.Storage.UserAppDataRegistry(false).CreateSubKey(c_strRegistryFolder))
           {
             rk.SetValue("ScopeSelector", m_strScope);
           }
@@ -249,7 +249,7 @@ namespace ZENVAREL.Update
     /// </summary>
     private void LoadPendingUpdateFromRegistry()
     {
-      using (RegistryKey rk = Storage.UserAppDataRegistry(false).OpenSubKey(c_strRegistryFolder))
+      using (RegistryKey rk = Persistence.Storage.UserAppDataRegistry(false).OpenSubKey(c_strRegistryFolder))
       {
         if (rk != null)
         {
@@ -281,7 +281,7 @@ namespace ZENVAREL.Update
     /// </summary>
     public void SavePendingUpdateToRegistry()
     {
-      using (RegistryKey rk = Storage.UserAppDataRegistry(false).CreateSubKey(c_strRegistryFolder))
+      using (RegistryKey rk = Persistence.Storage.UserAppDataRegistry(false).CreateSubKey(c_strRegistryFolder))
       {
         // Save pending update details
         if (string.IsNullOrEmpty(this.PathToDownloadedUpdate))
@@ -303,7 +303,7 @@ namespace ZENVAREL.Update
     /// </summary>
     public void RemovePendingUpdate()
     {
-      using (RegistryKey rk = Storage.UserAppDataRegistry(false).OpenSubKey(c_strRegistryFolder, true))
+      using (RegistryKey rk = Persistence.Storage.UserAppDataRegistry(false).OpenSubKey(c_strRegistryFolder, true))
       {
         string strUpdatePath = rk.GetValue("Downloaded Path", string.Empty) as string;
         // Get details of update file and delete
