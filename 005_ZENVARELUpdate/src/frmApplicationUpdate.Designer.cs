@@ -44,30 +44,30 @@ namespace ZENVAREL.Update
       this.pbImage.Image = ZENVAREL.UpdateManager.Resources.Resources.Update;
       this.pbImage.Location = new System.Drawing.Point(12, 12);
       this.pbImage.Name = "pbImage";
-      this.pbImage.Size = new System.Drawing.Size(48, 48);
-      this.pbImage.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
+      this.pbImage.Size = new System.Drawing.Size(108, 64);
+      this.pbImage.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
       this.pbImage.TabIndex = 0;
       this.pbImage.TabStop = false;
       // 
       // lblInstalledVersion
       // 
-      this.lblInstalledVersion.Location = new System.Drawing.Point(72, 12);
+      this.lblInstalledVersion.Location = new System.Drawing.Point(130, 12);
       this.lblInstalledVersion.Name = "lblInstalledVersion";
-      this.lblInstalledVersion.Size = new System.Drawing.Size(340, 20);
+      this.lblInstalledVersion.Size = new System.Drawing.Size(282, 20);
       this.lblInstalledVersion.TabIndex = 1;
       // 
       // lblResult
       // 
-      this.lblResult.Location = new System.Drawing.Point(72, 36);
+      this.lblResult.Location = new System.Drawing.Point(130, 36);
       this.lblResult.Name = "lblResult";
-      this.lblResult.Size = new System.Drawing.Size(340, 44);
+      this.lblResult.Size = new System.Drawing.Size(282, 44);
       this.lblResult.TabIndex = 2;
       // 
       // pbProgress
       // 
-      this.pbProgress.Location = new System.Drawing.Point(72, 84);
+      this.pbProgress.Location = new System.Drawing.Point(130, 84);
       this.pbProgress.Name = "pbProgress";
-      this.pbProgress.Size = new System.Drawing.Size(340, 16);
+      this.pbProgress.Size = new System.Drawing.Size(282, 16);
       this.pbProgress.TabIndex = 3;
       this.pbProgress.Visible = false;
       // 
