@@ -125,5 +125,445 @@ namespace ZENVAREL.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+        
+        // Members used by the callers in 008, 018, 023 and 027, whose own copies of this class stay out of the build.
+        internal static System.Drawing.Bitmap AddConnection {
+            get {
+                object obj = ResourceManager.GetObject("AddConnection", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Icon Application {
+            get {
+                object obj = ResourceManager.GetObject("Application", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap ApplyDesign {
+            get {
+                object obj = ResourceManager.GetObject("ApplyDesign", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap ArduinoExample {
+            get {
+                object obj = ResourceManager.GetObject("ArduinoExample", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap BuyNow {
+            get {
+                object obj = ResourceManager.GetObject("BuyNow", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Calendar {
+            get {
+                object obj = ResourceManager.GetObject("Calendar", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap CommunityForum {
+            get {
+                object obj = ResourceManager.GetObject("CommunityForum", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Configuration {
+            get {
+                object obj = ResourceManager.GetObject("Configuration", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Copy {
+            get {
+                object obj = ResourceManager.GetObject("Copy", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap DefaultBanner {
+            get {
+                object obj = ResourceManager.GetObject("DefaultBanner", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static string DefaultFileSourceName {
+            get {
+                return ResourceManager.GetString("DefaultFileSourceName", resourceCulture);
+            }
+        }
+        
+        internal static string DockPanelConverter {
+            get {
+                return ResourceManager.GetString("DockPanelConverter", resourceCulture);
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Email {
+            get {
+                object obj = ResourceManager.GetObject("Email", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap EnterRegistrationKey {
+            get {
+                object obj = ResourceManager.GetObject("EnterRegistrationKey", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static string Err_Invalid {
+            get {
+                return ResourceManager.GetString("Err_Invalid", resourceCulture);
+            }
+        }
+        
+        internal static string Err_ProjectToNew {
+            get {
+                return ResourceManager.GetString("Err_ProjectToNew", resourceCulture);
+            }
+        }
+        
+        internal static string Err_UnknownFileFormat {
+            get {
+                return ResourceManager.GetString("Err_UnknownFileFormat", resourceCulture);
+            }
+        }
+        
+        internal static System.Drawing.Bitmap ExtendTrial {
+            get {
+                object obj = ResourceManager.GetObject("ExtendTrial", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap File_Default {
+            get {
+                object obj = ResourceManager.GetObject("File_Default", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap file_Icon {
+            get {
+                object obj = ResourceManager.GetObject("file_Icon", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Folder {
+            get {
+                object obj = ResourceManager.GetObject("Folder", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Help {
+            get {
+                object obj = ResourceManager.GetObject("Help", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Help_ArduinoIntegration {
+            get {
+                object obj = ResourceManager.GetObject("Help_ArduinoIntegration", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Help_Builder {
+            get {
+                object obj = ResourceManager.GetObject("Help_Builder", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Help_ConnectionManager {
+            get {
+                object obj = ResourceManager.GetObject("Help_ConnectionManager", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Help_InterfacePanel {
+            get {
+                object obj = ResourceManager.GetObject("Help_InterfacePanel", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Help_Plotting {
+            get {
+                object obj = ResourceManager.GetObject("Help_Plotting", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Help_ProcessSerial {
+            get {
+                object obj = ResourceManager.GetObject("Help_ProcessSerial", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Help_UserInterface {
+            get {
+                object obj = ResourceManager.GetObject("Help_UserInterface", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Help_Visualizers {
+            get {
+                object obj = ResourceManager.GetObject("Help_Visualizers", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap LibraryExamples {
+            get {
+                object obj = ResourceManager.GetObject("LibraryExamples", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static string LIC_Commercial {
+            get {
+                return ResourceManager.GetString("LIC_Commercial", resourceCulture);
+            }
+        }
+        
+        internal static string LIC_Educational {
+            get {
+                return ResourceManager.GetString("LIC_Educational", resourceCulture);
+            }
+        }
+        
+        internal static string LIC_Enterprise {
+            get {
+                return ResourceManager.GetString("LIC_Enterprise", resourceCulture);
+            }
+        }
+        
+        internal static string LIC_Personal {
+            get {
+                return ResourceManager.GetString("LIC_Personal", resourceCulture);
+            }
+        }
+        
+        internal static string LIC_Remain {
+            get {
+                return ResourceManager.GetString("LIC_Remain", resourceCulture);
+            }
+        }
+        
+        internal static string LIC_Trial {
+            get {
+                return ResourceManager.GetString("LIC_Trial", resourceCulture);
+            }
+        }
+        
+        internal static System.Drawing.Bitmap MegunoLinkAndArduino {
+            get {
+                object obj = ResourceManager.GetObject("MegunoLinkAndArduino", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap MLPExample {
+            get {
+                object obj = ResourceManager.GetObject("MLPExample", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap MoveFirst {
+            get {
+                object obj = ResourceManager.GetObject("MoveFirst", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap NewImage {
+            get {
+                object obj = ResourceManager.GetObject("NewImage", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap NewPage {
+            get {
+                object obj = ResourceManager.GetObject("NewPage", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap NewProject {
+            get {
+                object obj = ResourceManager.GetObject("NewProject", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Newsletter {
+            get {
+                object obj = ResourceManager.GetObject("Newsletter", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap OpenProject {
+            get {
+                object obj = ResourceManager.GetObject("OpenProject", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap ProjectDiscussion {
+            get {
+                object obj = ResourceManager.GetObject("ProjectDiscussion", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static string ReadOnly {
+            get {
+                return ResourceManager.GetString("ReadOnly", resourceCulture);
+            }
+        }
+        
+        internal static System.Drawing.Bitmap ReorderPanels {
+            get {
+                object obj = ResourceManager.GetObject("ReorderPanels", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Reporting {
+            get {
+                object obj = ResourceManager.GetObject("Reporting", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap RestoreConnections {
+            get {
+                object obj = ResourceManager.GetObject("RestoreConnections", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static string RMD_TrialEnd {
+            get {
+                return ResourceManager.GetString("RMD_TrialEnd", resourceCulture);
+            }
+        }
+        
+        internal static string RMD_TrialQuit {
+            get {
+                return ResourceManager.GetString("RMD_TrialQuit", resourceCulture);
+            }
+        }
+        
+        internal static string RMD_TrialRemain {
+            get {
+                return ResourceManager.GetString("RMD_TrialRemain", resourceCulture);
+            }
+        }
+        
+        internal static System.Drawing.Bitmap SaveProject {
+            get {
+                object obj = ResourceManager.GetObject("SaveProject", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Secure_Ok {
+            get {
+                object obj = ResourceManager.GetObject("Secure_Ok", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap SendFeedback {
+            get {
+                object obj = ResourceManager.GetObject("SendFeedback", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap TrackActiveTab {
+            get {
+                object obj = ResourceManager.GetObject("TrackActiveTab", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap TryNow {
+            get {
+                object obj = ResourceManager.GetObject("TryNow", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static string UnsavedProject {
+            get {
+                return ResourceManager.GetString("UnsavedProject", resourceCulture);
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Visualizers {
+            get {
+                object obj = ResourceManager.GetObject("Visualizers", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap VL_GroupBy {
+            get {
+                object obj = ResourceManager.GetObject("VL_GroupBy", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap VL_ShowDetails {
+            get {
+                object obj = ResourceManager.GetObject("VL_ShowDetails", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap VL_Sort {
+            get {
+                object obj = ResourceManager.GetObject("VL_Sort", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Website {
+            get {
+                object obj = ResourceManager.GetObject("Website", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap YouTube {
+            get {
+                object obj = ResourceManager.GetObject("YouTube", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
     }
 }
