@@ -1,0 +1,85 @@
+namespace ZENVAREL.Visualizers
+{
+    partial class ccVisualizerItem
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.pbIcon = new System.Windows.Forms.PictureBox();
+            this.llName = new System.Windows.Forms.LinkLabel();
+            this.lblDescription = new System.Windows.Forms.Label();
+            this.llHelp = new System.Windows.Forms.LinkLabel();
+            ((System.ComponentModel.ISupportInitialize)(this.pbIcon)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // pbIcon
+            // 
+            this.pbIcon.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.pbIcon.Location = new System.Drawing.Point(4, 4);
+            this.pbIcon.Name = "pbIcon";
+            this.pbIcon.Size = new System.Drawing.Size(32, 32);
+            this.pbIcon.TabStop = false;
+            this.pbIcon.Click += new System.EventHandler(this.Item_New);
+            // 
+            // llName
+            // 
+            this.llName.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+            this.llName.Font = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Bold);
+            this.llName.Location = new System.Drawing.Point(42, 4);
+            this.llName.Name = "llName";
+            this.llName.Size = new System.Drawing.Size(150, 18);
+            this.llName.TabIndex = 0;
+            this.llName.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.Item_New);
+            // 
+            // lblDescription
+            // 
+            this.lblDescription.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+            this.lblDescription.Location = new System.Drawing.Point(42, 22);
+            this.lblDescription.Name = "lblDescription";
+            this.lblDescription.Size = new System.Drawing.Size(190, 32);
+            this.lblDescription.TabIndex = 1;
+            // 
+            // llHelp
+            // 
+            this.llHelp.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.llHelp.AutoSize = true;
+            this.llHelp.Location = new System.Drawing.Point(200, 4);
+            this.llHelp.Name = "llHelp";
+            this.llHelp.TabIndex = 2;
+            this.llHelp.Text = "Help";
+            this.llHelp.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llHelp_LinkClicked);
+            // 
+            // ccVisualizerItem
+            // 
+            this.BackColor = System.Drawing.SystemColors.Window;
+            this.Controls.Add(this.pbIcon);
+            this.Controls.Add(this.llName);
+            this.Controls.Add(this.lblDescription);
+            this.Controls.Add(this.llHelp);
+            this.Name = "ccVisualizerItem";
+            this.Size = new System.Drawing.Size(236, 58);
+            ((System.ComponentModel.ISupportInitialize)(this.pbIcon)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        #endregion
+
+        private System.Windows.Forms.PictureBox pbIcon;
+        private System.Windows.Forms.LinkLabel llName;
+        private System.Windows.Forms.Label lblDescription;
+        private System.Windows.Forms.LinkLabel llHelp;
+    }
+}
