@@ -12,7 +12,7 @@ namespace ZENVAREL.Visualizers {
 	/// </summary>
 	internal class DockPanelVisualizerReader {
 		private readonly XmlNode m_xnWindowLayout = null;
-		private readonly Persistence.Catalog m_PersistedContent = null;
+		private readonly ZENVAREL.Persistence.Catalog m_PersistedContent = null;
 		private readonly DockPanelWindowManager m_WindowManager = null;
 		private readonly DockPanel m_DockManager = null;
 
@@ -21,7 +21,7 @@ namespace ZENVAREL.Visualizers {
 		internal DockPanelVisualizerReader(
 				DockPanelWindowManager WindowManager,
 				DockPanel DockManager, XmlNode xnLayout,
-				Persistence.Catalog PersistedContent) {
+				ZENVAREL.Persistence.Catalog PersistedContent) {
 			if (WindowManager == null)
 				throw new ArgumentNullException("WindowManager");
 			m_WindowManager = WindowManager;
@@ -62,8 +62,8 @@ namespace ZENVAREL.Visualizers {
 
 		private IDockContent RecreatePersistedWindow(string strPersistString) {
 			string strCreationId = strPersistString;
-			Persistence.CatalogEntry entry = m_PersistedContent.FindEntry(strCreationId);
-			Persistence.StoreContainer stor = m_PersistedContent.GetStoreContainer(strCreationId);
+			ZENVAREL.Persistence.CatalogEntry entry = m_PersistedContent.FindEntry(strCreationId);
+			ZENVAREL.Persistence.StoreContainer stor = m_PersistedContent.GetStoreContainer(strCreationId);
 			// A persist string that is absent from the catalog aborts the whole load instead of
 			// leaving a blank window.
 			if (entry == null || stor == null)
@@ -74,9 +74,9 @@ namespace ZENVAREL.Visualizers {
 			// The visualizer is assigned before its state loads so the UI is already hosted when
 			// LoadState runs.
 			frmWindow.Visualizer = inst;
-			Persistence.IPackagePersistence psi = inst as Persistence.IPackagePersistence;
+			ZENVAREL.Persistence.IPackagePersistence psi = inst as ZENVAREL.Persistence.IPackagePersistence;
 			if (psi != null) {
-				Persistence.StoreReader sr = new Persistence.StoreReader(stor);
+				ZENVAREL.Persistence.StoreReader sr = new ZENVAREL.Persistence.StoreReader(stor);
 				psi.LoadState(sr);
 			}
 			return frmWindow;

@@ -148,7 +148,7 @@ namespace ZENVAREL.Visualizers {
 			xwLayout.WriteEndElement();
 		}
 
-		public override void Load(XmlNode xnLayoutData, Persistence.Catalog VisualizerContainer) {
+		public override void Load(XmlNode xnLayoutData, ZENVAREL.Persistence.Catalog VisualizerContainer) {
 			DockPanelVisualizerReader reader = new DockPanelVisualizerReader(this, m_DockingWindowHost,
 				xnLayoutData, VisualizerContainer);
 			reader.Load();

@@ -8,7 +8,7 @@ namespace ZENVAREL.Visualizers {
 	/// Bridges the project manager to the user: file-name prompts, the save-changes prompt and
 	/// error message boxes, all owned by the parent form.
 	/// </summary>
-	public class ProjectPersistenceUI : Component, Project.IProjectPersistenceUI, Project.IProjectPersistence, Persistence.IRecentFilesHost {
+	public class ProjectPersistenceUI : Component, Project.IProjectPersistenceUI, Project.IProjectPersistence, ZENVAREL.Persistence.IRecentFilesHost {
 		private readonly Form m_frmParentForm;
 		private readonly Func<IEnumerable<string>> m_fnDirtyItemProvider;
 
@@ -88,7 +88,7 @@ namespace ZENVAREL.Visualizers {
 
 		private bool PromptOpen(ref string strFilePath) {
 			using (OpenFileDialog ofd = new OpenFileDialog()) {
-				using (Microsoft.Win32.RegistryKey rkSettings = Persistence.Storage.UserAppDataRegistry(false)?.CreateSubKey(RK_FileDialog)) {
+				using (Microsoft.Win32.RegistryKey rkSettings = ZENVAREL.Persistence.Storage.UserAppDataRegistry(false)?.CreateSubKey(RK_FileDialog)) {
 					ofd.DefaultExt = m_strDefaultExtension;
 					ofd.Filter = m_strOpenFileFilter;
 					ofd.FilterIndex = m_nDefaultOpenFilterIndex;
@@ -109,7 +109,7 @@ namespace ZENVAREL.Visualizers {
 
 		private bool PromptSave(ref string strFilePath) {
 			using (SaveFileDialog sfd = new SaveFileDialog()) {
-				using (Microsoft.Win32.RegistryKey rkSettings = Persistence.Storage.UserAppDataRegistry(false)?.CreateSubKey(RK_FileDialog)) {
+				using (Microsoft.Win32.RegistryKey rkSettings = ZENVAREL.Persistence.Storage.UserAppDataRegistry(false)?.CreateSubKey(RK_FileDialog)) {
 					sfd.DefaultExt = m_strDefaultExtension;
 					sfd.Filter = m_strSaveFileFilter;
 					sfd.FilterIndex = m_nDefaultSaveFilterIndex;

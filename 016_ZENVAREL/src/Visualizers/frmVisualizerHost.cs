@@ -78,7 +78,7 @@ namespace ZENVAREL.Visualizers {
 			xwDestination.WriteAttributeString("id", XmlConvert.ToString(m_nWindowId));
 			// An empty type marks a window with no visualizer; Load then skips it.
 			xwDestination.WriteAttributeString("type", m_Visualizer == null ? string.Empty : (string)m_Visualizer.CreationId);
-			Persistence.IXmlPersistence pers = Visualizer as Persistence.IXmlPersistence;
+			ZENVAREL.Persistence.IXmlPersistence pers = Visualizer as ZENVAREL.Persistence.IXmlPersistence;
 			if (pers != null) {
 				pers.Save(xwDestination);
 			}
@@ -93,7 +93,7 @@ namespace ZENVAREL.Visualizers {
 				string strCreationId = xnLayoutForThisInstance.Attributes["type"].Value;
 				if (!string.IsNullOrEmpty(strCreationId)) {
 					this.Visualizer = WindowManager.VisualizerManager.GetOrCreateVisualizer(strCreationId);
-					Persistence.IXmlPersistence pers = Visualizer as Persistence.IXmlPersistence;
+					ZENVAREL.Persistence.IXmlPersistence pers = Visualizer as ZENVAREL.Persistence.IXmlPersistence;
 					if (pers != null) {
 						pers.Load(xnLayoutForThisInstance);
 					}
