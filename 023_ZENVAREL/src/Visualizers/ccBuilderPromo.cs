@@ -10,7 +10,7 @@ namespace ZENVAREL.Visualizers
     {
         public ccBuilderPromo()
         {
-            var pbIcon = new PictureBox { Image = Properties.Resources.Help_Builder, Size = new Size(48, 48), Dock = DockStyle.Left };
+            var pbIcon = new PictureBox { Image = ZENVAREL.Properties.Resources.Help_Builder, Size = new Size(48, 48), Dock = DockStyle.Left };
             var lblText = new Label
             {
                 Text = "Build your own interface panels with buttons, text boxes and indicators to control your device.",
