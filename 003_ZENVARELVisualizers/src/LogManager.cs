@@ -48,7 +48,7 @@ namespace ZENVAREL.Visualizers
 			}
 
 			// The registry key is released as soon as the serial number has been read and decoded.
-			using( RegistryKey ParentReg = Storage.UserAppDataRegistry( false ) )
+			using( RegistryKey ParentReg = ZENVAREL.Persistence.Storage.UserAppDataRegistry( false ) )
 			{
 				serialChars = Validate.Decode( RegistrationManager.GSN( ParentReg ) );
 			}

@@ -41,7 +41,7 @@ namespace ZENVAREL.Visualizers
 		{
 			InstanceId = Guid.NewGuid().ToString();
 			Type type = GetType();
-			VisualizerAttribute visualizerAttribute = type.FindFirstAttribute<VisualizerAttribute>();
+			VisualizerAttribute visualizerAttribute = type.FindFirstAttribute<VisualizerAttribute>(false);
 			if (visualizerAttribute != null)
 			{
 				m_CreatorId = visualizerAttribute.CreationId;
@@ -52,7 +52,7 @@ namespace ZENVAREL.Visualizers
 			{
 				_ = LicenseManager.UsageMode;
 			}
-			SingletonVisualizerAttribute singletonVisualizerAttribute = type.FindFirstAttribute<SingletonVisualizerAttribute>();
+			SingletonVisualizerAttribute singletonVisualizerAttribute = type.FindFirstAttribute<SingletonVisualizerAttribute>(false);
 			m_bIsSingleton = singletonVisualizerAttribute != null && singletonVisualizerAttribute.Singleton;
 			m_bShowHelpButton = true;
 		}
@@ -414,7 +414,7 @@ namespace ZENVAREL.Visualizers
 			string value = ContentName;
 			// When the key is missing, value is set by TryGet, so it is not used; the current name
 			// is kept.
-			if (Source.TryGet("tab-title", out value))
+			if (Source.TryGet("tab-title", ref value))
 			{
 				ContentName = value;
 			}
