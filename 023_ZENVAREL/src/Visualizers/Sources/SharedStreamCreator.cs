@@ -14,7 +14,7 @@ namespace ZENVAREL.Visualizers.Sources
     /// </summary>
     class SharedStreamCreator : SourceCreator
     {
-        public SharedStreamCreator() : base(Resources.File_Default) { }
+        public SharedStreamCreator() : base(Resources.File_Default) { Label = Resources.DefaultFileSourceName; }
         public override SerialSource Create(SerialSourceManager SourceManager, ISite Site)
         {
             if (Site is null)

@@ -69,7 +69,7 @@ namespace ZENVAREL.Visualizers.Sources
             // 
             this.ccFilePath.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.ccFilePath.BrowseType = ZENVAREL.Controls.ccFilePath.EBrowse.Open;
+            this.ccFilePath.BrowseType = ZENVAREL.Controls.ccFilePath.EBrowse.OpenFile;
             this.ccFilePath.Filter = "Text files (*.txt)|*.txt|All files|*.*";
             this.ccFilePath.Label = "Source:";
             this.ccFilePath.Location = new System.Drawing.Point(145, 4);

@@ -61,6 +61,7 @@ namespace ZENVAREL.Visualizers.Sources
             ccFilePath.ProjectData = ProjectManager;
 
             txtName.Text = Source.DisplayName;
+            ccConnectButton1.Source = Source;
             ccFilePath.Path = Source.Path;
             // While connected, the Remove button and the path selector stay disabled.
             UpdateState(Source.IsConnected); ;
