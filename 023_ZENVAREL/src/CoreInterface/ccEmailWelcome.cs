@@ -3,12 +3,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using zenvarel.services;
 using ZENVAREL.Persistence;
 using ZENVAREL.Services;
 using ZENVAREL.Shell;
 using ZENVAREL.Properties;
-using ZENVAREL.Services.Collections;
 using WebBrowser = ZENVAREL.Shell.WebBrowser;
 
 namespace ZENVAREL.CoreInterface

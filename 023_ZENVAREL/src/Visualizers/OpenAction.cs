@@ -3,10 +3,7 @@ namespace ZENVAREL.Visualizers
   using System;
   using NLog;
   using ZENVAREL.Factory;
-  using ZENVAREL.Resources;
-  using ZENVAREL.Attributes;
   using ZENVAREL.CoreInterface;
-  using ZENVAREL.Serialization;
 
   [Flags]
   public enum OpenAction

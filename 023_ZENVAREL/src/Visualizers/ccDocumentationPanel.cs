@@ -13,7 +13,6 @@ using ZENVAREL.Shell;
 using ZENVAREL.Storage;
 using ZENVAREL.Visualizers;
 using ZENVAREL.Visualizers.Factory;
-using ZENVAREL.Visualizers.Resources;
 using ScintillaNET;
 using WeifenLuo.WinFormsUI.Docking;
 

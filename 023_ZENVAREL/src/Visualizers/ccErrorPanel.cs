@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Text;
 using System.Windows.Forms;
-using ZENVAREL.Localization;
 using ZENVAREL.Shell;
 using ZENVAREL.Visualizers.Factory;
 

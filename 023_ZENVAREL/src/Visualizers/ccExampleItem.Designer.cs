@@ -199,7 +199,7 @@ namespace ZENVAREL.Visualizers
         private PictureBox pbIcon;
         private LinkLabel llYouTube;
         private LinkLabel llDocs;
-        private Controls.SplitButton sbOpen;
+        private ZENVAREL.Controls.SplitButton sbOpen;
         private ContextMenuStrip cmsOpenOptions;
         private ToolStripMenuItem mnuArduinoMLP;
         private ToolStripMenuItem mnuArduino;

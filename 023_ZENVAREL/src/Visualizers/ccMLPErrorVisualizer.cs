@@ -6,7 +6,6 @@ namespace ZENVAREL.Visualizers
     using System.Drawing.Design;
     using System.Windows.Forms;
     using System.Xml;
-    using ZENVAREL.Compatibility;
     using ZENVAREL.Factory;
     using ZENVAREL.Persistence;
 

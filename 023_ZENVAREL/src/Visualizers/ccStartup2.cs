@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ZENVAREL.Persistence;
-using ZENVAREL.PluginSupport;
 using ZENVAREL.Services;
 
 namespace ZENVAREL.Visualizers

@@ -4,7 +4,6 @@ using System.ComponentModel.Design;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using ZENVAREL.Commands;
 using ZENVAREL.Factory;
 using ZENVAREL.Persistence;
 using ZENVAREL.Shell;
