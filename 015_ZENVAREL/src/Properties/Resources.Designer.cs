@@ -518,6 +518,24 @@ namespace ZENVAREL.Properties {
             }
         }
         
+        internal static string NoHelp {
+            get {
+                return ResourceManager.GetString("NoHelp", resourceCulture);
+            }
+        }
+        
+        internal static string mnuHelp {
+            get {
+                return ResourceManager.GetString("mnuHelp", resourceCulture);
+            }
+        }
+        
+        internal static string NoExamples {
+            get {
+                return ResourceManager.GetString("NoExamples", resourceCulture);
+            }
+        }
+        
         internal static string UnsavedProject {
             get {
                 return ResourceManager.GetString("UnsavedProject", resourceCulture);

@@ -70,7 +70,7 @@ namespace ZENVAREL.CoreInterface
         /// <value> The full pathname of the user template path folder. </value>
         public static string UserTemplatePath
         {
-            get { return Path.Combine(Storage.UserAppDataPath(), "Templates"); }
+            get { return Path.Combine(Persistence.Storage.UserAppDataPath(), "Templates"); }
         }
 
         /// <summary> Gets the full, absolute, path to the application template folder. </summary>

@@ -151,7 +151,7 @@ namespace ZENVAREL.CoreInterface
         {
             AppServices.Require<IWebDestinations>(wd =>
             {
-                WebBrowser.ShowUrl(wd.HomePage, "email");
+                Shell.WebBrowser.ShowUrl(wd.HomePage, "email");
             });
         }
 

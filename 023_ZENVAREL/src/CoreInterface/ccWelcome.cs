@@ -156,7 +156,7 @@ namespace ZENVAREL.CoreInterface
         {
             AppServices.Require(delegate (Persistence.IWebDestinations wd)
             {
-                WebBrowser.ShowUrl(wd.HomePage, "welcome");
+                Shell.WebBrowser.ShowUrl(wd.HomePage, "welcome");
             });
         }
 

@@ -194,7 +194,7 @@ namespace ZENVAREL.CoreInterface
 			// Nothing is registered without a port manager, as with the designer constructor.
 			if ((m_hDeviceNotificationHandle == IntPtr.Zero) && (m_PortManager != null))
 			{
-				LogManager.GetCurrentClassLogger().Trace("frmMain: Register device notifications");
+				NLog.LogManager.GetCurrentClassLogger().Trace("frmMain: Register device notifications");
 				m_hDeviceNotificationHandle = m_PortManager.RegisterNotifications(this);
 			}
 		}
@@ -458,7 +458,7 @@ namespace ZENVAREL.CoreInterface
 			InitializeVisualizerMenu();
 
 			// We are always available to anything with the service container interface
-			m_MenuExtensionManager.Register("Tools", new ToolStripMenuExtension(tsbTools, tsmsExtensionPoint));
+			m_MenuExtensionManager.Register("Tools", new ToolStripMenuExtension(tsbTools, tsmsExtensionPoint, ExtensionDirection.BeforeExtensionPoint));
 
 			// Get any plugin menus, which might be intended for the tools menu.
 			var PluginCatalog = Site.GetService<IPluginCatalog>();
@@ -542,7 +542,7 @@ namespace ZENVAREL.CoreInterface
 			var ExtensionPoint = new ToolStripSeparator();
 			tsbVisualizers.DropDownItems.Add(ExtensionPoint);
 			
-			var Extension = new ToolStripMenuExtension(tsbVisualizers, ExtensionPoint, ExtensionDirection.InsertAfter) {HideExtensionPointIfNoExtensionItems = true};
+			var Extension = new ToolStripMenuExtension(tsbVisualizers, ExtensionPoint, ExtensionDirection.AfterExtensionPoint) {HideExtensionPointIfNoExtensionItems = true};
 
 			m_MenuExtensionManager.Register("Visualizers", Extension);
 		}
@@ -977,7 +977,7 @@ namespace ZENVAREL.CoreInterface
 		private void tsbShowVisualizersToolbox_Click(object sender, EventArgs e)
 		{
 			var Window = m_WindowManager.ActivateFirstVisualizer(typeof(ccVisualizerSelector)
-				.GetAttributes<VisualizerAttribute>().First().CreationId);
+				.GetAttributes<VisualizerAttribute>(false).First().CreationId);
 
 			ShowAutoHideWindow(Window);
 		}
@@ -985,7 +985,7 @@ namespace ZENVAREL.CoreInterface
 		private void tsbShowCodeSamples_Click(object sender, EventArgs e)
 		{
 			var Window = m_WindowManager.ActivateFirstVisualizer(typeof(ccDocumentationPanel)
-				.GetAttributes<VisualizerAttribute>().First().CreationId);
+				.GetAttributes<VisualizerAttribute>(false).First().CreationId);
 
 			ShowAutoHideWindow(Window);
 		}

@@ -74,7 +74,7 @@ namespace ZENVAREL.Reporting {
 
 		void RetrieveInstallInfo() {
 			m_InstallTicks = 0;
-			using (RegistryKey rkApp = Storage.UserAppDataRegistry(false)) {
+			using (RegistryKey rkApp = Persistence.Storage.UserAppDataRegistry(false)) {
 				using (RegistryKey rkMonitor = rkApp.OpenSubKey("Monitor", false)) {
 					if (rkMonitor != null) {
 						var oInstalledUtc = rkMonitor.GetValue("InstalledUTC", null);
@@ -152,7 +152,7 @@ namespace ZENVAREL.Reporting {
         }
 
 		void Save() {
-			string strPath = Path.Combine(Storage.UserLocalAppDataPath(), "Stats.mlps");
+			string strPath = Path.Combine(Persistence.Storage.UserLocalAppDataPath(), "Stats.mlps");
 			using (var dw = new XmlTextWriter(strPath, Encoding.UTF8)) {
 				Save(dw, false);
 			}
@@ -256,7 +256,7 @@ namespace ZENVAREL.Reporting {
 		}
 
 		void Load() {
-			string sPath = Path.Combine(Storage.UserLocalAppDataPath(), "Stats.mlps");
+			string sPath = Path.Combine(Persistence.Storage.UserLocalAppDataPath(), "Stats.mlps");
 			try {
 				if (File.Exists(sPath)) {
 					var xdDoc = new XmlDocument();
@@ -264,7 +264,7 @@ namespace ZENVAREL.Reporting {
 					Load(xdDoc);
 				}
 			} catch (Exception e) when (e is IOException || e is XmlException) {
-				LogManager.GetCurrentClassLogger().Info(e, "History");
+				NLog.LogManager.GetCurrentClassLogger().Info(e, "History");
 			}
 		}
 
@@ -377,7 +377,7 @@ namespace ZENVAREL.Reporting {
         }
 
         public void ReportStats() {
-            using (RegistryKey rkApp = Storage.UserAppDataRegistry(false)) {
+            using (RegistryKey rkApp = Persistence.Storage.UserAppDataRegistry(false)) {
                 // Reporting is on unless ReportAppData is explicitly set to 0.
                 if ((Int32)rkApp.GetValue("ReportAppData", 1) == 0) {
                     return;

@@ -77,7 +77,7 @@ namespace ZENVAREL.Storage
 				else
 				{
 					string strMessage = "Unable to create " + strSharedVisualizerId;
-					LogManager.GetCurrentClassLogger().Warn(strMessage);
+					NLog.LogManager.GetCurrentClassLogger().Warn(strMessage);
 				}
 			}
 		}

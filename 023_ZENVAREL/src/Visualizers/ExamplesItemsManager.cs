@@ -113,19 +113,19 @@ namespace ZENVAREL.Visualizers
             // folder. Only the board code is checked for existence first.
             if (e.Action.HasFlag(OpenAction.Arduino) && e.Example.ArduinoFileExists())
             {
-                LogManager.GetCurrentClassLogger().Info("Open Arduino example " + e.Example.Title);
+                NLog.LogManager.GetCurrentClassLogger().Info("Open Arduino example " + e.Example.Title);
                 m_ExamplesManager.OpenArduinoCode(e.Example);
             }
 
             if (e.Action.HasFlag(OpenAction.MLP))
             {
-                LogManager.GetCurrentClassLogger().Info("Open MegunoLink example " + e.Example.Title);
+                NLog.LogManager.GetCurrentClassLogger().Info("Open MegunoLink example " + e.Example.Title);
                 m_ExamplesManager.OpenGardeRaject(e.Example);
             }
 
             if (e.Action.HasFlag(OpenAction.ExploreProject))
             {
-                LogManager.GetCurrentClassLogger().Info("Explore example " + e.Example.Title);
+                NLog.LogManager.GetCurrentClassLogger().Info("Explore example " + e.Example.Title);
                 WindowsExplorer.ExploreItem(e.Example.MegunoLinkPath);
             }
         }

@@ -126,7 +126,7 @@ namespace ZENVAREL.Visualizers
 					Description = "A quick guide to MegunoLink's user interface.",
 					CreationId = "getting-started/",
 					DocumentationPath = Destinations.Get("getting-started-with-megunolink"),
-					Image48 = Properties.Resources.Help_UserInterface,
+					Image48 = ZENVAREL.Properties.Resources.Help_UserInterface,
 					YouTubeVideoUrl = Destinations.Get("ui-video")
 				},
 				new ZENVAREL.Storage.Help.HelpItem
@@ -135,7 +135,7 @@ namespace ZENVAREL.Visualizers
 					Description = "Introduction to MegunoLink visualizers, literally windows on your data",
 					CreationId = "getting-started/what-is-a-visualizer/",
 					DocumentationPath = Destinations.Get("what-is-a-visualizer"),
-					Image48 = Properties.Resources.Help_Visualizers
+					Image48 = ZENVAREL.Properties.Resources.Help_Visualizers
 				},
 				new ZENVAREL.Storage.Help.HelpItem
 				{
@@ -143,7 +143,7 @@ namespace ZENVAREL.Visualizers
 					Description = "Installing the MegunoLink library and automatic serial port disconnection for the Arduino IDE",
 					CreationId = "getting-started/arduino-integration/",
 					DocumentationPath = Destinations.Get("arduino-integration"),
-					Image48 = Properties.Resources.Help_ArduinoIntegration
+					Image48 = ZENVAREL.Properties.Resources.Help_ArduinoIntegration
 				},
 				new ZENVAREL.Storage.Help.HelpItem
 				{
@@ -151,7 +151,7 @@ namespace ZENVAREL.Visualizers
 					Description = "Learn how to connect your Arduino to MegunoLink via a USB Serial connection",
 					CreationId = "getting-started/making-serial-connection/",
 					DocumentationPath = Destinations.Get("make-serial-connection"),
-					Image48 = Properties.Resources.Help_ConnectionManager
+					Image48 = ZENVAREL.Properties.Resources.Help_ConnectionManager
 				},
 				new ZENVAREL.Storage.Help.HelpItem
 				{
@@ -159,7 +159,7 @@ namespace ZENVAREL.Visualizers
 					Description = "Introduction to our Arduino library for sending data to MegunoLink for plotting",
 					CreationId = "getting-started/plotting-data/",
 					DocumentationPath = Destinations.Get("plotting-data"),
-					Image48 = Properties.Resources.Help_Plotting,
+					Image48 = ZENVAREL.Properties.Resources.Help_Plotting,
 					YouTubeVideoUrl = Destinations.Get("plot-video")
 				},
 				new ZENVAREL.Storage.Help.HelpItem
@@ -168,7 +168,7 @@ namespace ZENVAREL.Visualizers
 					Description = "Creating a custom user interface for your Arduino project with buttons and other controls",
 					CreationId = "getting-started/build-arduino-interface/",
 					DocumentationPath = Destinations.Get("interface-panel"),
-					Image48 = Properties.Resources.Help_InterfacePanel,
+					Image48 = ZENVAREL.Properties.Resources.Help_InterfacePanel,
 					YouTubeVideoUrl = Destinations.Get("ip-video")
 				},
 				new ZENVAREL.Storage.Help.HelpItem
@@ -177,7 +177,7 @@ namespace ZENVAREL.Visualizers
 					Description = "Learn how to process serial commands sent by MegunoLink in your Arduino program",
 					CreationId = "getting-started/processing-serial-commands/",
 					DocumentationPath = Destinations.Get("procesing-serial"),
-					Image48 = Properties.Resources.Help_ProcessSerial
+					Image48 = ZENVAREL.Properties.Resources.Help_ProcessSerial
 				},
 				new ZENVAREL.Storage.Help.HelpItem
 				{
@@ -185,7 +185,7 @@ namespace ZENVAREL.Visualizers
 					Description = "Build stand-alone MegunoLink projects with a custom installer",
 					CreationId = "builder/builder-introduction/",
 					DocumentationPath = Destinations.Get("builder-intro"),
-					Image48 = Properties.Resources.Help_Builder
+					Image48 = ZENVAREL.Properties.Resources.Help_Builder
 				}
 			};
 			return L;

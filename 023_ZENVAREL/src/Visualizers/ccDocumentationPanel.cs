@@ -24,7 +24,7 @@ namespace ZENVAREL.Visualizers
     /// its own sample when it becomes the active tab.
     /// </summary>
     [Visualizer(VisualizerId, "Code Samples")]
-    [VisualizerResource(typeof(Properties.Resources), Icon = "CodeWindow")]
+    [VisualizerResource(typeof(ZENVAREL.Properties.Resources), Icon = "CodeWindow")]
     [Docking(DockState.DockBottomAutoHide, DockAreas.Float|DockAreas.DockLeft|DockAreas.DockRight|DockAreas.DockTop|DockAreas.DockBottom, AutoHidePortion = .4, DockBottomPorition = .4)]
     [SingletonVisualizer(true)]
     [ShowVisualizerInUI(false)]
@@ -407,7 +407,7 @@ namespace ZENVAREL.Visualizers
             // 
             this.tsbTrackActiveTab.Checked = true;
             this.tsbTrackActiveTab.CheckState = CheckState.Checked;
-            this.tsbTrackActiveTab.Image = Properties.Resources.TrackActiveTab;
+            this.tsbTrackActiveTab.Image = ZENVAREL.Properties.Resources.TrackActiveTab;
             this.tsbTrackActiveTab.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbTrackActiveTab.Name = "tsbTrackActiveTab";
             this.tsbTrackActiveTab.Size = new System.Drawing.Size(111, 22);
@@ -421,7 +421,7 @@ namespace ZENVAREL.Visualizers
             // 
             // tsbCopyCode
             // 
-            this.tsbCopyCode.Image = Properties.Resources.Copy;
+            this.tsbCopyCode.Image = ZENVAREL.Properties.Resources.Copy;
             this.tsbCopyCode.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbCopyCode.Name = "tsbCopyCode";
             this.tsbCopyCode.Size = new System.Drawing.Size(86, 22);
@@ -430,7 +430,7 @@ namespace ZENVAREL.Visualizers
             // 
             // tsbOnlineHelp
             // 
-            this.tsbOnlineHelp.Image = Properties.Resources.Help;
+            this.tsbOnlineHelp.Image = ZENVAREL.Properties.Resources.Help;
             this.tsbOnlineHelp.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbOnlineHelp.Name = "tsbOnlineHelp";
             this.tsbOnlineHelp.Size = new System.Drawing.Size(90, 22);

@@ -147,9 +147,9 @@ namespace ZENVAREL.Visualizers
 
         private void SetOpenAction(OpenAction oa)
         {
-            // This relies on the enum's declaration order, where a lower value opens more. None is
+            // This relies on the enum's declaration order, where a lower value opens more. Default (unset) is
             // excluded because it would otherwise win every comparison.
-            if (m_PreferredOpenAction < oa && m_PreferredOpenAction != OpenAction.None)
+            if (m_PreferredOpenAction < oa && m_PreferredOpenAction != OpenAction.Default)
             {
                 // Our preferred open action opens more items than the current action, so replace the current
                 // open action with the preferred open action
@@ -214,7 +214,7 @@ namespace ZENVAREL.Visualizers
         private void llYouTube_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             if (this.m_uriYouTube == null) return;
-            WebBrowser.ShowUrl(this.m_uriYouTube);
+            Shell.WebBrowser.ShowUrl(this.m_uriYouTube);
 
             // Uses the displayed title, which the Title setter may have changed.
             string strTrackingContext = "Ex " + this.Title;
@@ -225,7 +225,7 @@ namespace ZENVAREL.Visualizers
         private void llDocs_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             if (this.m_uriDocumentation == null) return;
-            WebBrowser.ShowUrl(this.m_uriDocumentation, GetAnalyticsContext());
+            Shell.WebBrowser.ShowUrl(this.m_uriDocumentation, GetAnalyticsContext());
         }
 
         private void OpenSelectedItems()

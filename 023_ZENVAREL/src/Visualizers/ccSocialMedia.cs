@@ -15,7 +15,7 @@ namespace ZENVAREL.Visualizers
             // in the designer.
             if (LicenseManager.UsageMode != LicenseUsageMode.Designtime)
             {
-                var destinations = AppServices.GetRequiredService<Persistence.IWebDestinations>();
+                var destinations = AppServices.GetRequiredService<ZENVAREL.Persistence.IWebDestinations>();
                 
                 // Get all the URIs we need.
                 m_uriFacebook = destinations.FacebookPage;

@@ -10,7 +10,7 @@ namespace ZENVAREL.Visualizers
     [VisualizerAttribute("Startup", "Startup")]
     [SerialVisualizer("VIS_Startup2", "Startup", "StartupPanel", "ZENVAREL.Properties.Resources", Description = "VIS_Startup_Description", LargeIconResource = "Startup48")]
     [VisualizerDocumentationAttribute("https://www.product-site.example/documentation/overview/")]
-    [VisualizerResource(typeof(Properties.Resources), Name = "VIS_Startup", Description = "VIS_Startup_Description", Icon = "Startup")]
+    [VisualizerResource(typeof(ZENVAREL.Properties.Resources), Name = "VIS_Startup", Description = "VIS_Startup_Description", Icon = "Startup")]
     public partial class ccStartup2 : ccVisualizerCore
     {
         public const string VisualizerId = "Startup";

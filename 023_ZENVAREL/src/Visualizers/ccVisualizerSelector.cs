@@ -13,7 +13,7 @@ using WeifenLuo.WinFormsUI.Docking;
 namespace ZENVAREL.Visualizers
 {
     [Visualizer(VisualizerId, "Visualizers Toolbox")]
-    [VisualizerResource(typeof(Properties.Resources), Icon = "VisualizersToolbox")]
+    [VisualizerResource(typeof(ZENVAREL.Properties.Resources), Icon = "VisualizersToolbox")]
     [Docking(DockState.DockRight, DockAreas.Float | DockAreas.DockLeft | DockAreas.DockRight | DockAreas.DockTop | DockAreas.DockBottom)]
     [SingletonVisualizer(true)]
     [ShowVisualizerInUI(false)]
@@ -27,7 +27,7 @@ namespace ZENVAREL.Visualizers
             // A missing value defaults to 1, so a first run shows details and groups by category.
             // Group and sort come from the one stored value, so exactly one of the two buttons
             // starts checked.
-            using (RegistryKey rk = Storage.UserAppDataRegistry(false).CreateSubKey(SettingsKey))
+            using (RegistryKey rk = ZENVAREL.Persistence.Storage.UserAppDataRegistry(false).CreateSubKey(SettingsKey))
             {
                 var iShowDetails = (int) rk.GetValue("ShowDetails", 1);
                 tsbShowVisualizerDetails.Checked = iShowDetails != 0;
@@ -115,7 +115,7 @@ namespace ZENVAREL.Visualizers
                 PopulateVisualizers();
 
                 // Save the setting
-                using (RegistryKey rk = Storage.UserAppDataRegistry(false).CreateSubKey(SettingsKey))
+                using (RegistryKey rk = ZENVAREL.Persistence.Storage.UserAppDataRegistry(false).CreateSubKey(SettingsKey))
                 {
                     rk.SetValue(ShowAllVisualizersValue, (m_bShowAllVisualizers ? 1 : 0));
                 }
@@ -261,7 +261,7 @@ namespace ZENVAREL.Visualizers
 
         private void VisualizerItem_ShowHelp(object sender, VisualizerItemEventArgs e)
         {
-            WebBrowser.ShowUrl(e.VisualizerDescription.Documentation, "selector");
+            Shell.WebBrowser.ShowUrl(e.VisualizerDescription.Documentation, "selector");
         }
 
         private void tsbGroupVisualizers_Click(object sender, EventArgs e)
@@ -274,7 +274,7 @@ namespace ZENVAREL.Visualizers
                 tsbSortVisualizers.Checked = false;
                 PopulateVisualizers();
 
-                using (RegistryKey rk = Storage.UserAppDataRegistry(false).CreateSubKey(SettingsKey))
+                using (RegistryKey rk = ZENVAREL.Persistence.Storage.UserAppDataRegistry(false).CreateSubKey(SettingsKey))
                 {
                     rk.SetValue("GroupVisualizer", 1);
                 }
@@ -289,7 +289,7 @@ namespace ZENVAREL.Visualizers
                 tsbGroupVisualizers.Checked = false;
                 PopulateVisualizers();
 
-                using (RegistryKey rk = Storage.UserAppDataRegistry(false).CreateSubKey(SettingsKey))
+                using (RegistryKey rk = ZENVAREL.Persistence.Storage.UserAppDataRegistry(false).CreateSubKey(SettingsKey))
                 {
                     rk.SetValue("GroupVisualizer", 0);
                 }
@@ -301,7 +301,7 @@ namespace ZENVAREL.Visualizers
             // This button uses CheckOnClick, so Checked already holds the new state when this
             // runs.
             PopulateVisualizers();
-            using (RegistryKey rk = Storage.UserAppDataRegistry(false).CreateSubKey(SettingsKey))
+            using (RegistryKey rk = ZENVAREL.Persistence.Storage.UserAppDataRegistry(false).CreateSubKey(SettingsKey))
             {
                 // Stored as 1 or 0, which the constructor reads back with a default of 1.
                 rk.SetValue("ShowDetails", tsbShowVisualizerDetails.Checked ? 1 : 0);

@@ -15,7 +15,7 @@ using WeifenLuo.WinFormsUI.Docking;
 namespace ZENVAREL.Visualizers
 {
     [DockingAttribute(DockState.DockRight, DockAreas.Float | DockAreas.DockBottom | DockAreas.DockLeft | DockAreas.DockRight | DockAreas.DockTop)]
-    [VisualizerResource(typeof (Properties.Resources), Icon = "VisualizersToolbox")]
+    [VisualizerResource(typeof (ZENVAREL.Properties.Resources), Icon = "VisualizersToolbox")]
     [Obsolete("Use ccVisualizerSelector")]
     [SingletonVisualizer(true)]
     [ShowVisualizerInUI(false)]

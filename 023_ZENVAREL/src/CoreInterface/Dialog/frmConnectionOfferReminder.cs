@@ -43,17 +43,17 @@ namespace ZENVAREL.CoreInterface.Dialog
 
         private void llLearnMore_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Services.AppServices.Require<IWebDestinations>(wd => WebBrowser.ShowUrl(wd.BuyNowPage, "connect"));
+            Services.AppServices.Require<IWebDestinations>(wd => Shell.WebBrowser.ShowUrl(wd.BuyNowPage, "connect"));
         }
 
         private void bttnBuyPersonal_Click(object sender, EventArgs e)
         {
-            WebBrowser.ShowUrl(new Uri("https://sites.fastspring.com/megunolink/checkout/gardera?coupon=" + m_strCouponCode), "connect");
+            Shell.WebBrowser.ShowUrl(new Uri("https://sites.fastspring.com/megunolink/checkout/gardera?coupon=" + m_strCouponCode), "connect");
         }
 
         private void bttnBuyCommercial_Click(object sender, EventArgs e)
         {
-            WebBrowser.ShowUrl(new Uri("https://sites.fastspring.com/megunolink/checkout/garderacommercial?coupon=" + m_strCouponCode), "connect");
+            Shell.WebBrowser.ShowUrl(new Uri("https://sites.fastspring.com/megunolink/checkout/garderacommercial?coupon=" + m_strCouponCode), "connect");
         }
 
         private void bttnContinueTrial_Click(object sender, EventArgs e)

@@ -28,7 +28,7 @@ namespace ZENVAREL.CoreInterface.Dialog
 
         private void bttnBuyNow_Click(object sender, EventArgs e)
         {
-            Services.AppServices.Require<IWebDestinations>(wd => WebBrowser.ShowUrl(wd.BuyNowPage, "connect-0"));
+            Services.AppServices.Require<IWebDestinations>(wd => Shell.WebBrowser.ShowUrl(wd.BuyNowPage, "connect-0"));
         }
 
         private void bttnClose_Click(object sender, EventArgs e)

@@ -41,7 +41,7 @@ namespace ZENVAREL.CoreInterface.Dialog
         private void bttnBuyNow_Click(object sender, EventArgs e)
         {
             // The tag carries the discount value, so 15 gives "connect-15".
-            Services.AppServices.Require<IWebDestinations>(wd => WebBrowser.ShowUrl(wd.BuyNowPage, String.Format("connect-{0}", m_dValue)));
+            Services.AppServices.Require<IWebDestinations>(wd => Shell.WebBrowser.ShowUrl(wd.BuyNowPage, String.Format("connect-{0}", m_dValue)));
 
         }
 
