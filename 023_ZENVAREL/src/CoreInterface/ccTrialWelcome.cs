@@ -223,7 +223,7 @@ namespace ZENVAREL.CoreInterface
             // The control does not open the page itself. The looked-up destination goes out
             // through VisitWebsite, and the host decides how to show it.
             AppServices.Require<IWebDestinations> ( wd =>
-                EventHelper.Dispatch ( VisitWebsite , this , wd.Find ( "getting-started-with-megunolink" ) ) );
+                EventHelper.Dispatch ( VisitWebsite , this , wd.Find ( CustomUrlNames.GettingStartedWithEvbeRex ) ) );
             }
 
 		/// <summary>

@@ -125,7 +125,7 @@ namespace ZENVAREL.Visualizers
 					Title = "MegunoLink User Interface",
 					Description = "A quick guide to MegunoLink's user interface.",
 					CreationId = "getting-started/",
-					DocumentationPath = Destinations.Get("getting-started-with-megunolink"),
+					DocumentationPath = Destinations.Get(CustomUrlNames.GettingStartedWithEvbeRex),
 					Image48 = ZENVAREL.Properties.Resources.Help_UserInterface,
 					YouTubeVideoUrl = Destinations.Get("ui-video")
 				},
