@@ -33,6 +33,18 @@ namespace ZENVAREL.Protocols
 		public DataDestinations GlobalDataHandlers { get; } = new DataDestinations();
 
 		/// <summary>
+		/// The decoder types found, for the diagnostic viewer.
+		/// </summary>
+		public IReadOnlyList<Type> Decoders
+			{
+			get
+				{
+				lock (m_oLock)
+					return m_Decoders.ToList();
+				}
+			}
+
+		/// <summary>
 		/// Adds the decoders, encoders and brace handlers of an assembly; each assembly is
 		/// searched once.
 		/// </summary>
