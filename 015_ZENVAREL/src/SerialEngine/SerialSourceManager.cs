@@ -35,6 +35,16 @@ namespace ZENVAREL.SerialEngine
 				throw new SerialConnectionException(string.Format("No source of type '{0}' is installed", strTypeId));
 			return Creators.Item1(Protocols);
 			}
+
+		/// <summary>
+		/// Creates a source that keeps a known id (one loaded from a project).
+		/// </summary>
+		public SerialSource Create(string strTypeId, int nId)
+			{
+			if (!m_Creators.TryGetValue(strTypeId, out var Creators))
+				throw new SerialConnectionException(string.Format("No source of type '{0}' is installed", strTypeId));
+			return Creators.Item2(Protocols, nId);
+			}
 		}
 
 	/// <summary>
@@ -144,7 +154,7 @@ namespace ZENVAREL.SerialEngine
 			return (T)AddSource(m_Factory.Create((string)TypeId.GetValue(null)));
 			}
 
-		private SerialSource AddSource(SerialSource Source)
+		public SerialSource AddSource(SerialSource Source)
 			{
 			lock (m_oLock)
 				m_Sources.Add(Source);
