@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace ScintillaNET
 {
-    public class Scintilla : TextBox
+    public partial class Scintilla : TextBox
     {
         public Scintilla()
         {

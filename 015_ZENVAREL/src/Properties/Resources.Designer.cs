@@ -47,6 +47,27 @@ namespace ZENVAREL.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap AddTrigger {
+            get {
+                object obj = ResourceManager.GetObject("AddTrigger", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap AutoResetTrigger {
+            get {
+                object obj = ResourceManager.GetObject("AutoResetTrigger", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap ClearTrigger {
+            get {
+                object obj = ResourceManager.GetObject("ClearTrigger", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static System.Drawing.Bitmap Connected {
             get {
                 object obj = ResourceManager.GetObject("Connected", resourceCulture);
@@ -85,9 +106,44 @@ namespace ZENVAREL.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap EditTrigger {
+            get {
+                object obj = ResourceManager.GetObject("EditTrigger", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static string Err_CantSend {
             get {
                 return ResourceManager.GetString("Err_CantSend", resourceCulture);
+            }
+        }
+        
+        internal static System.Drawing.Bitmap InsertPause {
+            get {
+                object obj = ResourceManager.GetObject("InsertPause", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap InsertSkip {
+            get {
+                object obj = ResourceManager.GetObject("InsertSkip", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap InsertStop {
+            get {
+                object obj = ResourceManager.GetObject("InsertStop", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Missive {
+            get {
+                object obj = ResourceManager.GetObject("Missive", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -115,6 +171,76 @@ namespace ZENVAREL.Properties {
         internal static System.Drawing.Bitmap MqttTopics {
             get {
                 object obj = ResourceManager.GetObject("MqttTopics", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap RemoveTrigger {
+            get {
+                object obj = ResourceManager.GetObject("RemoveTrigger", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Rewind {
+            get {
+                object obj = ResourceManager.GetObject("Rewind", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Run {
+            get {
+                object obj = ResourceManager.GetObject("Run", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap RunOnce {
+            get {
+                object obj = ResourceManager.GetObject("RunOnce", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap SaveMissive {
+            get {
+                object obj = ResourceManager.GetObject("SaveMissive", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap SendInterval {
+            get {
+                object obj = ResourceManager.GetObject("SendInterval", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap SetNextLine {
+            get {
+                object obj = ResourceManager.GetObject("SetNextLine", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap SetTrigger {
+            get {
+                object obj = ResourceManager.GetObject("SetTrigger", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap ShowTriggerPanel {
+            get {
+                object obj = ResourceManager.GetObject("ShowTriggerPanel", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Trigger {
+            get {
+                object obj = ResourceManager.GetObject("Trigger", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -539,6 +665,18 @@ namespace ZENVAREL.Properties {
         internal static string UnsavedProject {
             get {
                 return ResourceManager.GetString("UnsavedProject", resourceCulture);
+            }
+        }
+        
+        internal static string VIS_MessageMonkey {
+            get {
+                return ResourceManager.GetString("VIS_MessageMonkey", resourceCulture);
+            }
+        }
+        
+        internal static string VIS_MessageMonkey_Description {
+            get {
+                return ResourceManager.GetString("VIS_MessageMonkey_Description", resourceCulture);
             }
         }
         

@@ -1,6 +1,7 @@
 using ZENVAREL.Controls;
 using ZENVAREL.Protocols;
 using ZENVAREL.SerialEngine;
+using ZENVAREL.SerialEngine.UI;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

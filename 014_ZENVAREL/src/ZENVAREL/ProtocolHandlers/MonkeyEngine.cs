@@ -1,5 +1,5 @@
 using System;
-using System.Windows.Threading;
+using System.Windows.Forms;
 using ZENVAREL.Visualizers;
 
 namespace ZENVAREL.ProtocolHandlers
@@ -21,8 +21,8 @@ namespace ZENVAREL.ProtocolHandlers
 		/// While true, no new line is started.
 		/// </summary>
 		private bool m_bSendingMultiPartLine;
-		private readonly DispatcherTimer m_tmrSendLine;
-		private readonly DispatcherTimer m_tmrSendMoreOfLine;
+		private readonly Timer m_tmrSendLine;
+		private readonly Timer m_tmrSendMoreOfLine;
 
 		private TimeSpan m_tsLineInterval = TimeSpan.FromMilliseconds(500);
 
@@ -31,15 +31,15 @@ namespace ZENVAREL.ProtocolHandlers
 			this.m_MissiveProvider = MissiveProvider ?? throw new ArgumentNullException(nameof(MissiveProvider));
 			this.m_LineProcessor = LineProcessor ?? throw new ArgumentNullException(nameof(LineProcessor));
 
-			// DispatcherTimer ticks on the dispatcher of the creating thread, so the engine must
-			// be created on a thread with a running dispatcher.
-			m_tmrSendLine = new DispatcherTimer(DispatcherPriority.Normal);
+			// The timers tick on the message loop of the creating thread, so the engine must
+			// be created on a thread with a running message loop.
+			m_tmrSendLine = new Timer();
 			m_tmrSendLine.Tick += tmrSendLine_Tick;
-			m_tmrSendLine.Interval = m_tsLineInterval;
+			m_tmrSendLine.Interval = (int)m_tsLineInterval.TotalMilliseconds;
 
-			m_tmrSendMoreOfLine = new DispatcherTimer(DispatcherPriority.Normal);
+			m_tmrSendMoreOfLine = new Timer();
 			m_tmrSendMoreOfLine.Tick += tmrSendMoreOfLine_Tick;
-			m_tmrSendMoreOfLine.Interval = TimeSpan.FromMilliseconds(100);
+			m_tmrSendMoreOfLine.Interval = 100;
 		}
 
 		protected virtual void Dispose(bool disposing)
@@ -114,7 +114,7 @@ namespace ZENVAREL.ProtocolHandlers
 			{
 				ThrowIfDisposed();
 				m_tsLineInterval = value;
-				m_tmrSendLine.Interval = value;
+				m_tmrSendLine.Interval = (int)value.TotalMilliseconds;
 			}
 		}
 
@@ -128,7 +128,7 @@ namespace ZENVAREL.ProtocolHandlers
 			if (!m_bIsSendingPeriodically)
 			{
 				m_bIsSendingPeriodically = true;
-				m_tmrSendLine.Interval = m_tsLineInterval;
+				m_tmrSendLine.Interval = (int)m_tsLineInterval.TotalMilliseconds;
 				m_tmrSendLine.Start();
 
 				// Shouldn't happen, but just in case...
