@@ -255,8 +255,8 @@ namespace ScintillaNET
         }
 
         /// <summary>
-        /// Moves the markers after the changed part of the text by the lines added or removed; the
-        /// markers of removed lines go with them.
+        /// Moves the markers of the lines after the changed part of the text by the lines added or
+        /// removed; the markers of removed lines go with them.
         /// </summary>
         protected override void OnTextChanged(EventArgs e)
         {
@@ -267,15 +267,26 @@ namespace ScintillaNET
             {
                 ++nPrefix;
             }
-            var nEditLine = CountLines(strOld, nPrefix) - 1;
+            var nSuffix = 0;
+            while (nSuffix < strOld.Length - nPrefix && nSuffix < strNew.Length - nPrefix
+                && strOld[strOld.Length - 1 - nSuffix] == strNew[strNew.Length - 1 - nSuffix])
+            {
+                ++nSuffix;
+            }
+            // The old text [nPrefix, nEnd) was replaced; whole lines went when it starts a line
+            // and ends after a line end.
+            var nEnd = strOld.Length - nSuffix;
+            var bWholeLines = nEnd > nPrefix && (nPrefix == 0 || strOld[nPrefix - 1] == '\n') && strOld[nEnd - 1] == '\n';
             var nDelta = CountLines(strNew, strNew.Length) - CountLines(strOld, strOld.Length);
-            var bAtLineStart = nPrefix == 0 || strOld[nPrefix - 1] == '\n';
             if (nDelta != 0)
             {
-                m_Markers.RemoveAll(x => nDelta < 0 && x.Line > nEditLine && x.Line <= nEditLine - nDelta);
+                var anStarts = LineStarts(strOld);
+                m_Markers.RemoveAll(x => bWholeLines ? anStarts[x.Line] >= nPrefix && anStarts[x.Line] < nEnd
+                    : anStarts[x.Line] > nPrefix && anStarts[x.Line] <= nEnd);
                 foreach (var Entry in m_Markers)
                 {
-                    if (Entry.Line > nEditLine || Entry.Line == nEditLine && bAtLineStart && nDelta > 0)
+                    var nStart = anStarts[Entry.Line];
+                    if (nEnd == nPrefix ? nStart >= nPrefix : nStart >= nEnd && nStart > nPrefix)
                     {
                         Entry.Line += nDelta;
                     }
@@ -311,6 +322,19 @@ namespace ScintillaNET
             {
                 m_bRestoring = false;
             }
+        }
+
+        private static List<int> LineStarts(string strText)
+        {
+            var anStarts = new List<int> { 0 };
+            for (var i = 0; i < strText.Length; ++i)
+            {
+                if (strText[i] == '\n')
+                {
+                    anStarts.Add(i + 1);
+                }
+            }
+            return anStarts;
         }
 
         private static int CountLines(string strText, int nEnd)
