@@ -22,7 +22,7 @@ namespace ZENVAREL.Visualizers
     ///     Control for using the Serial Port as one of the many readers/writers
     /// </summary>
 	[Visualizer("SourceManager", "Connection Manager")]
-	[VisualizerResource(typeof(Properties.Resources), Name = "VIS_SourceManager", Description = "VIS_SourceManager_Description", Icon = "ConnectionManager")]
+	[VisualizerResource(typeof(ZENVAREL.Properties.Resources), Name = "VIS_SourceManager", Description = "VIS_SourceManager_Description", Icon = "ConnectionManager")]
 	[VisualizerDocumentation(@"https://www.vendor.example/documentation/connection-manager/")]
     [SingletonVisualizer(true)]
 	public class ccSourceManager : ccSerialVisualizer, ISerialVisualizer
@@ -400,7 +400,7 @@ namespace ZENVAREL.Visualizers
             // 
             // tsdAddConnection
             // 
-            tsdAddConnection.Image = Properties.Resources.AddConnection;
+            tsdAddConnection.Image = ZENVAREL.Properties.Resources.AddConnection;
             tsdAddConnection.ImageTransparentColor = Color.Magenta;
             tsdAddConnection.Name = "tsdAddConnection";
             tsdAddConnection.Size = new Size(123, 22);
@@ -409,7 +409,7 @@ namespace ZENVAREL.Visualizers
             // 
             // tsbReconnectAtStartup
             // 
-            tsbReconnectAtStartup.Image = Properties.Resources.RestoreConnections;
+            tsbReconnectAtStartup.Image = ZENVAREL.Properties.Resources.RestoreConnections;
             tsbReconnectAtStartup.ImageTransparentColor = Color.Magenta;
             tsbReconnectAtStartup.Name = "tsbReconnectAtStartup";
             tsbReconnectAtStartup.Size = new Size(120, 22);
@@ -419,7 +419,7 @@ namespace ZENVAREL.Visualizers
             // 
             // tsbReorderPanels
             // 
-            tsbReorderPanels.Image = Properties.Resources.ReorderPanels;
+            tsbReorderPanels.Image = ZENVAREL.Properties.Resources.ReorderPanels;
             tsbReorderPanels.ImageTransparentColor = Color.Magenta;
             tsbReorderPanels.Name = "tsbReorderPanels";
             tsbReorderPanels.Size = new Size(101, 22);
