@@ -145,13 +145,20 @@ namespace ZENVAREL.SerialEngine
 			}
 
 		/// <summary>
-		/// Creates a source of the type registered under T's TypeId.
+		/// Creates a source of the type registered under T's TypeId and adds it.
 		/// </summary>
 		public T CreateSource<T>() where T : SerialSource
 			{
 			FieldInfo TypeId = typeof(T).GetField("TypeId", BindingFlags.Public | BindingFlags.Static | BindingFlags.DeclaredOnly)
 				?? typeof(T).GetField("TypeId", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy);
-			return (T)AddSource(m_Factory.Create((string)TypeId.GetValue(null)));
+			T Source = (T)m_Factory.Create((string)TypeId.GetValue(null));
+			// A creator sets the new source up (its file, its port) once this returns: on the UI
+			// thread the source joins the manager, and gets its panel, after that.
+			if (System.Threading.SynchronizationContext.Current is System.Windows.Forms.WindowsFormsSynchronizationContext UI)
+				UI.Post(_ => AddSource(Source), null);
+			else
+				AddSource(Source);
+			return Source;
 			}
 
 		public SerialSource AddSource(SerialSource Source)

@@ -68,6 +68,7 @@ namespace ZENVAREL.Visualizers.Sources {
         /// (block size 20, rate 9600, line mode on for a new source).
         /// </summary>
         public override void Load(XmlNode xnData) {
+            base.Load(xnData);
             XmlNode xn = xnData.SelectSingleNode("path"); // <path>...</path>
             m_Path = new FilePath(xn);
 
@@ -119,7 +120,7 @@ namespace ZENVAREL.Visualizers.Sources {
             m_bLoop = sr.ProjectSettings.GetOrDefault("loop", m_bLoop);
             m_bLineMode = sr.ProjectSettings.GetOrDefault("line-mode", m_bLineMode);
 
-            m_lStreamPosition = sr.ProjectSettings.GetOrDefault("position", m_lStreamPosition);
+            m_lStreamPosition = sr.UserSettings.GetOrDefault("position", m_lStreamPosition);
 
             if (sr.ProjectSettings.TryGet("source", out XElement path)) {
                 m_Path = new FilePath(path);
