@@ -22,11 +22,9 @@ namespace EvbeRex.Tests
         public ConnectionManagerTests()
         {
             Directory.CreateDirectory(m_Dir);
-            // The application is built with an id; the id is left as found (the start test sets its own).
-            string strId = AppServices.Id;
-            if (string.IsNullOrEmpty(strId)) AppServices.SetId("MLP", false);
+            // The application is built with an id, as Program.Main sets it.
+            if (string.IsNullOrEmpty(AppServices.Id)) AppServices.SetId("MLP", false);
             var site = ((frmMain)ZENVAREL.GardeRa.Application.Context.MainForm).Site;
-            AppServices.SetId(strId, true);
             m_Sources = (SerialSourceManager)site.GetService(typeof(SerialSourceManager));
             m_Project = (IProjectManager)site.GetService(typeof(IProjectManager));
             m_Project.New();

@@ -23,7 +23,7 @@ namespace EvbeRex.Tests
         [Fact]
         public void ApplicationObjectBuildsTheMainFormWithItsServices()
         {
-            AppServices.SetId("MLP", false);
+            if (string.IsNullOrEmpty(AppServices.Id)) AppServices.SetId("MLP", false);
             var main = (frmMain)ZENVAREL.GardeRa.Application.Context.MainForm;
             ISite site = main.Site;
 
