@@ -111,6 +111,7 @@ namespace ZENVAREL.Visualizers
             // pnlBody
             // 
             this.pnlBody.AutoScroll = true;
+            this.pnlBody.AutoScrollMinSize = new System.Drawing.Size(1, 0);
             this.pnlBody.Controls.Add(this.ssExamples);
             this.pnlBody.Controls.Add(this.ccAlerts);
             this.pnlBody.Controls.Add(this.ccErrorPanel1);
