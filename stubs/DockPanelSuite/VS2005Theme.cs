@@ -39,7 +39,7 @@ namespace WeifenLuo.WinFormsUI.Docking
             public DockPaneCaptionBase CreateDockPaneCaption(DockPane pane) => new Caption(pane);
             public DockPaneStripBase CreateDockPaneStrip(DockPane pane) => new Strip(pane);
             public AutoHideStripBase CreateAutoHideStrip(DockPanel panel) => new AutoHideStrip(panel);
-            public DockPanel.AutoHideWindowControl CreateAutoHideWindow(DockPanel panel) => new DockPanel.AutoHideWindowControl(panel);
+            public DockPanel.AutoHideWindowControl CreateAutoHideWindow(DockPanel panel) => new AutoHideWindow(panel);
             public DockPane.SplitterControlBase CreateSplitterControl(DockPane pane) => new DockPane.SplitterControlBase(pane);
             public SplitterBase CreateSplitterControl(ISplitterHost host) => new WindowSplitter(host);
             public DockPanel.IPaneIndicator CreatePaneIndicator(ThemeBase theme) => new PaneIndicator();
@@ -335,6 +335,53 @@ namespace WeifenLuo.WinFormsUI.Docking
             }
 
             protected override void OnRefreshChanges() { Invalidate(); }
+        }
+
+        /// <summary>
+        /// The window an auto-hidden pane slides out in: its splitter on the edge towards the document area, the
+        /// active pane filling the rest, any other pane kept out of sight.
+        /// </summary>
+        private class AutoHideWindow : DockPanel.AutoHideWindowControl
+        {
+            public AutoHideWindow(DockPanel panel) : base(panel) { }
+
+            protected override Rectangle DisplayingRectangle
+            {
+                get
+                {
+                    Rectangle r = ClientRectangle;
+                    if (m_splitter == null || !m_splitter.Visible) return r;
+                    switch (DockState)
+                    {
+                        case DockState.DockLeftAutoHide: r.Width -= m_splitter.Width; break;
+                        case DockState.DockRightAutoHide: r.X += m_splitter.Width; r.Width -= m_splitter.Width; break;
+                        case DockState.DockTopAutoHide: r.Height -= m_splitter.Height; break;
+                        case DockState.DockBottomAutoHide: r.Y += m_splitter.Height; r.Height -= m_splitter.Height; break;
+                    }
+                    return r;
+                }
+            }
+
+            protected override void OnLayout(LayoutEventArgs levent)
+            {
+                if (m_splitter != null)
+                {
+                    switch (DockState)
+                    {
+                        case DockState.DockLeftAutoHide: m_splitter.Dock = DockStyle.Right; break;
+                        case DockState.DockRightAutoHide: m_splitter.Dock = DockStyle.Left; break;
+                        case DockState.DockTopAutoHide: m_splitter.Dock = DockStyle.Bottom; break;
+                        case DockState.DockBottomAutoHide: m_splitter.Dock = DockStyle.Top; break;
+                    }
+                }
+                Rectangle shown = DisplayingRectangle;
+                foreach (Control c in Controls)
+                {
+                    if (c is DockPane pane)
+                        pane.Bounds = pane == ActivePane ? shown : new Rectangle(-shown.Width, shown.Y, shown.Width, shown.Height);
+                }
+                base.OnLayout(levent);
+            }
         }
 
         /// <summary>The five-way target shown over a pane while dragging: left, top, right, bottom and fill.</summary>
