@@ -205,7 +205,11 @@ namespace ZENVAREL
 			Services.AddService(typeof(ZENVAREL.Protocols.ProtocolManager), ProtocolManager, true); // not a component
             Services.AddService(typeof(VisualizerHelp), new VisualizerHelp(), true); // not a component
             Services.AddService(typeof(IExpressionEvaluator), m_EvaluationEngine);
-            AppServices.Register<INewsletterSubscriptionEngine>(new FerretNewsletterSubscriber(Installation));
+            // The maker's web services (006 Api) at the server the config file names, as for bug reports.
+            Ferret.Services.EndPoints WebServices = Uri.TryCreate(ZENVARELApplicationSection.TryGetConfigSection()?.ErrorReporting.Server, UriKind.Absolute, out Uri ServicesServer)
+                ? new Ferret.Services.EndPoints(ServicesServer) : new Ferret.Services.EndPoints();
+            Services.AddService(typeof(Ferret.Services.EndPoints), WebServices);
+            AppServices.Register<INewsletterSubscriptionEngine>(new FerretNewsletterSubscriber(Installation, WebServices));
 
             ZENVAREL.Reporting.ApplicationMonitor Analytics = new ZENVAREL.Reporting.ApplicationMonitor();
 			AppServices.Register(Analytics);

@@ -109,6 +109,8 @@ public class FerretBugReporter : IBugReportingEngine, IDisposable {
 	}
 
 	private void Channel_UploadDataCompleted(object sender, UploadDataCompletedEventArgs e) {
+		// The channel is done: the next report (the reporter serves the whole session) gets a new one.
+		m_Channel = null;
 		EventHelper.Dispatch(UploadCompleted, this, () => e);
 	}
 
