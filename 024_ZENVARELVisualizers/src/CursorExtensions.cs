@@ -51,10 +51,10 @@ namespace ZENVAREL.Visualizers
 					case CoordType.ChartFraction:
 						return ilCursors.Images.IndexOfKey("Cur_Horizontal_View");
 
-					case CoordType.AxisXLeftYScale:
+					case CoordType.AxisXYScale:
 						return ilCursors.Images.IndexOfKey("Cur_Horizontal_LeftScale");
 
-					case CoordType.AxisXRightYScale:
+					case CoordType.AxisXY2Scale:
 						return ilCursors.Images.IndexOfKey("Cur_Horizontal_RightScale");
 
 					default:

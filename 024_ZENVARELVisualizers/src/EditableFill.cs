@@ -55,7 +55,7 @@ namespace ZENVAREL.Visualizers
 		[Description("Direction of fill")]
 		public float FillAngle
 		{
-			get { return m_fnGetFill().Angle; }
+			get { return m_fnGetFill().Angle(); }
 			set
 			{
 				UpdateFill(null, null, value);
@@ -71,7 +71,7 @@ namespace ZENVAREL.Visualizers
 			var current = m_fnGetFill();
 
 			var (currentC1, currentC2) = GetFillColors(current);
-			var currentAngle = current.Angle;
+			var currentAngle = current.Angle();
 
 			var newFill = new Fill(c1 ?? currentC1, c2 ?? currentC2, fAngle ?? currentAngle);
 

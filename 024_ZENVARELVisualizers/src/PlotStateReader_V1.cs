@@ -105,11 +105,11 @@ namespace ZENVAREL.Visualizers
             }
             catch (NullReferenceException Ne)
             {
-                LogManager.GetCurrentClassLogger().Error(Ne, "LoadAxis");
+                NLog.LogManager.GetCurrentClassLogger().Error(Ne, "LoadAxis");
             }
             catch (OverflowException e)
             {            
-                LogManager.GetCurrentClassLogger().Error(e, "LoadAxis"); 
+                NLog.LogManager.GetCurrentClassLogger().Error(e, "LoadAxis"); 
             }        
         }
 
@@ -190,7 +190,7 @@ namespace ZENVAREL.Visualizers
 
             catch(FormatException formatException)
             {
-                LogManager.GetCurrentClassLogger().Error(formatException, "Loading font");
+                NLog.LogManager.GetCurrentClassLogger().Error(formatException, "Loading font");
                 return null;
             }
         }

@@ -48,7 +48,7 @@ namespace ZENVAREL.Visualizers {
                 SymbolColor = li.Symbol.Fill.Color;
                 FilledSymbol = li.Symbol.Fill.Type != FillType.None;
                 SymbolSize = li.Symbol.Size;
-                Visible = li.DrawLine;
+                Visible = li.Line.IsVisible;
                 // A curve on the primary axis maps to -1 rather than 0, so applying the style
                 // moves it back to the primary axis instead of leaving the axis as it is.
                 AxisIndex = li.IsY2Axis ? 1 : -1;
@@ -451,7 +451,7 @@ namespace ZENVAREL.Visualizers {
                 }
 
                 //--- visible ---
-                liMyCurve.DrawLine = Visible;
+                liMyCurve.Line.IsVisible = Visible;
 
                 //--- axis ---
                 if (ToUpdate.HasFlag(StylesUpdated.AxisIndex)) {

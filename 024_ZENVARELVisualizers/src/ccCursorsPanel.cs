@@ -16,7 +16,7 @@ namespace ZENVAREL.Visualizers
         /// <summary>
         /// Graph who's cursors we display.
         /// </summary>
-        ZedGraphControl m_Graph;
+        CursorGraphControl m_Graph;
 
         /// <summary>
         /// Default configuration used to style new cursors.
@@ -55,7 +55,7 @@ namespace ZENVAREL.Visualizers
         /// Setting the graph moves the three event subscriptions from the old graph to the new one
         /// and rebuilds the list. Null leaves the list empty.
         /// </summary>
-        public ZedGraphControl Graph
+        public CursorGraphControl Graph
         {
             get { return m_Graph; }
 
@@ -102,7 +102,7 @@ namespace ZENVAREL.Visualizers
         public void RefreshCursors()
         {
             lvCursors.Items.Clear();
-            m_Cursors = m_Graph?.GraphPane.Cursors;
+            m_Cursors = m_Graph?.GraphPane.Cursors();
             if (m_Cursors != null)
             {
                 foreach (CursorObj c in m_Cursors)
@@ -123,7 +123,7 @@ namespace ZENVAREL.Visualizers
             foreach (ListViewItem item in lvCursors.Items)
             {
                 CursorObj co = item.Tag as CursorObj;
-                if (co != null && co.CoordinateUnit == CoordType.RelativeCoord)
+                if (co != null && co.CoordinateUnit == CoordType.ChartFraction)
                 {
                     UpdatePosition(co, item);
                 }
@@ -297,7 +297,7 @@ namespace ZENVAREL.Visualizers
                 CursorObj newC = new CursorObj(0.5, CursorOrientation.Vertical)
                 {
                     Name = strNewName,
-                    CoordinateUnit = CoordType.RelativeCoord,
+                    CoordinateUnit = CoordType.ChartFraction,
                 };
 
                 if (m_DefaultConfiguration != null)
@@ -340,8 +340,8 @@ namespace ZENVAREL.Visualizers
 
                 if (newIndex >= 0 && c != null)
                 {
-                    m_Graph.GraphPane.Cursors.Remove(c);
-                    m_Graph.GraphPane.Cursors.Insert(newIndex, c);
+                    m_Graph.GraphPane.Cursors().Remove(c);
+                    m_Graph.GraphPane.Cursors().Insert(newIndex, c);
 
                     lvCursors.Items.Remove(lvi);
                     lvCursors.Items.Insert(newIndex, lvi);
@@ -363,8 +363,8 @@ namespace ZENVAREL.Visualizers
 
                 if (newIndex < lvCursors.Items.Count && c != null)
                 {
-                    m_Graph.GraphPane.Cursors.Remove(c);
-                    m_Graph.GraphPane.Cursors.Insert(newIndex, c);
+                    m_Graph.GraphPane.Cursors().Remove(c);
+                    m_Graph.GraphPane.Cursors().Insert(newIndex, c);
 
                     lvCursors.Items.Remove(lvi);
                     lvCursors.Items.Insert(newIndex, lvi);
@@ -388,7 +388,7 @@ namespace ZENVAREL.Visualizers
                 var c = lvi.Tag as CursorObj;
                 if (c != null)
                 {
-                    m_Graph.GraphPane.Cursors.Remove(c);
+                    m_Graph.GraphPane.Cursors().Remove(c);
                 }
 
                 // Rows whose Tag is not a cursor are still removed from the list.

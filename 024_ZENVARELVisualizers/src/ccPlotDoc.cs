@@ -68,7 +68,7 @@ namespace ZENVAREL.Visualizers
         {
             // Writes 1 or 0 under the value for this tip's plot type. A 0 makes GetShowDoc return
             // false on later calls, so the tip stays hidden.
-            using (var keyDocTips = Storage.UserAppDataRegistry(false).CreateSubKey(c_DocTipsSubkeyName))
+            using (var keyDocTips = ZENVAREL.Persistence.Storage.UserAppDataRegistry(false).CreateSubKey(c_DocTipsSubkeyName))
             {
                 keyDocTips.SetValue(m_bIsTimePlotDoc ? c_TimePlotSettingName : c_XYPlotSettingName,
                     chkShowNextTime.Checked ? 1 : 0);
@@ -88,7 +88,7 @@ namespace ZENVAREL.Visualizers
             if (!System.IO.Path.GetFileNameWithoutExtension(System.Windows.Forms.Application.ExecutablePath).StartsWith(@"GardeRa", StringComparison.OrdinalIgnoreCase))
                 return false;
 
-            using (var keyDocTips = Storage.UserAppDataRegistry(false).CreateSubKey(c_DocTipsSubkeyName))
+            using (var keyDocTips = ZENVAREL.Persistence.Storage.UserAppDataRegistry(false).CreateSubKey(c_DocTipsSubkeyName))
             {
                 return ((int)keyDocTips.GetValue(strPlotType, 1) != 0);
             }
@@ -96,7 +96,7 @@ namespace ZENVAREL.Visualizers
 
         private void SetShowDoc()
         {
-            using (var keyDocTips = Storage.UserAppDataRegistry(false).CreateSubKey(c_DocTipsSubkeyName))
+            using (var keyDocTips = ZENVAREL.Persistence.Storage.UserAppDataRegistry(false).CreateSubKey(c_DocTipsSubkeyName))
             {
                 keyDocTips.SetValue(m_bIsTimePlotDoc ? c_TimePlotSettingName : c_XYPlotSettingName,
                     chkShowNextTime.Checked ? 1 : 0);

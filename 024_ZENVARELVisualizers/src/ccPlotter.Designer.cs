@@ -31,7 +31,7 @@ namespace ZENVAREL.Visualizers
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ccPlotter));
             this.insideSplitContainer = new System.Windows.Forms.SplitContainer();
-            this.zgcPlot = new ZedGraph.ZedGraphControl();
+            this.zgcPlot = new ZedGraph.CursorGraphControl();
             this.ccCursors = new ZENVAREL.Visualizers.ccCursorsPanel();
             this.ccSummaryTable1 = new ZENVAREL.Visualizers.ccSummaryTable();
             this.toolStrip1 = new System.Windows.Forms.ToolStrip();
@@ -587,7 +587,7 @@ namespace ZENVAREL.Visualizers
 
         #endregion
 
-        protected ZedGraph.ZedGraphControl zgcPlot;
+        protected ZedGraph.CursorGraphControl zgcPlot;
         private System.Windows.Forms.SplitContainer insideSplitContainer;
         private System.Windows.Forms.ToolStrip toolStrip1;
         private ZENVAREL.SerialEngine.UI.ccSourceSelector ccSourceSelector;

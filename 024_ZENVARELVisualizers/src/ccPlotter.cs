@@ -30,16 +30,15 @@ using ZENVAREL.Visualizers.Design;
 using ZENVAREL.Visualizers.Designer;
 using ZedGraph;
 using ZENVAREL.SerialEngine.UI;
-using ZENVAREL.PolicyManager;
+using ZENVAREL.Visualizers.Policy;
 using ZENVAREL.Persistence;
-using ZENVAREL.Time;
 using ZENVAREL.Visualizers;
 using ZENVAREL.Visualizers.Controls;
 
 namespace ZENVAREL.Visualizers
 {
     [InstallationCategory("ZENVAREL.MLL")]
-    public partial class ccPlotter : ZENVAREL.Visualizers.Controls.ccSerialVisualizer, ZENVAREL.Reporting.IReportProvider
+    public partial class ccPlotter : ZENVAREL.Visualizers.ccSerialVisualizer, ZENVAREL.Reporting.IReportProvider
     {
         private enum EDirection {Both, Horizontal, Vertical};
         public const string PlotCategoryName = "Plot";
@@ -514,10 +513,10 @@ namespace ZENVAREL.Visualizers
         [Category("Plot")]
         [Description("Edit cursors")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        [Editor(typeof(CursorEditor), typeof(UITypeEditor))]
+        [Editor(typeof(Designer.CursorEditor), typeof(UITypeEditor))]
         public CursorObjList Cursors
         {
-            get { return zgcPlot.GraphPane.Cursors; }
+            get { return zgcPlot.GraphPane.Cursors(); }
         }
 
         internal DefaultPlotConfigurationData GetSharedData()
@@ -588,7 +587,7 @@ namespace ZENVAREL.Visualizers
                     // A date can be converted only for a vertical cursor placed in x-axis
                     // coordinates on a date axis. A cursor positioned by XAxisFraction stores a
                     // fraction, not an XDate value.
-                    if (cursor.Orientation == CursorOrientation.Vertical && cursor.CoordinateUnit != CoordType.XAxisFraction && Graph.XAxis.Type == AxisType.Date)
+                    if (cursor.Orientation == CursorOrientation.Vertical && cursor.CoordinateUnit != CoordType.ChartFraction && Graph.XAxis.Type == AxisType.Date)
                     {
                         // XDate stores dates as fractional days, so noon on a day is that day's
                         // whole number plus 0.5.
@@ -625,7 +624,7 @@ namespace ZENVAREL.Visualizers
         {
             // Returns the first match when several cursors differ only by case, and null when none
             // matches.
-            return zgcPlot.GraphPane.Cursors.FirstOrDefault(x => string.Equals(strCursorName, x.Name, StringComparison.OrdinalIgnoreCase));
+            return zgcPlot.GraphPane.Cursors().FirstOrDefault(x => string.Equals(strCursorName, x.Name, StringComparison.OrdinalIgnoreCase));
         }
 
         public void SetGraphProperties( IEnumerable<Tuple<string,string>> PropertyPairs)
@@ -1090,7 +1089,7 @@ namespace ZENVAREL.Visualizers
 
             // Only vertical cursors are offered, since the summary limits are ranges on the
             // x-axis.
-            foreach (CursorObj cursor in Graph.Cursors)
+            foreach (CursorObj cursor in Graph.Cursors())
                 if (cursor.Orientation == CursorOrientation.Vertical)
                 {
                     ToolStripMenuItem item = new ToolStripMenuItem(cursor.Name)
@@ -1375,6 +1374,7 @@ namespace ZENVAREL.Visualizers
 
         string IReportProvider.ContentName
         {
+            get { return ContentName; }
             set { ContentName = value; }
         }
 

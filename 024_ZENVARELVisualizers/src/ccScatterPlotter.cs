@@ -25,10 +25,10 @@ namespace ZENVAREL.Visualizers
   /// Implements a stock "ScatterPlotter" like visualizer
   /// </summary>
   [InterfaceDesigner.InterfaceControlAttribute("VIS_ScatterPlotter", "ScatterPlotter", typeof(ZENVAREL.Visualizers.Properties.Resources))]
-  [SerialVisualizerAttribute(localizedNameResourceTag: "VIS_ScatterPlotter",
-                                                                           name: "ScatterPlotter",
-                                                                           visualizerId: VisualizerId,
-                                      resourceManager: "ZENVAREL.Visualizers.Properties.Resources",
+  [SerialVisualizerAttribute(strName: "VIS_ScatterPlotter",
+                                                                           strIconResource: "ScatterPlotter",
+                                                                           strCreationId: VisualizerId,
+                                      strResourceBaseName: "ZENVAREL.Visualizers.Properties.Resources",
                                       LargeIconResource = "Scatter48",
                                       Description = "VIS_Scatter_Description")]
   [Visualizer(VisualizerId, "XY Plot")]

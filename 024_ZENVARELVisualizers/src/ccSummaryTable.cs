@@ -321,8 +321,8 @@ namespace ZENVAREL.Visualizers
 		{
 			if (m_bLimtToCursors && m_SeriesManager != null)
 			{
-				CursorObj c1 = m_SeriesManager.GraphPane.Cursors.FirstOrDefault((x) => string.Equals(m_strCursor1, x.Name, StringComparison.OrdinalIgnoreCase) && x.Orientation == CursorOrientation.Vertical);
-				CursorObj c2 = m_SeriesManager.GraphPane.Cursors.FirstOrDefault((x) => string.Equals(m_strCursor2, x.Name, StringComparison.OrdinalIgnoreCase) && x.Orientation == CursorOrientation.Vertical);
+				CursorObj c1 = m_SeriesManager.GraphPane.Cursors().FirstOrDefault((x) => string.Equals(m_strCursor1, x.Name, StringComparison.OrdinalIgnoreCase) && x.Orientation == CursorOrientation.Vertical);
+				CursorObj c2 = m_SeriesManager.GraphPane.Cursors().FirstOrDefault((x) => string.Equals(m_strCursor2, x.Name, StringComparison.OrdinalIgnoreCase) && x.Orientation == CursorOrientation.Vertical);
 				if (c1 != null && c2 != null)
 				{
 					double dStart = c1.ResolveLocation(m_SeriesManager.GraphPane);

@@ -36,7 +36,7 @@ namespace ZENVAREL.Visualizers
         private Button bttnEdit;
         private Button bttnDelete;
         private Button bttnUpdateAllPlots;
-        private Label label1;
+        private System.Windows.Forms.Label label1;
         private Button bttnHelp;
 
         /// <summary>

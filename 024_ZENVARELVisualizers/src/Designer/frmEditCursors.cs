@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using ZedGraph;
 
 using System.ComponentModel;
+using System.ComponentModel.Design;
 using ZENVAREL.Documentation;
 using ZENVAREL.Shell;
 

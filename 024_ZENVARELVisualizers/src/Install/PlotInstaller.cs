@@ -83,7 +83,7 @@ namespace ZENVAREL.Visualizers.Install
             }
         }
 
-        void ZENVAREL.Install.IPolicyInstaller.InstallPolicies(Policy.IPolicyManager PolicyManager)
+        void ZENVAREL.Install.IPolicyInstaller.InstallPolicies(ZENVAREL.Policy.IPolicyManager PolicyManager)
         {
             // Lets the policy manager know about the plotter policy settings.
             PolicyManager.RegisterPolicyDefinition<Policy.PlotterPolicyData>();

@@ -11,7 +11,7 @@ namespace ZENVAREL.Visualizers.Interface
     /// </summary>
     class TimePlotInterface : PlotInterface, ZENVAREL.Protocols.ITimePlot
     {
-        internal TimePlotInterface(ZENVAREL.Visualizers.Interface.ccChart Chart, IChannelFilter ChannelFilter = null)
+        internal TimePlotInterface(ZENVAREL.Visualizers.ccChart Chart, IChannelFilter ChannelFilter = null)
         : base(Chart, ChannelFilter)
         {
             // The cache delivers from its background task, so the batch is marshalled onto the UI

@@ -132,7 +132,7 @@ namespace ZENVAREL
 						}
 						catch (InvalidOperationException iex)
 						{
-							Logger logger = LogManager.GetCurrentClassLogger();
+							Logger logger = NLog.LogManager.GetCurrentClassLogger();
 							logger.Error(iex.Message, iex);
 							logger.Info(SeriesNode.ChildNodes[0].OuterXml);
 

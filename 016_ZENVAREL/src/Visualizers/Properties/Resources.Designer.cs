@@ -66,5 +66,776 @@ namespace ZENVAREL.Visualizers.Properties {
 				return ((System.Drawing.Bitmap)(obj));
 			}
 		}
+		
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap Add_cursor {
+		get {
+			object obj = ResourceManager.GetObject("Add_cursor", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to &amp;Close.
+	/// </summary>
+	internal static string bttnClose {
+		get {
+			return ResourceManager.GetString("bttnClose", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap Chart {
+		get {
+			object obj = ResourceManager.GetObject("Chart", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap Chart48 {
+		get {
+			object obj = ResourceManager.GetObject("Chart48", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to Time Series.
+	/// </summary>
+	internal static string ChartTitle {
+		get {
+			return ResourceManager.GetString("ChartTitle", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to Time.
+	/// </summary>
+	internal static string ChartXLabel {
+		get {
+			return ResourceManager.GetString("ChartXLabel", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to Value.
+	/// </summary>
+	internal static string ChartYLabel {
+		get {
+			return ResourceManager.GetString("ChartYLabel", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap CopyData {
+		get {
+			object obj = ResourceManager.GetObject("CopyData", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap Cur_Horizontal_LeftScale {
+		get {
+			object obj = ResourceManager.GetObject("Cur_Horizontal_LeftScale", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap Cur_Horizontal_RightScale {
+		get {
+			object obj = ResourceManager.GetObject("Cur_Horizontal_RightScale", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap Cur_Horizontal_View {
+		get {
+			object obj = ResourceManager.GetObject("Cur_Horizontal_View", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap Cur_Vertical_Scale {
+		get {
+			object obj = ResourceManager.GetObject("Cur_Vertical_Scale", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap Cur_Vertical_View {
+		get {
+			object obj = ResourceManager.GetObject("Cur_Vertical_View", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap Cursors {
+		get {
+			object obj = ResourceManager.GetObject("Cursors", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to &amp;Day.
+	/// </summary>
+	internal static string DU_Day {
+		get {
+			return ResourceManager.GetString("DU_Day", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to &amp;Hour.
+	/// </summary>
+	internal static string DU_Hour {
+		get {
+			return ResourceManager.GetString("DU_Hour", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to &amp;Millisecond.
+	/// </summary>
+	internal static string DU_Millisecond {
+		get {
+			return ResourceManager.GetString("DU_Millisecond", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to &amp;Minute.
+	/// </summary>
+	internal static string DU_Minute {
+		get {
+			return ResourceManager.GetString("DU_Minute", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to &amp;Month.
+	/// </summary>
+	internal static string DU_Month {
+		get {
+			return ResourceManager.GetString("DU_Month", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to &amp;Second.
+	/// </summary>
+	internal static string DU_Second {
+		get {
+			return ResourceManager.GetString("DU_Second", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to &amp;Year.
+	/// </summary>
+	internal static string DU_Year {
+		get {
+			return ResourceManager.GetString("DU_Year", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap EditCursor {
+		get {
+			object obj = ResourceManager.GetObject("EditCursor", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap EditFont {
+		get {
+			object obj = ResourceManager.GetObject("EditFont", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap EditGraphProperties {
+		get {
+			object obj = ResourceManager.GetObject("EditGraphProperties", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap EditSeriesProperties {
+		get {
+			object obj = ResourceManager.GetObject("EditSeriesProperties", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap imgRemoveSeries {
+		get {
+			object obj = ResourceManager.GetObject("imgRemoveSeries", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap ImportGraphData {
+		get {
+			object obj = ResourceManager.GetObject("ImportGraphData", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to Invalid major tick value.
+	/// </summary>
+	internal static string InvalidMajorTick {
+		get {
+			return ResourceManager.GetString("InvalidMajorTick", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to Invalid maximum value.
+	/// </summary>
+	internal static string InvalidMax {
+		get {
+			return ResourceManager.GetString("InvalidMax", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to  Invalid maximum value for LogScale.
+	/// </summary>
+	internal static string InvalidMaxForLog {
+		get {
+			return ResourceManager.GetString("InvalidMaxForLog", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to Invalid minimum value.
+	/// </summary>
+	internal static string InvalidMin {
+		get {
+			return ResourceManager.GetString("InvalidMin", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to  Invalid minimum value for LogScale.
+	/// </summary>
+	internal static string InvalidMinForLog {
+		get {
+			return ResourceManager.GetString("InvalidMinForLog", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to Invalid minor tick value.
+	/// </summary>
+	internal static string InvalidMinorTick {
+		get {
+			return ResourceManager.GetString("InvalidMinorTick", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap Legend {
+		get {
+			object obj = ResourceManager.GetObject("Legend", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap MoveCursors {
+		get {
+			object obj = ResourceManager.GetObject("MoveCursors", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap MoveDown {
+		get {
+			object obj = ResourceManager.GetObject("MoveDown", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap MoveUp {
+		get {
+			object obj = ResourceManager.GetObject("MoveUp", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to Do you really want to delete all series?.
+	/// </summary>
+	internal static string msgConfirmRemoveAllSeries {
+		get {
+			return ResourceManager.GetString("msgConfirmRemoveAllSeries", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to Do you really want to delete the selected series(s)?.
+	/// </summary>
+	internal static string msgConfirmRemoveMultipleSeries {
+		get {
+			return ResourceManager.GetString("msgConfirmRemoveMultipleSeries", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to Do you really want to delete the series &apos;{0}&apos;?.
+	/// </summary>
+	internal static string msgConfirmRemoveSeries {
+		get {
+			return ResourceManager.GetString("msgConfirmRemoveSeries", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to Please select a series.
+	/// </summary>
+	internal static string msgSelectASeries {
+		get {
+			return ResourceManager.GetString("msgSelectASeries", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to Please select only one series.
+	/// </summary>
+	internal static string msgSelectASingleSeries {
+		get {
+			return ResourceManager.GetString("msgSelectASingleSeries", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap Pan {
+		get {
+			object obj = ResourceManager.GetObject("Pan", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to Pan both axes.
+	/// </summary>
+	internal static string PanBoth {
+		get {
+			return ResourceManager.GetString("PanBoth", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to Pan horizontal axis.
+	/// </summary>
+	internal static string PanHorizontal {
+		get {
+			return ResourceManager.GetString("PanHorizontal", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap PanHorizontal1 {
+		get {
+			object obj = ResourceManager.GetObject("PanHorizontal1", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to Pan vertical axis.
+	/// </summary>
+	internal static string PanVertical {
+		get {
+			return ResourceManager.GetString("PanVertical", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap PanVertical1 {
+		get {
+			object obj = ResourceManager.GetObject("PanVertical1", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string pointing to the plotting command reference.
+	/// </summary>
+	internal static string Plot_Documentation {
+		get {
+			return ResourceManager.GetString("Plot_Documentation", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap Properties {
+		get {
+			object obj = ResourceManager.GetObject("Properties", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap Remove_cursor {
+		get {
+			object obj = ResourceManager.GetObject("Remove_cursor", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap RemoveAllSeries {
+		get {
+			object obj = ResourceManager.GetObject("RemoveAllSeries", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap Run {
+		get {
+			object obj = ResourceManager.GetObject("Run", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap SaveData {
+		get {
+			object obj = ResourceManager.GetObject("SaveData", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap Scatter48 {
+		get {
+			object obj = ResourceManager.GetObject("Scatter48", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap ScatterPlotter {
+		get {
+			object obj = ResourceManager.GetObject("ScatterPlotter", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to Scatter Plot.
+	/// </summary>
+	internal static string ScatterTitle {
+		get {
+			return ResourceManager.GetString("ScatterTitle", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to X.
+	/// </summary>
+	internal static string ScatterXLabel {
+		get {
+			return ResourceManager.GetString("ScatterXLabel", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to Y.
+	/// </summary>
+	internal static string ScatterYLabel {
+		get {
+			return ResourceManager.GetString("ScatterYLabel", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap Select {
+		get {
+			object obj = ResourceManager.GetObject("Select", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap SeriesProperties {
+		get {
+			object obj = ResourceManager.GetObject("SeriesProperties", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to None.
+	/// </summary>
+	internal static string SymNone {
+		get {
+			return ResourceManager.GetString("SymNone", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap Table {
+		get {
+			object obj = ResourceManager.GetObject("Table", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Icon.
+	/// </summary>
+	internal static System.Drawing.Icon TimePlot {
+		get {
+			object obj = ResourceManager.GetObject("TimePlot", resourceCulture);
+			return ((System.Drawing.Icon)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to Edit the selected series.
+	/// </summary>
+	internal static string ttlEditSeries {
+		get {
+			return ResourceManager.GetString("ttlEditSeries", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to Remove the selected series.
+	/// </summary>
+	internal static string ttlRemoveSeries {
+		get {
+			return ResourceManager.GetString("ttlRemoveSeries", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to Time Series Plot.
+	/// </summary>
+	internal static string VIS_Chart {
+		get {
+			return ResourceManager.GetString("VIS_Chart", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to Draws a time series plot.
+	/// </summary>
+	internal static string VIS_Chart_Description {
+		get {
+			return ResourceManager.GetString("VIS_Chart_Description", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to Draws a Scatter plot in manner similar to Matlab..
+	/// </summary>
+	internal static string VIS_Scatter_Description {
+		get {
+			return ResourceManager.GetString("VIS_Scatter_Description", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to Scatter Plot.
+	/// </summary>
+	internal static string VIS_ScatterPlotter {
+		get {
+			return ResourceManager.GetString("VIS_ScatterPlotter", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Icon.
+	/// </summary>
+	internal static System.Drawing.Icon XYPlot {
+		get {
+			object obj = ResourceManager.GetObject("XYPlot", resourceCulture);
+			return ((System.Drawing.Icon)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap ZoomAll {
+		get {
+			object obj = ResourceManager.GetObject("ZoomAll", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap ZoomBack {
+		get {
+			object obj = ResourceManager.GetObject("ZoomBack", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to Zoom both axises.
+	/// </summary>
+	internal static string ZoomBoth {
+		get {
+			return ResourceManager.GetString("ZoomBoth", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap ZoomH {
+		get {
+			object obj = ResourceManager.GetObject("ZoomH", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to Zoom horizontal axis.
+	/// </summary>
+	internal static string ZoomHorizontal {
+		get {
+			return ResourceManager.GetString("ZoomHorizontal", resourceCulture);
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap ZoomHS {
+		get {
+			object obj = ResourceManager.GetObject("ZoomHS", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap ZoomIn {
+		get {
+			object obj = ResourceManager.GetObject("ZoomIn", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap ZoomOut {
+		get {
+			object obj = ResourceManager.GetObject("ZoomOut", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized resource of type System.Drawing.Bitmap.
+	/// </summary>
+	internal static System.Drawing.Bitmap ZoomV {
+		get {
+			object obj = ResourceManager.GetObject("ZoomV", resourceCulture);
+			return ((System.Drawing.Bitmap)(obj));
+		}
+	}
+	
+	/// <summary>
+	///   Looks up a localized string similar to Zoom vertical axis.
+	/// </summary>
+	internal static string ZoomVertical {
+		get {
+			return ResourceManager.GetString("ZoomVertical", resourceCulture);
+		}
+	}
 	}
 }
