@@ -25,7 +25,7 @@ namespace ZENVAREL.Reporting
 
         public string ResolvePath(string strPattern)
         {
-            return Path.Combine(m_strFolder, ZENVAREL.Storage.ParameterizedPath.Resolve(strPattern, DateTime.Now));
+            return ZENVAREL.Storage.ParameterizedPath.Resolve(Path.Combine(m_strFolder, strPattern), DateTime.Now);
         }
 
         public string ExtensionFor(ImageFormat Format)
