@@ -44,7 +44,8 @@ namespace ZENVAREL.Visualizers.Designer
             // 
             // ilCursors
             // 
-            this.ilCursors.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("ilCursors.ImageStream")));
+            // The designer's serialized ImageStream is replaced by the same images from the resources (Mono cannot write an ImageListStreamer).
+            this.ilCursors.Images.AddRange(new System.Drawing.Image[] { global::ZENVAREL.Visualizers.Properties.Resources.Cur_Horizontal_LeftScale, global::ZENVAREL.Visualizers.Properties.Resources.Cur_Horizontal_RightScale, global::ZENVAREL.Visualizers.Properties.Resources.Cur_Horizontal_View, global::ZENVAREL.Visualizers.Properties.Resources.Cur_Vertical_Scale, global::ZENVAREL.Visualizers.Properties.Resources.Cur_Vertical_View });
             this.ilCursors.TransparentColor = System.Drawing.Color.Transparent;
             this.ilCursors.Images.SetKeyName(0, "Cur_Horizontal_LeftScale");
             this.ilCursors.Images.SetKeyName(1, "Cur_Horizontal_RightScale");
