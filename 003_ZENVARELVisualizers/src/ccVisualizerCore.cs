@@ -22,7 +22,7 @@ using System.Xml;
 namespace ZENVAREL.Visualizers
 {
 	[Designer(typeof(VisualizerDesigner))]
-	public class ccVisualizerCore : UserControl, IVisualizerInstance, IComponent, IDisposable, IPackagePersistence
+	public class ccVisualizerCore : UserControl, IVisualizerInstance, IComponent, IDisposable, IPackagePersistence, IXmlDataSerializer
 	{
 		protected readonly CreationId m_CreatorId;
 		protected readonly bool m_bIsSingleton;
