@@ -146,6 +146,8 @@ namespace ZENVAREL
 			AppServices.Register<IFeatureManager>(m_FeatureManager);
 
             m_DataStoreFactory.RegisterServices(Services);
+            // The project's own properties (Project Properties dialog) are saved as a data store.
+            m_DataStoreFactory.Add<ProjectProperties>();
             m_VisualizerFactory.RegisterServices(Services);
 
 			Services.AddService(typeof(IVisualizerManager), new VisualizerManager(m_VisualizerFactory));

@@ -436,9 +436,9 @@ namespace ZENVAREL.Examples {
       doc.XmlResolver = null;
       doc.Load(strProjectFilePath);
       // Tries the properties node first, then the shared-visualizer-data entry keyed by id.
-      var ProjectPropertiesNode = doc.SelectSingleNode("//meguno-link-project/data/properties");
+      var ProjectPropertiesNode = doc.SelectSingleNode("//evberex-project/data/properties");
       if(ProjectPropertiesNode == null) {
-        ProjectPropertiesNode = doc.SelectSingleNode("//meguno-link-project/data/shared-visualizer-data/data[@id='ZENVAREL.ProjectProperties']");
+        ProjectPropertiesNode = doc.SelectSingleNode("//evberex-project/data/shared-visualizer-data/data[@id='ZENVAREL.ProjectProperties']");
       }
       if(ProjectPropertiesNode == null) {
         return null;

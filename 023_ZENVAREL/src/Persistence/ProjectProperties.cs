@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Xml;
 using ZENVAREL.Factory;
 using ZENVAREL.Project;
+using ZENVAREL.Visualizers;
 
 namespace ZENVAREL.Persistence
 {
@@ -10,10 +11,10 @@ namespace ZENVAREL.Persistence
 	/// A project's descriptive metadata, stored with the project's data as the
 	/// "ZENVAREL.ProjectProperties" data store: the fields as elements of the default document
 	/// and the preview as the image "PreviewImage". Legacy (.mlx) projects hold the same elements
-	/// under their properties node.
+	/// under their properties node, or as shared visualizer data (SaveState/LoadState).
 	/// </summary>
 	[CreationId("ZENVAREL.ProjectProperties")]
-	public class ProjectProperties : ProjectItemData, IProjectProperties
+	public class ProjectProperties : VisualizerData, IProjectProperties
 	{
 		private const string c_strPreviewImageName = "PreviewImage";
 
@@ -68,6 +69,18 @@ namespace ZENVAREL.Persistence
 			xwDestination.WriteElementString("documentation-link", DocumentationLink ?? string.Empty);
 			xwDestination.WriteElementString("relative-code-path", RelativeCodePath ?? string.Empty);
 			xwDestination.WriteElementString("sort-order", XmlConvert.ToString(SortOrder));
+		}
+
+		public override string DataId => "ZENVAREL.ProjectProperties";
+
+		public override void SaveState(XmlWriter xmlContainer, bool bTemplate)
+		{
+			Save(xmlContainer);
+		}
+
+		public override void LoadState(XmlNode xnContainer)
+		{
+			Read(xnContainer);
 		}
 
 		public override void Save(IStoreWriter Destination)
