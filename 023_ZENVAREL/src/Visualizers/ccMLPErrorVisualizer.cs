@@ -203,8 +203,10 @@ namespace ZENVAREL.Visualizers
             // m_xnSettings is set only by LoadState(XmlNode), so that overload must run before
             // this one. The stored node is written back whole, and bTemplate is ignored, so
             // templates and full saves get the same settings. The false argument leaves out
-            // default attributes that were not in the loaded node.
-            xmlContainer.WriteNode(m_xnSettings.CreateNavigator(), false);
+            // default attributes that were not in the loaded node. The node is the window's own
+            // layout element, so only its content is the visualizer's state.
+            foreach (XmlNode xnState in m_xnSettings.ChildNodes)
+                xmlContainer.WriteNode(xnState.CreateNavigator(), false);
         }
 
         #region Component Designer generated code

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using ZENVAREL.Persistence;
 using System.Xml;
 using ZENVAREL.Content;
@@ -91,8 +92,9 @@ namespace ZENVAREL.Visualizers.Persistence
                 catalog.Remove(id);
             }
 
-            // next we add or update the visualizer windows
-            foreach (IVisualizerInstance visualizer in manager.Visualizers)
+            // next we add or update the visualizer windows; placeholders for unknown visualizers
+            // are hosted without the manager knowing them, and keep their entries too.
+            foreach (IVisualizerInstance visualizer in manager.Visualizers.Union(m_WindowManager.HostedVisualizers.Where(x => x != null)))
             {
                 // Entries are keyed by InstanceId, so a visualizer without one cannot be stored;
                 // saving stops at the first such visualizer, after deletions and any earlier
