@@ -125,7 +125,7 @@ namespace ZENVAREL.CoreInterface
 
 			dpMain.Theme = new VS2005Theme();
 
-			m_PersistenceUI = new ProjectPersistenceUI(this, "mlpz", "MegunoLink Projects|*.mlpz;*.mlx|All files|*.*", 1, "MegunoLink Package|*.mlpz", 1, DirtyItemProvider);
+			m_PersistenceUI = new ProjectPersistenceUI(this, GardeRa.DefaultProjectFileExtension, GardeRa.DefaultOpenProjectFileFilter, GardeRa.DefaultOpenFilterIndex, GardeRa.DefaultSaveProjectFileFilter, GardeRa.DefaultSaveFilterIndex, DirtyItemProvider);
 
 			AppServices.Register<IErrorReporter>(ssMain);
 			m_ExampleManager = new ExampleManager(m_PersistenceUI, tsbLibraryExamples, tssExamples);

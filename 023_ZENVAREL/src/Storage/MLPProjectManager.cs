@@ -38,7 +38,7 @@ namespace ZENVAREL.Storage
 		/// </summary>
 		public static string DefaultProjectPath
 		{
-			get { return Path.Combine(ZENVAREL.Persistence.Storage.UserAppDataPath(), @"Templates\Default.mlpz"); }
+			get { return Path.Combine(ZENVAREL.Persistence.Storage.UserAppDataPath(), "Templates", "Default.mlpz"); }
 		}
 		#endregion
 
