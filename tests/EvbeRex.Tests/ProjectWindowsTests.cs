@@ -40,7 +40,7 @@ namespace EvbeRex.Tests
             {
                 // Layout errors of the Mono controls are not what these tests look at.
                 Application.ThreadException += (s, e) => { };
-                ZENVAREL.Services.AppServices.SetId("MLP", false);
+                if (string.IsNullOrEmpty(ZENVAREL.Services.AppServices.Id)) ZENVAREL.Services.AppServices.SetId("MLP", false);
                 m_App = typeof(ProjectManager).Assembly.GetType("ZENVAREL.GardeRa").GetProperty("Application", Any).GetValue(null);
                 Main = (Form)Get(m_App, "m_MainForm");
                 Project = (ProjectManager)Get(m_App, "m_ProjectManager");
@@ -113,9 +113,9 @@ namespace EvbeRex.Tests
             });
         }
 
+        // The application object is the process's one GardeRa.Application, so it stays built.
         public void Dispose()
         {
-            Run(() => ((IDisposable)m_App).Dispose());
             m_Work.CompleteAdding();
             m_Thread.Join();
         }
