@@ -206,7 +206,7 @@ namespace ZENVAREL.Visualizers
 
 			// Each missing setting falls back to the current value, so a partial settings file
 			// leaves the other values unchanged.
-			SetInterval(Source.GetOrDefault<TimeSpan>("line-interval", m_MonkeyEngine.LineInterval));
+			SetInterval(Source.GetOrDefault("line-interval", m_MonkeyEngine.LineInterval));
 			ShowTriggerPanel = Source.GetOrDefault("show-trigger-panel", ShowTriggerPanel);
 			Loop = Source.GetOrDefault("loop", Loop);
 
