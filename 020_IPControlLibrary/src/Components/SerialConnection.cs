@@ -6,6 +6,7 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 
 using ZENVAREL.SerialEngine;
+using ZENVAREL.SerialEngine.UI;
 using ZENVAREL.Protocols.Expressions;
 
 using IPControlLibrary.Protocols;

@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
 using System.Collections;
 using System.ComponentModel;
 using System.Runtime.Serialization.Formatters.Binary;

@@ -1,3 +1,6 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
 using System.ComponentModel;
 using IPControlLibrary.Controls.Design;
 using ZENVAREL.Protocols.Expressions;

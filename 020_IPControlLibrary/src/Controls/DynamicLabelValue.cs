@@ -1,3 +1,5 @@
+using System;
+using System.Windows.Forms;
 using ZENVAREL.Protocols.Expressions;
 
 namespace IPControlLibrary.Controls;

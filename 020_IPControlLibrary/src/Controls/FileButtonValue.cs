@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using ZENVAREL.Protocols.Expressions;
 
 namespace IPControlLibrary.Controls;

@@ -1,3 +1,4 @@
+using System;
 using ZENVAREL.Protocols.Expressions;
 
 namespace IPControlLibrary.Controls;

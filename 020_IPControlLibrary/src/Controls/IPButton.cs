@@ -6,7 +6,6 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using ZENVAREL.Protocols;
 using ZENVAREL.Protocols.Expressions;
-using ZENVAREL.Protocols.Expressions.Values;
 using IPControlLibrary.Design;
 using IPControlLibrary.Protocols;
 using IPControlLibrary.Controls.Design;

@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using ZENVAREL.Protocols;
 using ZENVAREL.Protocols.Expressions;
-using ZENVAREL.Protocols.Expressions.Values;
-using ZENVAREL.Protocols.Expressions.Messages;
 
 namespace IPControlLibrary.Controls
 {

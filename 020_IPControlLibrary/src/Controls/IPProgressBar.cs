@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using ZENVAREL.Protocols;
 using ZENVAREL.Protocols.Expressions;
-using ZENVAREL.Protocols.Expressions.Values;
-using ZENVAREL.Protocols.Expressions.Messages;
 using IPControlLibrary.Controls.Design;
 using ZENVAREL.Controls;
 

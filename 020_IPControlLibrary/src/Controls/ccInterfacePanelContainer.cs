@@ -1,6 +1,8 @@
 #nullable enable
 
 using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using IPControlLibrary.Controls.Design;
 using static IPControlLibrary.AttributeExtensions;

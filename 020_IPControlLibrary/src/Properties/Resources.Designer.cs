@@ -68,6 +68,15 @@ namespace IPControlLibrary.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to the code samples for the panel's controls.
+        /// </summary>
+        internal static string Arduino_Library_Documentation {
+            get {
+                return ResourceManager.GetString("Arduino_Library_Documentation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string.
         /// </summary>
         internal static string CAT_Communications {

@@ -86,6 +86,14 @@ namespace ZENVAREL.Protocols.Expressions
 			{
 			Evaluate(strExpression);
 			}
+
+		/// <summary>
+		/// The identifiers an expression uses: those known to this context and the unknown ones.
+		/// </summary>
+		public IdentifiersInfo DetectIdentifiers(string strExpression)
+			{
+			return m_Interpreter.DetectIdentifiers(strExpression);
+			}
 		}
 
 	/// <summary>

@@ -22,10 +22,10 @@ namespace IPControlLibrary.Controls.Design
 			base.PreFilterProperties(properties);
 			// Items and ItemHeight are hidden from the grid; list values are edited through the
 			// value list action list instead.
-			if (properties.Contains(nameof(ccCommandList.Items)))
-				properties.Remove(nameof(ccCommandList.Items));
-			if (properties.Contains(nameof(ccCommandList.ItemHeight)))
-				properties.Remove(nameof(ccCommandList.ItemHeight));
+			if (properties.Contains(nameof(IPValueList.Items)))
+				properties.Remove(nameof(IPValueList.Items));
+			if (properties.Contains(nameof(IPValueList.ItemHeight)))
+				properties.Remove(nameof(IPValueList.ItemHeight));
 		}
 
 		protected override void CreateActionLists()

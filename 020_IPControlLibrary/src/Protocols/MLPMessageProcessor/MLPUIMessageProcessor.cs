@@ -9,6 +9,7 @@ using IPControlLibrary.Components.MessageLibrary;
 using IPControlLibrary.Controls;
 using ZENVAREL.Protocols.Expressions;
 using ZENVAREL.SerialEngine;
+using ZENVAREL.SerialEngine.UI;
 using NLog;
 using System.Threading.Tasks;
 
