@@ -95,7 +95,7 @@ namespace IPControlLibrary.Controls
                 if (!string.IsNullOrEmpty(OnExitSend))
                 {
                     // Sent with a null command manager, unlike the other controls.
-                    SendHelper.Send(OnExitSend, null, Site);
+                    SendHelper.Send(OnExitSend, (ICommandProtocol)null, Site);
                 }
             }
         }
