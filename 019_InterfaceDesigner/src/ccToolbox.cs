@@ -22,7 +22,7 @@ namespace InterfaceDesigner
         private readonly Toolbox m_ToolboxServiceProvider;
 
         private ZENVAREL.Design.IToolboxItemsCatalog m_CurrentToolboxCatalog;
-        private readonly Pointer m_PointerTool;
+        private readonly Tools.Pointer m_PointerTool;
         private const string PointToolImageKey = "Pointer";
 
         public ccToolbox()
@@ -31,7 +31,7 @@ namespace InterfaceDesigner
 
             m_ToolboxServiceProvider = new Toolbox();
 
-            m_PointerTool = new Pointer();
+            m_PointerTool = new Tools.Pointer();
             ilTools.Images.Add(PointToolImageKey, m_PointerTool.Bitmap);
         }
 

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.ComponentModel.Design;
 using ZENVAREL.Services;
 using InterfaceDesigner.Host;
-using InterfaceDesigner.Components;
 using ZENVAREL.Shell;
 using ZENVAREL.Documentation;
 using WeifenLuo.WinFormsUI.Docking;
@@ -199,7 +198,7 @@ namespace InterfaceDesigner
 		private void sfnExport_HelpRequest(object sender, EventArgs e)
 		{
 			if (m_uriExportHelp != null)
-				WebBrowser.ShowUrl(m_uriExportHelp, "ExportInterface");
+				ZENVAREL.Shell.WebBrowser.ShowUrl(m_uriExportHelp, "ExportInterface");
 		}
 		#endregion
 		#endregion

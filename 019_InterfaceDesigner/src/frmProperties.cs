@@ -113,7 +113,7 @@ namespace InterfaceDesigner
 
             if (m_uriHelp != null)
             {
-                WebBrowser.ShowUrl(m_uriHelp, "Designer");
+                ZENVAREL.Shell.WebBrowser.ShowUrl(m_uriHelp, "Designer");
             }
         }
 

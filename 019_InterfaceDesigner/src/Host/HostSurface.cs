@@ -3,8 +3,6 @@
 using IPControlLibrary.Controls.Design;
 using ZENVAREL;
 using ZENVAREL.Editor.Menu;
-using ZENVAREL.Licensing;
-using ZENVAREL.Scripting;
 using ZENVAREL.Services;
 using ZENVAREL.ServicesModel.Factory;
 using System;
@@ -16,7 +14,6 @@ using System.Resources;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using System.Xml;
-using Serial.Visualizer.Core;
 
 namespace InterfaceDesigner.Host
 {
@@ -39,6 +36,11 @@ namespace InterfaceDesigner.Host
             // Create an UIDesignHost that can be passed to the serializer.
             m_UIDesignHost = new Persistence.DesignerHostWrapper(m_HostDesigner);
 
+            // Mono's design surface offers no reference service, so the host supplies its own.
+            if (ServiceContainer.GetService<IReferenceService>() == null)
+            {
+                AddService(typeof(IReferenceService), new ReferenceService(m_HostDesigner.Container));
+            }
             m_ReferenceService = ServiceContainer.GetRequiredService<IReferenceService>();
             m_EventBindingService = ServiceContainer.GetService<IEventBindingService>();
             m_SelectionService = ServiceContainer.GetRequiredService<ISelectionService>();

@@ -408,7 +408,7 @@ namespace InterfaceDesigner.Persistence
                 // SaveState writes into a fresh writer wrapped in a data-state root, so the result
                 // is one well-formed document that can be imported.
                 xw.WriteStartElement("data-state");
-                xds.SaveState(xw);
+                xds.SaveState(xw, false);
                 xw.WriteEndElement();
                 // Flushes before the stream is rewound, otherwise Load could read a partial
                 // document.

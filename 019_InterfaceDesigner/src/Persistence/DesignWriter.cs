@@ -295,7 +295,7 @@ namespace InterfaceDesigner.Persistence
             using (var xw = XmlWriter.Create(ms))
             {
                 xw.WriteStartElement("data-state");
-                xds.SaveState(xw);
+                xds.SaveState(xw, false);
                 xw.WriteEndElement();
                 xw.Flush();
 

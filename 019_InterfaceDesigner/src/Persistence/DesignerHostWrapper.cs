@@ -1,4 +1,3 @@
-using ServicesModel;
 using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;

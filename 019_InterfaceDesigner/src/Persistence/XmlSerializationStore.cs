@@ -10,7 +10,6 @@ using System.Linq;
 using System.Text;
 using System.Reflection;
 
-using ServicesModel;
 
 namespace InterfaceDesigner.Persistence
 {
