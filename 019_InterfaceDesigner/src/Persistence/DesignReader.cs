@@ -18,6 +18,15 @@ namespace InterfaceDesigner.Persistence
         private readonly IUIDesignHost m_Host;
         private ICollection m_Errors = new object[] { };
 
+        static DesignReader()
+        {
+            // Designs name standard cursors; Mono's cursor converter cannot (see StandardCursorConverter).
+            if (!TypeDescriptor.GetConverter(typeof(Cursor)).CanConvertFrom(typeof(string)))
+            {
+                TypeDescriptor.AddAttributes(typeof(Cursor), new TypeConverterAttribute(typeof(StandardCursorConverter)));
+            }
+        }
+
         private DesignReader(IUIDesignHost Host)
         {
             m_Host = Host ?? throw new ArgumentNullException(nameof(Host));
