@@ -12,7 +12,7 @@ namespace InterfaceDesigner.Host
     {
         public HostSurfaceOptionsService()
         {
-            DesignerOptions = new DesignerOptions
+            DesignerOptions = new HostDesignerOptions
             {
                 UseSmartTags = true,
                 UseSnapLines = true,

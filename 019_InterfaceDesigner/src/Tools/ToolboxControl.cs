@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.ComponentModel.Design;
+using System.Drawing;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
@@ -28,7 +29,9 @@ namespace InterfaceDesigner.Tools
         /// </summary>
         /// <param name="t">The type of component to create</param>
         protected ToolboxControl(Type t) : base(t)
-        {}
+        {
+            SetMissingBitmap(t);
+        }
 
         /// <summary>
         /// The constructor is used to create a Control that has no image associated with it.
@@ -42,6 +45,20 @@ namespace InterfaceDesigner.Tools
             {
                 strCategory
             };
+            SetMissingBitmap(t);
+        }
+
+        /// <summary>
+        /// Mono's ToolboxItem sets no bitmap (and has no images for its own controls), so the tool
+        /// takes its type's ToolboxBitmap image, or else a blank one the toolbox list can show.
+        /// </summary>
+        private void SetMissingBitmap(Type t)
+        {
+            if (Bitmap == null)
+            {
+                var Attribute = (ToolboxBitmapAttribute)TypeDescriptor.GetAttributes(t)[typeof(ToolboxBitmapAttribute)];
+                Bitmap = Attribute?.GetImage(t) as Bitmap ?? new Bitmap(16, 16);
+            }
         }
 
         /// <summary>
