@@ -47,6 +47,55 @@ namespace ZENVAREL.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap AutoProgram {
+            get {
+                object obj = ResourceManager.GetObject("AutoProgram", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Download {
+            get {
+                object obj = ResourceManager.GetObject("Download", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Lock {
+            get {
+                object obj = ResourceManager.GetObject("Lock", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Remove {
+            get {
+                object obj = ResourceManager.GetObject("Remove", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap SourceModified {
+            get {
+                object obj = ResourceManager.GetObject("SourceModified", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap UploadDetails {
+            get {
+                object obj = ResourceManager.GetObject("UploadDetails", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Verify {
+            get {
+                object obj = ResourceManager.GetObject("Verify", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static System.Drawing.Bitmap AddTrigger {
             get {
                 object obj = ResourceManager.GetObject("AddTrigger", resourceCulture);

@@ -3,7 +3,6 @@ using ZENVAREL.Plugins;
 using ZENVAREL.ServicesModel.Plugins;
 using ZENVAREL.Services;
 using ZENVAREL.Storage;
-using ZENVAREL.Visualizers.Base;
 using ZENVAREL.Visualizers.Install;
 using ZENVAREL.Visualizers.Factory;
 using ZENVAREL.Policy;
@@ -11,7 +10,6 @@ using ZENVAREL.Install;
 using Microsoft.Win32;
 using ZENVAREL.Visualizers;
 using ZENVAREL.Programmers;
-using ZENVAREL.DevicePrograming.Enums;
 using ZENVAREL.Project;
 using System.IO;
 

@@ -4,7 +4,6 @@ using System.Xml;
 
 using ZENVAREL.Factory;
 using ZENVAREL.Persistence;
-using ZENVAREL.Plugin;
 using ZENVAREL.Storage;
 
 namespace ZENVAREL.Programmers

@@ -153,7 +153,7 @@ namespace ZENVAREL.Storage
 			var IdTypeId = typeof(Programmers.AVRDude.IdWriterData).FindFirstAttribute<Factory.CreationIdAttribute>(false).Id.Id;
 			var DeviceTypeId = typeof(Programmers.AVRDude.DeviceDownloadData).FindFirstAttribute<Factory.CreationIdAttribute>(false).Id.Id;
 			var TestTypeId = typeof(Programmers.Test.TestInformation).FindFirstAttribute<Factory.CreationIdAttribute>(false).Id.Id;
-			var ExternalTypeId = typeof(Programmers.Test.ExternalProgramConfiguration).FindFirstAttribute<Factory.CreationIdAttribute>(false).Id.Id;
+			var ExternalTypeId = typeof(Programmers.ExternalProgramConfiguration).FindFirstAttribute<Factory.CreationIdAttribute>(false).Id.Id;
 
 			foreach (XmlNode xn in xnContainer.SelectNodes("uploads/upload"))
 			{
@@ -177,7 +177,7 @@ namespace ZENVAREL.Storage
 				}
 				else if (string.Equals(xa.Value, ExternalTypeId))
 				{
-					m_UploadItems.Add(new Programmers.Test.ExternalProgramConfiguration(xn));
+					m_UploadItems.Add(new Programmers.ExternalProgramConfiguration(xn));
 				}
 				else
 				{

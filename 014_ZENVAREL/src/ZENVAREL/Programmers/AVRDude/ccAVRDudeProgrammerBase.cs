@@ -510,7 +510,7 @@ namespace ZENVAREL.Programmers.AVRDude
                         strDescription = Properties.Resources.UL_Error;
                         clrBack = System.Drawing.Color.LightCoral;
                         break;
-                    case UploadState.Canceled:
+                    case UploadState.Cancelled:
                         strDescription = Properties.Resources.UL_Cancel;
                         clrBack = System.Drawing.Color.LightSalmon;
                         break;
@@ -518,11 +518,11 @@ namespace ZENVAREL.Programmers.AVRDude
                         strDescription = Properties.Resources.UL_ReadDeviceData;
                         clrBack = System.Drawing.Color.PowderBlue;
                         break;
-                    case UploadState.Uploading:
+                    case UploadState.UploadingProgram:
                         strDescription = Properties.Resources.UL_Uploading;
                         clrBack = System.Drawing.Color.Yellow;
                         break;
-                    case UploadState.Verifying:
+                    case UploadState.VerifyingProgram:
                         strDescription = Properties.Resources.UL_Verifying;
                         clrBack = System.Drawing.Color.PowderBlue;
                         break;

@@ -277,7 +277,7 @@ namespace ZENVAREL.Programmers.AVRDude
             // 
             this.ccFilePath.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.ccFilePath.BrowseType = ZENVAREL.Controls.ccFilePath.EBrowse.SaveAs;
+            this.ccFilePath.BrowseType = ZENVAREL.Controls.ccFilePath.EBrowse.SaveFile;
             this.ccFilePath.Filter = "Hex files (*.hex)|*.hex|All files|*.*";
             this.ccFilePath.Label = "Destination:";
             this.ccFilePath.Location = new System.Drawing.Point(196, 1);

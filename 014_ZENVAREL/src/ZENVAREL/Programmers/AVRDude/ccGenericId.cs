@@ -45,7 +45,7 @@ namespace ZENVAREL.Programmers.AVRDude
                     numId.Value = m_Value.CurrentNumericId;
                     numHardwareClass.Value = m_Value.Class;
                     // Index 1 ("R") is Receiver; every other role is shown as index 0 ("S").
-                    cbRole.SelectedIndex = m_Value.Role == IdRole.Receiver ? 1 : 0;
+                    cbRole.SelectedIndex = m_Value.Role == IdRole.Infrastructure ? 1 : 0;
                 }
 
                 UpdateControls();
@@ -92,17 +92,17 @@ namespace ZENVAREL.Programmers.AVRDude
             }
             else if (e.PropertyName == nameof(Value.Role))
             {
-                cbRole.SelectedIndex = m_Value.Role == IdRole.Receiver ? 1 : 0;
+                cbRole.SelectedIndex = m_Value.Role == IdRole.Infrastructure ? 1 : 0;
             }
         }
 
         private void UpdateControls()
         {
             IdWriterConfiguration c = m_Value?.Configuration;
-            // Role and class apply only to the IdFormat.SonyIIC format. With no value or
+            // Role and class apply only to the IdFormat.Melvyn format. With no value or
             // configuration, every editor is disabled.
-            cbRole.Enabled = ((c != null) && (c.Format == IdFormat.SonyIIC));
-            numHardwareClass.Enabled = ((c != null) && (c.Format == IdFormat.SonyIIC));
+            cbRole.Enabled = ((c != null) && (c.Format == IdFormat.Melvyn));
+            numHardwareClass.Enabled = ((c != null) && (c.Format == IdFormat.Melvyn));
             txtLetterPart.Enabled = ((c != null) && (c.AlphabeticIdSize > 0));
             numId.Enabled = ((c != null) && (c.NumbericIdSize > 0));
         }
@@ -142,7 +142,7 @@ namespace ZENVAREL.Programmers.AVRDude
         private void cbRole_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Index 1 maps to Receiver; any other index, including -1, maps to Sender.
-            IdRole v = cbRole.SelectedIndex == 1 ? IdRole.Receiver : IdRole.Sender;
+            IdRole v = cbRole.SelectedIndex == 1 ? IdRole.Infrastructure : IdRole.Sensor;
             if ((m_Value != null) && (v != m_Value.Role))
             {
                 m_Value.Role = v;

@@ -129,7 +129,7 @@ namespace ZENVAREL.Programmers.AVRDude
         protected override AVRDudeProgrammer CreateProgrammer(string strAVRDudePath, string strAVRDudeConfigPath)
         {
             // create an eeprom dataset containing the ID
-            var path = Path.Combine(Storage.UserLocalAppDataPath(), m_strDataFilename);
+            var path = Path.Combine(Persistence.Storage.UserLocalAppDataPath(), m_strDataFilename);
             // create use ID data file
             m_WriterData.GenerateSourceFile(path);
 

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using ZENVAREL.Programmers;
 using ZENVAREL.Storage;
 using ZENVAREL.Project;
+using DeviceProgramming.FileMonitoring;
 
 namespace ZENVAREL.Programmers.AVRDude
 {
@@ -508,7 +509,7 @@ namespace ZENVAREL.Programmers.AVRDude
             // 
             this.ccSourcePath.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
-            this.ccSourcePath.BrowseType = ZENVAREL.Controls.ccFilePath.EBrowse.Open;
+            this.ccSourcePath.BrowseType = ZENVAREL.Controls.ccFilePath.EBrowse.OpenFile;
             this.ccSourcePath.Filter = "Supported files|*.hex;*.bin;*.musx|Hex file (*.hex)|*.hex|Binary file (*.bin)|*.bi" +
                 "n|MegunoLink upload specification (*.musx)|*.musx|All files|*.*";
             this.ccSourcePath.Label = "Source:";

@@ -177,7 +177,7 @@ namespace ZENVAREL.Programmers.Test
 			// 
 			this.ccProgramPath.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
 						| System.Windows.Forms.AnchorStyles.Right)));
-			this.ccProgramPath.BrowseType = ZENVAREL.Controls.ccFilePath.EBrowse.Load;
+			this.ccProgramPath.BrowseType = ZENVAREL.Controls.ccFilePath.EBrowse.OpenFile;
 			this.ccProgramPath.Filter = "Programs|*.exe;*.bat|All files|*.*";
 			this.ccProgramPath.Label = "Program:";
 			this.ccProgramPath.Location = new System.Drawing.Point(12, 12);
