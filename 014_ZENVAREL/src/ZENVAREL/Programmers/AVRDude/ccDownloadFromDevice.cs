@@ -45,7 +45,9 @@ namespace ZENVAREL.Programmers.AVRDude
             UpdateTimeDisplay();
             // Setting DataSource can raise SelectedIndexChanged, and that handler writes the
             // selected value into m_DownloadData.MemoryType.
+            DeviceTemplate.EMemoryType MemoryType = m_DownloadData.MemoryType;
             cbMemory.DataSource = Enum.GetValues(typeof(DeviceTemplate.EMemoryType));
+            cbMemory.SelectedItem = MemoryType;
             // Configure path group
             ccFilePath.Path = m_DownloadData.Destination;
             // Path is assigned before PathChanged is subscribed, so this initial value is not
