@@ -45,7 +45,9 @@ namespace ZENVAREL.Programmers.AVRDude
             UpdateTimeDisplay();
             // Setting DataSource can raise SelectedIndexChanged, and that handler writes the
             // selected value into m_DownloadData.MemoryType.
+            DeviceTemplate.EMemoryType MemoryType = m_DownloadData.MemoryType;
             cbMemory.DataSource = Enum.GetValues(typeof(DeviceTemplate.EMemoryType));
+            cbMemory.SelectedItem = MemoryType;
             // Configure path group
             ccFilePath.Path = m_DownloadData.Destination;
             // Path is assigned before PathChanged is subscribed, so this initial value is not
@@ -277,7 +279,7 @@ namespace ZENVAREL.Programmers.AVRDude
             // 
             this.ccFilePath.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.ccFilePath.BrowseType = ZENVAREL.Controls.ccFilePath.EBrowse.SaveAs;
+            this.ccFilePath.BrowseType = ZENVAREL.Controls.ccFilePath.EBrowse.SaveFile;
             this.ccFilePath.Filter = "Hex files (*.hex)|*.hex|All files|*.*";
             this.ccFilePath.Label = "Destination:";
             this.ccFilePath.Location = new System.Drawing.Point(196, 1);
