@@ -3,7 +3,7 @@ using System;
 using ZENVAREL.SerialEngine;
 using ZENVAREL.SerialEngine.UI.Editors;
 
-using SimulatedStream.Stream;
+using SimulatedStreams.Streams;
 
 namespace SimulatedStream.Editor
 {

@@ -48,6 +48,7 @@ namespace SimulatedStream.Editor {
             // writes -1 back as the source.
             SelectSource(nSourceId: m_Source.SupportedSource);
             chkLoop.Checked = m_Source.Loop;
+            numBlockSize.Value = m_Source.BlockSize;
             txtContent.Text = m_Source.Content;
             txtName.Text = m_Source.Name;
         }

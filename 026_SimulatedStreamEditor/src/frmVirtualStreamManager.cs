@@ -9,7 +9,6 @@ namespace SimulatedStream.Editor {
     using ZENVAREL.SerialEngine;
     using ZENVAREL.SerialEngine.Simulation;
     using ZENVAREL.Shell;
-    using SimulatedStream.Stream;
     using SimulatedStreams.Streams;
 
     /// <summary>

@@ -87,6 +87,11 @@ namespace ZENVAREL.SerialEngine
 
 		protected abstract IDataProcessorManager DataProcessorManager { get; }
 
+		/// <summary>
+		/// Where a simulated stream plays its data, as the source's device would send it.
+		/// </summary>
+		internal IRawDataProcessor SimulatedInput => DataProcessorManager as IRawDataProcessor;
+
 		protected abstract Task OpenConnectionAsync(CancellationToken ctAbort);
 
 		protected abstract void CloseConnection();
