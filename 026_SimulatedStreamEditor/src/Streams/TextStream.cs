@@ -146,7 +146,7 @@ namespace SimulatedStreams.Streams
 					if (nEnd < 0)
 						nEnd = m_strContent.Length;
 					string strCommand = m_strContent.Substring(m_nPosition + 1, nEnd - m_nPosition - 1);
-					m_nPosition = nEnd + 1;
+					m_nPosition = Math.Min(nEnd + 1, m_strContent.Length);
 					if (strCommand.StartsWith(DelayCommand) && int.TryParse(strCommand.Substring(DelayCommand.Length), out int nDelay))
 						nWait = nDelay;
 					return string.Empty;
