@@ -126,7 +126,7 @@ namespace SimulatedStreams.Streams
 		/// past a command; or, at a command, no data and the command's delay as the wait before the
 		/// next step. Unknown commands are skipped.
 		/// </summary>
-		internal string NextBlock(out int nWait)
+		private string NextBlock(out int nWait)
 		{
 			lock (m_oLock)
 			{
