@@ -354,7 +354,7 @@ namespace ZENVAREL.Communications
 					EventHelper.Dispatch(FileOperationCompleted, this, () => new RemoteOperationEventArgs(op.Description));
 
 					// After each download, the device file list is requested again.
-					if (op.Description.Operation == OperationType.Download)
+					if (op.Description.Operation == FileOperations.ReceiveFromDevice)
 						RequestRemoteFilesList();
 
 					op = GetNextOperation();
@@ -379,21 +379,21 @@ namespace ZENVAREL.Communications
 		{
 			switch (rc)
 			{
-				case DFTResultCode.ChecksumError: return "Checksums don't match";
-				case DFTResultCode.DecodingError: return "Invalid base-64 data";
+				case DFTResultCode.BadChecksum: return "Checksums don't match";
+				case DFTResultCode.BadData: return "Invalid base-64 data";
 				case DFTResultCode.Ok: return "Ok";
 				case DFTResultCode.UnknownCommand: return "Unknown command";
-				case DFTResultCode.NoTransferRootFolder: return "Invalid or missing root directory";
-				case DFTResultCode.SeekFileFailed: return "Unable to move the file position. File may be too small";
-				case DFTResultCode.OpenFileFailed: return "Unable to open file. Does it exist?";
+				case DFTResultCode.BadRoot: return "Invalid or missing root directory";
+				case DFTResultCode.SeekFailed: return "Unable to move the file position. File may be too small";
+				case DFTResultCode.FileOpenFailed: return "Unable to open file. Does it exist?";
 				case DFTResultCode.BadDataBlockAddress: return "Invalid data block address";
 				case DFTResultCode.PathTooLong: return "Combining root and file paths produced a path that was too long";
-				case DFTResultCode.DeleteFilesIsDisabled: return "Deleting files is disabled on the device";
-				case DFTResultCode.DeleteAllIsDisabled: return "Deleting all files is disabled on the device";
+				case DFTResultCode.FileDeleteDisabled: return "Deleting files is disabled on the device";
+				case DFTResultCode.DeleteAllDisabled: return "Deleting all files is disabled on the device";
 				case DFTResultCode.DeleteFileFailed: return "Unable to delete the file";
-				case DFTResultCode.SdMountFailure: return "Could not mount the SD card. Check the SD card is properly installed.";
-				case DFTResultCode.SdNotPresent: return "SD card not detected. Check the card is properly installed and formatted.";
-				case DFTResultCode.InvalidMessage: return "Invalid message format.";
+				case DFTResultCode.SDMountFailed: return "Could not mount the SD card. Check the SD card is properly installed.";
+				case DFTResultCode.SDCardMissing: return "SD card not detected. Check the card is properly installed and formatted.";
+				case DFTResultCode.ProtocolError: return "Invalid message format.";
 			}
 
 			// Codes not listed above fall back to this generic text.

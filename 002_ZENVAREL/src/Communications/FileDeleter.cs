@@ -132,7 +132,7 @@ namespace ZENVAREL.Communications
 			// Results for other paths are ignored.
 			if (string.Equals(m_RemoteFile.Path, strPath, StringComparison.Ordinal))
 			{
-				m_Description.State = bSuccess ? OperationState.Succeeded : OperationState.Failed;
+				m_Description.State = bSuccess ? OperationState.Succeeded : OperationState.Failed_Device;
 				m_evtReceivedConfirmation.Set();
 			}
 

@@ -274,7 +274,7 @@ namespace ZENVAREL.Communications
 					// TransferComplete, yet any error for this path wakes the loop and counts
 					// toward the retry limit.
 					expectedFile = uFirstByte == m_nNextByte;
-					expectedFile = expectedFile && (result != DFTResultCode.TransferComplete);
+					expectedFile = expectedFile && (result != DFTResultCode.Ok);
 				}
 				if (expectedFile)
 				{

@@ -192,7 +192,7 @@ namespace ZENVAREL.Communications
                 // twice.
                 if (string.Equals(m_strRemoteFilePath, strPath) && (m_lNextAddressToSend == lStartAddress))
                 {
-                    bool isSuccess = (Result == DFTResultCode.Success);
+                    bool isSuccess = (Result == DFTResultCode.Ok);
                     if (isSuccess)
                     {
                         m_lNextAddressToSend += nBytesReceived;

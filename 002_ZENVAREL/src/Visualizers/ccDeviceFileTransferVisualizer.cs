@@ -1,4 +1,4 @@
-using MegunoLink.Protocols;
+using ZENVAREL.Protocols;
 using ZENVAREL.Communications;
 using ZENVAREL.Persistence;
 using ZENVAREL.SerialEngine;
@@ -241,7 +241,7 @@ namespace ZENVAREL.Visualizers
                             // enumerating the deferred query over it would throw
                             // InvalidOperationException. Each conflicting item is cast to
                             // FileReceiver here.
-                            foreach (FileReceiver invalidOp in ops.ToList())
+                            foreach (IFileOperation invalidOp in ops.ToList())
                             {
                                 Operations.Remove(invalidOp);
                             }

@@ -721,5 +721,82 @@ namespace ZENVAREL.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+        
+        internal static System.Drawing.Bitmap ClearAllOperations {
+            get {
+                object obj = ResourceManager.GetObject("ClearAllOperations", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap ClearCompletedOperations {
+            get {
+                object obj = ResourceManager.GetObject("ClearCompletedOperations", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap ClearSDCard {
+            get {
+                object obj = ResourceManager.GetObject("ClearSDCard", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap DeleteFile {
+            get {
+                object obj = ResourceManager.GetObject("DeleteFile", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap EditConfiguration {
+            get {
+                object obj = ResourceManager.GetObject("EditConfiguration", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap GetFile {
+            get {
+                object obj = ResourceManager.GetObject("GetFile", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap OpenBrowse {
+            get {
+                object obj = ResourceManager.GetObject("OpenBrowse", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Refresh {
+            get {
+                object obj = ResourceManager.GetObject("Refresh", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap RequestFileList {
+            get {
+                object obj = ResourceManager.GetObject("RequestFileList", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap SendFile {
+            get {
+                object obj = ResourceManager.GetObject("SendFile", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap StopTransfer {
+            get {
+                object obj = ResourceManager.GetObject("StopTransfer", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
     }
 }
