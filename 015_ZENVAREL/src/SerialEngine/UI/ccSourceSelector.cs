@@ -13,6 +13,7 @@ namespace ZENVAREL.SerialEngine.UI
 	public class ccSourceSelector : ToolStripDropDownButton, ISerialSourceProvider
 		{
 		private SerialSource m_Source;
+		private SerialSourceManager m_Manager;
 
 		public ccSourceSelector()
 			{
@@ -39,7 +40,8 @@ namespace ZENVAREL.SerialEngine.UI
 				{
 				if (m_Source == null)
 					{
-					m_Source = FindSourceManager()?.DefaultSource;
+					WatchSources(FindSourceManager());
+					m_Source = m_Manager?.DefaultSource;
 					UpdateText();
 					}
 				return m_Source;
@@ -69,6 +71,19 @@ namespace ZENVAREL.SerialEngine.UI
 			while (Holder != null && Holder.Site == null)
 				Holder = Holder.Parent;
 			return Holder?.Site.GetService(typeof(SerialSourceManager)) as SerialSourceManager;
+			}
+
+		/// <summary>
+		/// The drop-down is enabled while the manager has sources to choose from.
+		/// </summary>
+		private void WatchSources(SerialSourceManager Manager)
+			{
+			if (Manager == null || m_Manager != null)
+				return;
+			m_Manager = Manager;
+			m_Manager.NewSource += (s, e) => Enabled = m_Manager.Sources.Count > 0;
+			m_Manager.RemovedSource += (s, e) => Enabled = m_Manager.Sources.Count > 0;
+			Enabled = m_Manager.Sources.Count > 0;
 			}
 
 		private void ccSourceSelector_DropDownOpening(object sender, EventArgs e)
