@@ -269,6 +269,14 @@ namespace WeifenLuo.WinFormsUI.Docking
                     SendToBack();
             }
 
+            protected override void OnParentChanged(EventArgs e)
+            {
+                base.OnParentChanged(e);
+                // Dock windows that a new theme adds after the strip would lie beneath it: keep the strip the bottom-most.
+                if (Parent != null)
+                    Parent.ControlAdded += (s, a) => { if (a.Control != this && Parent != null) SendToBack(); };
+            }
+
             private void LayoutTabs()
             {
                 m_Bounds.Clear();

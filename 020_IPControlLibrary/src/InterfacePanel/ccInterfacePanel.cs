@@ -162,7 +162,7 @@ namespace InterfacePanel
 
         private void tsbDesign_Click(object sender, EventArgs e)
         {
-            AppServices.Require<IDesignEditor>(Editor => Editor.EditDesign(m_xdDesign.DocumentElement, this));
+            Site.Require<IDesignEditor>(Editor => Editor.EditDesign(m_xdDesign.DocumentElement, this));
         }
 
         /// <summary>
