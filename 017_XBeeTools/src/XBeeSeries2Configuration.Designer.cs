@@ -283,7 +283,7 @@ namespace XBeeTools
             // 
             this.bttnSend.Location = new System.Drawing.Point(298, 323);
             this.bttnSend.Name = "bttnSend";
-            this.bttnSend.Size = new System.Drawing.Size(67, 21);
+            this.bttnSend.Size = new System.Drawing.Size(67, 23);
             this.bttnSend.TabIndex = 23;
             this.bttnSend.Text = "Send";
             this.bttnSend.UseVisualStyleBackColor = true;
@@ -294,7 +294,7 @@ namespace XBeeTools
             this.bttnByteAdd.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.bttnByteAdd.Location = new System.Drawing.Point(298, 36);
             this.bttnByteAdd.Name = "bttnByteAdd";
-            this.bttnByteAdd.Size = new System.Drawing.Size(67, 21);
+            this.bttnByteAdd.Size = new System.Drawing.Size(67, 23);
             this.bttnByteAdd.TabIndex = 21;
             this.bttnByteAdd.Text = "Add";
             this.bttnByteAdd.UseVisualStyleBackColor = true;
@@ -304,7 +304,7 @@ namespace XBeeTools
             // 
             this.bttnClear.Location = new System.Drawing.Point(212, 323);
             this.bttnClear.Name = "bttnClear";
-            this.bttnClear.Size = new System.Drawing.Size(67, 21);
+            this.bttnClear.Size = new System.Drawing.Size(67, 23);
             this.bttnClear.TabIndex = 25;
             this.bttnClear.Text = "Clear";
             this.bttnClear.UseVisualStyleBackColor = true;
@@ -325,7 +325,7 @@ namespace XBeeTools
             this.bttnStringAdd.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.bttnStringAdd.Location = new System.Drawing.Point(298, 7);
             this.bttnStringAdd.Name = "bttnStringAdd";
-            this.bttnStringAdd.Size = new System.Drawing.Size(67, 21);
+            this.bttnStringAdd.Size = new System.Drawing.Size(67, 23);
             this.bttnStringAdd.TabIndex = 20;
             this.bttnStringAdd.Text = "Add";
             this.bttnStringAdd.UseVisualStyleBackColor = true;
@@ -441,7 +441,7 @@ namespace XBeeTools
             this.bttnNetworkReset.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.bttnNetworkReset.Location = new System.Drawing.Point(269, 276);
             this.bttnNetworkReset.Name = "bttnNetworkReset";
-            this.bttnNetworkReset.Size = new System.Drawing.Size(96, 21);
+            this.bttnNetworkReset.Size = new System.Drawing.Size(96, 23);
             this.bttnNetworkReset.TabIndex = 46;
             this.bttnNetworkReset.Text = "Network Reset";
             this.bttnNetworkReset.UseVisualStyleBackColor = true;
@@ -511,7 +511,7 @@ namespace XBeeTools
             // 
             this.bttnCommitLocal.Location = new System.Drawing.Point(180, 323);
             this.bttnCommitLocal.Name = "bttnCommitLocal";
-            this.bttnCommitLocal.Size = new System.Drawing.Size(67, 21);
+            this.bttnCommitLocal.Size = new System.Drawing.Size(67, 23);
             this.bttnCommitLocal.TabIndex = 38;
             this.bttnCommitLocal.Text = "Commit";
             this.bttnCommitLocal.UseVisualStyleBackColor = true;
@@ -521,7 +521,7 @@ namespace XBeeTools
             // 
             this.bttbLocalFacReset.Location = new System.Drawing.Point(298, 323);
             this.bttbLocalFacReset.Name = "bttbLocalFacReset";
-            this.bttbLocalFacReset.Size = new System.Drawing.Size(67, 21);
+            this.bttbLocalFacReset.Size = new System.Drawing.Size(67, 23);
             this.bttbLocalFacReset.TabIndex = 37;
             this.bttbLocalFacReset.Text = "Fac. Reset";
             this.bttbLocalFacReset.UseVisualStyleBackColor = true;
@@ -556,7 +556,7 @@ namespace XBeeTools
             // 
             this.bttnSetLocalXbeeSettings.Location = new System.Drawing.Point(96, 323);
             this.bttnSetLocalXbeeSettings.Name = "bttnSetLocalXbeeSettings";
-            this.bttnSetLocalXbeeSettings.Size = new System.Drawing.Size(67, 21);
+            this.bttnSetLocalXbeeSettings.Size = new System.Drawing.Size(67, 23);
             this.bttnSetLocalXbeeSettings.TabIndex = 34;
             this.bttnSetLocalXbeeSettings.Text = "Set";
             this.bttnSetLocalXbeeSettings.UseVisualStyleBackColor = true;
@@ -566,7 +566,7 @@ namespace XBeeTools
             // 
             this.bttnGetLocalXbeeSettings.Location = new System.Drawing.Point(14, 323);
             this.bttnGetLocalXbeeSettings.Name = "bttnGetLocalXbeeSettings";
-            this.bttnGetLocalXbeeSettings.Size = new System.Drawing.Size(67, 21);
+            this.bttnGetLocalXbeeSettings.Size = new System.Drawing.Size(67, 23);
             this.bttnGetLocalXbeeSettings.TabIndex = 27;
             this.bttnGetLocalXbeeSettings.Text = "Get";
             this.bttnGetLocalXbeeSettings.UseVisualStyleBackColor = true;
@@ -871,7 +871,7 @@ namespace XBeeTools
             // 
             this.bttnCommitRemote.Location = new System.Drawing.Point(180, 323);
             this.bttnCommitRemote.Name = "bttnCommitRemote";
-            this.bttnCommitRemote.Size = new System.Drawing.Size(67, 21);
+            this.bttnCommitRemote.Size = new System.Drawing.Size(67, 23);
             this.bttnCommitRemote.TabIndex = 38;
             this.bttnCommitRemote.Text = "Commit";
             this.bttnCommitRemote.UseVisualStyleBackColor = true;
@@ -881,7 +881,7 @@ namespace XBeeTools
             // 
             this.bttnRemoteFactoryReset.Location = new System.Drawing.Point(298, 323);
             this.bttnRemoteFactoryReset.Name = "bttnRemoteFactoryReset";
-            this.bttnRemoteFactoryReset.Size = new System.Drawing.Size(67, 21);
+            this.bttnRemoteFactoryReset.Size = new System.Drawing.Size(67, 23);
             this.bttnRemoteFactoryReset.TabIndex = 37;
             this.bttnRemoteFactoryReset.Text = "Fac. Reset";
             this.bttnRemoteFactoryReset.UseVisualStyleBackColor = true;
@@ -916,7 +916,7 @@ namespace XBeeTools
             // 
             this.bttnSetRemoteXBeeSettings.Location = new System.Drawing.Point(96, 323);
             this.bttnSetRemoteXBeeSettings.Name = "bttnSetRemoteXBeeSettings";
-            this.bttnSetRemoteXBeeSettings.Size = new System.Drawing.Size(67, 21);
+            this.bttnSetRemoteXBeeSettings.Size = new System.Drawing.Size(67, 23);
             this.bttnSetRemoteXBeeSettings.TabIndex = 34;
             this.bttnSetRemoteXBeeSettings.Text = "Set";
             this.bttnSetRemoteXBeeSettings.UseVisualStyleBackColor = true;
@@ -926,7 +926,7 @@ namespace XBeeTools
             // 
             this.bttnGetRemoteXBeeSettings.Location = new System.Drawing.Point(14, 323);
             this.bttnGetRemoteXBeeSettings.Name = "bttnGetRemoteXBeeSettings";
-            this.bttnGetRemoteXBeeSettings.Size = new System.Drawing.Size(67, 21);
+            this.bttnGetRemoteXBeeSettings.Size = new System.Drawing.Size(67, 23);
             this.bttnGetRemoteXBeeSettings.TabIndex = 27;
             this.bttnGetRemoteXBeeSettings.Text = "Get";
             this.bttnGetRemoteXBeeSettings.UseVisualStyleBackColor = true;

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel.Design;
+using System.IO;
 using System.IO.Ports;
 using System.Linq;
 using System.Text;
@@ -28,7 +29,7 @@ namespace ZENVAREL.SerialEngine.Xbee
         private string m_strPortName = string.Empty;
         private int m_nBaudRate = 9600;
         private bool m_bEscapedCharacters;
-        private SerialPort m_Port;
+        private Stream m_Port;
         private Thread m_ReadThread;
         private byte m_byFrameId;
 
@@ -94,8 +95,18 @@ namespace ZENVAREL.SerialEngine.Xbee
         {
             if (m_Port == null)
             {
-                var Port = new SerialPort(m_strPortName, m_nBaudRate) { ReadTimeout = 100 };
-                Port.Open();
+                Stream Port;
+                try
+                {
+                    var Serial = new SerialPort(m_strPortName, m_nBaudRate) { ReadTimeout = 100 };
+                    Serial.Open();
+                    Port = Serial.BaseStream;
+                }
+                catch (IOException) when (Environment.OSVersion.Platform == PlatformID.Unix)
+                {
+                    // A pseudo-terminal, which Mono's SerialPort can't open.
+                    Port = new PseudoTerminalStream(m_strPortName);
+                }
                 m_Port = Port;
                 m_ReadThread = new Thread(() => ReadFrames(Port)) { IsBackground = true, Name = "XBee " + m_strPortName };
                 m_ReadThread.Start();
@@ -105,19 +116,19 @@ namespace ZENVAREL.SerialEngine.Xbee
 
         protected override void CloseConnection()
         {
-            SerialPort Port = m_Port;
+            Stream Port = m_Port;
             if (Port != null)
             {
                 m_Port = null;
                 m_ReadThread.Join();
-                Port.Close();
+                Port.Dispose();
             }
         }
 
         /// <summary>
         /// Runs until the connection is closed (m_Port no longer this port).
         /// </summary>
-        private void ReadFrames(SerialPort Port)
+        private void ReadFrames(Stream Port)
         {
             var abyBuffer = new byte[256];
             while (m_Port == Port)
@@ -129,6 +140,17 @@ namespace ZENVAREL.SerialEngine.Xbee
                 }
                 catch (TimeoutException)
                 {
+                }
+                catch (IOException)
+                {
+                    // The device has gone: the connection ends.
+                    if (m_Port == Port)
+                    {
+                        m_Port = null;
+                        Port.Dispose();
+                        RaiseConnectionStateChanged();
+                    }
+                    return;
                 }
             }
         }
@@ -186,7 +208,7 @@ namespace ZENVAREL.SerialEngine.Xbee
 
         private void SendFrame(System.Collections.Generic.IEnumerable<byte> FrameData)
         {
-            SerialPort Port = m_Port;
+            Stream Port = m_Port;
             if (Port == null)
                 throw new SerialConnectionException(DisplayName + " is not connected");
             byte[] abyFrame = XBeeFrame.Encode(FrameData.ToArray(), m_bEscapedCharacters);

@@ -58,7 +58,7 @@ namespace ZENVAREL.SerialEngine.Xbee
             // lblBaudRate
             // 
             this.lblBaudRate.AutoSize = true;
-            this.lblBaudRate.Location = new System.Drawing.Point(85, 38);
+            this.lblBaudRate.Location = new System.Drawing.Point(100, 38);
             this.lblBaudRate.Name = "lblBaudRate";
             this.lblBaudRate.Size = new System.Drawing.Size(35, 13);
             this.lblBaudRate.TabIndex = 4;
@@ -67,7 +67,7 @@ namespace ZENVAREL.SerialEngine.Xbee
             // cbBaudRate
             // 
             this.cbBaudRate.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cbBaudRate.Location = new System.Drawing.Point(126, 34);
+            this.cbBaudRate.Location = new System.Drawing.Point(141, 34);
             this.cbBaudRate.Name = "cbBaudRate";
             this.cbBaudRate.Size = new System.Drawing.Size(80, 21);
             this.cbBaudRate.TabIndex = 5;
@@ -76,7 +76,7 @@ namespace ZENVAREL.SerialEngine.Xbee
             // chkEscaped
             // 
             this.chkEscaped.AutoSize = true;
-            this.chkEscaped.Location = new System.Drawing.Point(216, 36);
+            this.chkEscaped.Location = new System.Drawing.Point(231, 36);
             this.chkEscaped.Name = "chkEscaped";
             this.chkEscaped.Size = new System.Drawing.Size(125, 17);
             this.chkEscaped.TabIndex = 6;
