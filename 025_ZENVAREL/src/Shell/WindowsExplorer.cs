@@ -11,7 +11,7 @@ namespace ZENVAREL.Shell
         /// </summary>
         public static void ExploreFolder(string strFolder)
         {
-            Process.Start(strFolder);
+            OpenItem(strFolder);
         }
 
         /// <summary>
@@ -31,7 +31,12 @@ namespace ZENVAREL.Shell
         /// </summary>
         public static void OpenItem(string strItem)
         {
-            Process.Start(strItem);
+            // Mono's shell execute runs a file or folder itself rather than its associated program:
+            // the desktop's opener does that there.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", "\"" + strItem + "\"");
+            else
+                Process.Start(strItem);
         }
     }
 }
