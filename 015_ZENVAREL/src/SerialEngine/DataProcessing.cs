@@ -166,6 +166,18 @@ namespace ZENVAREL.SerialEngine
 			}
 
 		/// <summary>
+		/// The addresses data has arrived from or gone to.
+		/// </summary>
+		public IReadOnlyList<TAddress> KnownEndPoints
+			{
+			get
+				{
+				lock (m_oLock)
+					return m_Processors.Keys.ToList();
+				}
+			}
+
+		/// <summary>
 		/// Null when no data has arrived from or gone to the address yet.
 		/// </summary>
 		public DataProcessor FindProcessor(TAddress Address)

@@ -183,7 +183,12 @@ namespace ZENVAREL.SerialEngine
 	/// </summary>
 	public class ConnectionStateChanged : SerialSourceEventArgs
 		{
-		public ConnectionStateChanged(SerialSource Source) : base(Source) { }
+		public ConnectionStateChanged(SerialSource Source) : base(Source)
+			{
+			ConnectionState = Source.ConnectionState;
+			}
+
+		public ConnectionState ConnectionState { get; }
 		}
 
 	public class DisplayNameChangedEventArgs : SerialSourceEventArgs
@@ -199,6 +204,11 @@ namespace ZENVAREL.SerialEngine
 			}
 
 		public bool AutoConnect { get; }
+		}
+
+	public class SerialEngineException : Exception
+		{
+		public SerialEngineException(string strMessage) : base(strMessage) { }
 		}
 
 	public class SerialConnectionException : Exception

@@ -4,6 +4,8 @@ namespace ZENVAREL.SerialEngine.Sources
 
 	public interface IMqttDeviceNetworkSource : INetworkSource
 	{
+		bool IsConnected { get; }
+
 		/// <summary>
 		/// Sends to a single device on the network, identified by its MQTT end point address.
 		/// </summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using ZENVAREL.Protocols;
 
 namespace ZENVAREL.SerialEngine.Sources
 {
@@ -43,6 +44,8 @@ namespace ZENVAREL.SerialEngine.Sources
         {
             return string.Equals ( m_strDeviceId, other.m_strDeviceId, StringComparison.Ordinal );
         }
+
+        public override bool Equals ( object obj ) => obj is MqttEndPointAddress ep && Equals ( ep );
 
         public override int GetHashCode ( )
         {

@@ -155,6 +155,8 @@ namespace ZENVAREL.SerialEngine.Sources
 
         protected override IDataProcessorManager DataProcessorManager => m_DataProcessorManager;
 
+        public IReadOnlyList<MqttEndPointAddress> KnownEndPoints => m_DataProcessorManager.KnownEndPoints;
+
         public IEndPointAddress CreateBroadcastEndPoint()
         {
             throw new SerialConnectionException ( "Mqtt doesn't support broadcasting" );

@@ -30,7 +30,7 @@ namespace ZENVAREL.SerialEngine.UI.Editors
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ccMLPDeviceNetworkClient));
-            this.ccConnectButton1 = new ZENVAREL.SerialEngine.UI.ccConnectButton();
+            this.ccConnectButton1 = new ZENVAREL.SerialEngine.UI.Editors.ccConnectButton();
             this.label1 = new System.Windows.Forms.Label();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.panel1 = new System.Windows.Forms.Panel();

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using ZENVAREL.Properties;
+using ZENVAREL.Protocols;
 
 using ZENVAREL.Shell;
 
@@ -27,6 +28,7 @@ namespace ZENVAREL.SerialEngine.UI.Editors
             this.cbTargetDevice.LostFocus += this.cbTargetDevice_LostFocus;
 
             this.txtName.Text = this.m_Source.DisplayName;
+            this.ccConnectButton1.Source = this.m_Source;
             var defaultEndpoint = this.m_Source.DefaultDestination;
             if (defaultEndpoint != null)
             {
@@ -274,7 +276,7 @@ namespace ZENVAREL.SerialEngine.UI.Editors
         private void llFeedback_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             var url = new Uri("https://www.vendor.example/contact-us/licensing-and-billing/");
-            WebBrowser.ShowUrl(url, "MQTTNetwork");
+            Shell.WebBrowser.ShowUrl(url, "MQTTNetwork");
         }
 
         private void txtName_TextChanged(object sender, EventArgs e)
