@@ -45,6 +45,7 @@ namespace ZENVAREL.SerialEngine.UI.Editors
             // 
             // ccBroker
             // 
+            this.ccBroker.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ccBroker.Location = new System.Drawing.Point(8, 16);
             this.ccBroker.Name = "ccBroker";
             this.ccBroker.Size = new System.Drawing.Size(356, 162);
