@@ -47,6 +47,55 @@ namespace ZENVAREL.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap AutoProgram {
+            get {
+                object obj = ResourceManager.GetObject("AutoProgram", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Download {
+            get {
+                object obj = ResourceManager.GetObject("Download", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Lock {
+            get {
+                object obj = ResourceManager.GetObject("Lock", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Remove {
+            get {
+                object obj = ResourceManager.GetObject("Remove", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap SourceModified {
+            get {
+                object obj = ResourceManager.GetObject("SourceModified", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap UploadDetails {
+            get {
+                object obj = ResourceManager.GetObject("UploadDetails", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Verify {
+            get {
+                object obj = ResourceManager.GetObject("Verify", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static System.Drawing.Bitmap AddTrigger {
             get {
                 object obj = ResourceManager.GetObject("AddTrigger", resourceCulture);
@@ -718,6 +767,83 @@ namespace ZENVAREL.Properties {
         internal static System.Drawing.Bitmap YouTube {
             get {
                 object obj = ResourceManager.GetObject("YouTube", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap ClearAllOperations {
+            get {
+                object obj = ResourceManager.GetObject("ClearAllOperations", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap ClearCompletedOperations {
+            get {
+                object obj = ResourceManager.GetObject("ClearCompletedOperations", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap ClearSDCard {
+            get {
+                object obj = ResourceManager.GetObject("ClearSDCard", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap DeleteFile {
+            get {
+                object obj = ResourceManager.GetObject("DeleteFile", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap EditConfiguration {
+            get {
+                object obj = ResourceManager.GetObject("EditConfiguration", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap GetFile {
+            get {
+                object obj = ResourceManager.GetObject("GetFile", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap OpenBrowse {
+            get {
+                object obj = ResourceManager.GetObject("OpenBrowse", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap Refresh {
+            get {
+                object obj = ResourceManager.GetObject("Refresh", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap RequestFileList {
+            get {
+                object obj = ResourceManager.GetObject("RequestFileList", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap SendFile {
+            get {
+                object obj = ResourceManager.GetObject("SendFile", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap StopTransfer {
+            get {
+                object obj = ResourceManager.GetObject("StopTransfer", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
