@@ -188,7 +188,12 @@ namespace ZENVAREL.SerialEngine
 	/// </summary>
 	public class ConnectionStateChanged : SerialSourceEventArgs
 		{
-		public ConnectionStateChanged(SerialSource Source) : base(Source) { }
+		public ConnectionStateChanged(SerialSource Source) : base(Source)
+			{
+			ConnectionState = Source.ConnectionState;
+			}
+
+		public ConnectionState ConnectionState { get; }
 		}
 
 	public class DisplayNameChangedEventArgs : SerialSourceEventArgs
@@ -204,6 +209,11 @@ namespace ZENVAREL.SerialEngine
 			}
 
 		public bool AutoConnect { get; }
+		}
+
+	public class SerialEngineException : Exception
+		{
+		public SerialEngineException(string strMessage) : base(strMessage) { }
 		}
 
 	public class SerialConnectionException : Exception
