@@ -499,7 +499,7 @@ namespace ScintillaNET
         public int OutlineAlpha { get; set; }
     }
 
-    public class Style
+    public partial class Style
     {
         public const int Default = 32;
         public const int LineNumber = 33;
@@ -596,4 +596,55 @@ namespace ScintillaNET
     public enum MarkerSymbol { Circle, ShortArrow, Background }
 
     public enum IndicatorStyle { Box }
+
+    public partial class Scintilla
+    {
+        private readonly Dictionary<int, string> m_Keywords = new Dictionary<int, string>();
+
+        /// <summary>
+        /// The lexer that would colour the text; this text box shows it uncoloured.
+        /// </summary>
+        public Lexer Lexer { get; set; }
+
+        /// <summary>
+        /// Keeps the lexer's space separated word list of the given set.
+        /// </summary>
+        public void SetKeywords(int nSet, string strKeywords)
+        {
+            m_Keywords[nSet] = strKeywords;
+        }
+    }
+
+    public partial class Style
+    {
+        public Color ForeColor { get; set; }
+
+        public Color BackColor { get; set; }
+
+        public bool Bold { get; set; }
+
+        public bool Underline { get; set; }
+
+        /// <summary>
+        /// The style numbers of the HTML lexer.
+        /// </summary>
+        public static class Html
+        {
+            public const int Default = 0;
+            public const int Tag = 1;
+            public const int TagUnknown = 2;
+            public const int Attribute = 3;
+            public const int AttributeUnknown = 4;
+            public const int Number = 5;
+            public const int DoubleString = 6;
+            public const int SingleString = 7;
+            public const int Comment = 9;
+            public const int Entity = 10;
+            public const int TagEnd = 11;
+            public const int CData = 17;
+            public const int Value = 19;
+        }
+    }
+
+    public enum Lexer { Null = 1, Html = 4 }
 }

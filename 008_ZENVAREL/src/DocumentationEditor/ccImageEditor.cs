@@ -103,9 +103,7 @@ namespace ZENVAREL.DocumentationEditor
 
         public override void CommitChanges()
         {
-            // ContentName is read back from the stored content, so the name typed in the text box
-            // is not passed on here.
-            m_ImageItem.Update(ContentName, pbImage.Image);
+            m_ImageItem.Update(txtName.Text, pbImage.Image);
             ClearDirty();
         }
 

@@ -203,16 +203,16 @@ namespace ZENVAREL.DocumentationEditor
 		{
 			switch (pct)
 			{
-			case PageContentType.PlainText:
+			case PageContentType.Text:
 				// Lexer.Null turns off colouring for plain text.
 				m_TextArea.Lexer = Lexer.Null;
 				break;
 
-			case PageContentType.HTML:
+			case PageContentType.Html:
 				SetHtmlLexer();
 				break;
 
-			case PageContentType.Markdown:
+			case PageContentType.MarkDown:
 				SetMarkdownLexer();
 				break;
 

@@ -847,5 +847,42 @@ namespace ZENVAREL.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+        
+        internal static System.Drawing.Bitmap Back {
+            get {
+                object obj = ResourceManager.GetObject("Back", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap forward {
+            get {
+                object obj = ResourceManager.GetObject("forward", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap HomeHS {
+            get {
+                object obj = ResourceManager.GetObject("HomeHS", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap ShowDesigner {
+            get {
+                object obj = ResourceManager.GetObject("ShowDesigner", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string: the style sheet of documentation pages.
+        /// </summary>
+        internal static string bootstrap_min {
+            get {
+                return ResourceManager.GetString("bootstrap_min", resourceCulture);
+            }
+        }
     }
 }

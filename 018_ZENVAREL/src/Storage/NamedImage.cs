@@ -7,6 +7,19 @@ using System.IO;
 namespace ZENVAREL.Storage
 {
     /// <summary>
+    /// Carries the image that was added.
+    /// </summary>
+    public class ImageEventArgs : EventArgs
+    {
+        public NamedImage Image { get; }
+
+        public ImageEventArgs(NamedImage newImage)
+        {
+            Image = newImage;
+        }
+    }
+
+    /// <summary>
     /// The creation id is recorded with saved items, so renaming the constant stops saved images
     /// from loading back as this type.
     /// </summary>
@@ -33,7 +46,7 @@ namespace ZENVAREL.Storage
 
         protected override void Dispose(Boolean disposing)
         {
-            m_Image.Dispose();
+            m_Image?.Dispose();
             m_Image = null;
 
             base.Dispose(disposing);
