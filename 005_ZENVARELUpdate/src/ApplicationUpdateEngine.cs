@@ -20,7 +20,7 @@ namespace ZENVAREL.Update
         private IUpdateLicenseInfo m_UpdateLicense;
 
         private object m_oLock = new object();
-        private readonly Uri m_DefaultUpdateSource = new Uri("http://update-service.example", UriKind.Absolute);
+        private readonly Uri m_DefaultUpdateSource = new Uri(Properties.UpdateManager.Default.UpdateServer, UriKind.Absolute);
 
         private readonly Newtonsoft.Json.WriteState m_Junk = Newtonsoft.Json.WriteState.Array;
 

@@ -33,10 +33,10 @@ namespace ZENVAREL.Update
       this.LatestAvailableVersion = vLatestAvailable;
       this.LatestVersion = vLatest;
 
-      // When a newer or equal version exists beyond the installable one, the message adds an
+      // When a newer version exists beyond the installable one, the message adds an
       // upgrade-subscription note, e.g. current 2.0, installable 2.1, latest 3.0 gives "Version
       // 2.1 is available. Update your subscription to install version 3.0."
-      if (vLatest >= vLatestAvailable)
+      if (vLatest > vLatestAvailable)
       {
         string str = string.Format("Update your subscription to install version {0}.", vLatest.ToString());
         if (this.UpdateAvailable)

@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Windows.Forms;
 using ZENVAREL.UpdateManager.Resources;
 
@@ -121,12 +122,13 @@ namespace ZENVAREL.Update
 
     /// <summary>
     /// The user asked for the install here, so the manager closes the program and installs without
-    /// asking again.
+    /// asking again, once this dialog's modal loop has ended (the main window closed from inside it
+    /// leaves Mono's main loop running).
     /// </summary>
     private void bttnInstall_Click(object sender, EventArgs e)
     {
       Close();
-      m_UpdateManager.StartUpdate(false);
+      SynchronizationContext.Current.Post(o => m_UpdateManager.StartUpdate(false), null);
     }
   }
 }

@@ -1,7 +1,9 @@
 // A stand-in for the GoogleMeasurementProtocol library (not served for net48): builds Measurement
-// Protocol hits and POSTs them form-urlencoded (v=1&tid=..&t=..&<param>=<value>) to the collect URL.
+// Protocol hits and POSTs them form-urlencoded (v=1&tid=..&t=..&<param>=<value>) to the collect URL: the
+// one given, else App.config's appSettings "GoogleMeasurementProtocol.CollectUrl", else Google's.
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -18,10 +20,10 @@ namespace GoogleMeasurementProtocol
         private readonly string m_strTrackingId;
         private readonly string m_strUrl;
 
-        public GoogleAnalyticsRequestFactory(string strTrackingId, string strUrl = DefaultUrl)
+        public GoogleAnalyticsRequestFactory(string strTrackingId, string strUrl = null)
         {
             m_strTrackingId = strTrackingId;
-            m_strUrl = strUrl;
+            m_strUrl = strUrl ?? ConfigurationManager.AppSettings["GoogleMeasurementProtocol.CollectUrl"] ?? DefaultUrl;
         }
 
         public IGoogleAnalyticsRequest CreateRequest(string strHitType, IEnumerable<Parameter> Parameters)

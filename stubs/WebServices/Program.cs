@@ -3,14 +3,19 @@
 // DataContractSerializer XML the client reads. Every request body is recorded as a file in the folder
 // given on the command line. Newsletter subscriptions succeed, trial status is accepted, bug reports
 // are taken, and a trial extension is always refused: it stands for a licence server, and this build
-// knows no extension.
+// knows no extension. It also stands for the update service (005), the usage upload (023
+// ApplicationMonitor) and the measurement collector (021, form-urlencoded hits), whose bodies are
+// recorded the same way. The update check offers the version given on the command line with the
+// update file given, served at /download/<file name>; without them it offers the installed version
+// the request names (up to date).
 //
-//   WebServices.exe <port> <folder>
+//   WebServices.exe <port> <folder> [<version to offer> <update file>]
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Xml.Linq;
@@ -22,6 +27,9 @@ namespace WebServices
 		const string DataContractNamespace = "http://schemas.datacontract.org/2004/07/";
 
 		static int s_nRequest;
+		static int s_nPort;
+		static string s_strOfferedVersion;
+		static string s_strUpdateFile;
 
 		/// <summary>
 		/// Each path's record name and answer (from the request's XML); null answers 200 with no body.
@@ -36,17 +44,27 @@ namespace WebServices
 			["/api/License/Status/"] = ("TrialStatus", null),
 			["/api/ServicesApi/NotifyError2/"] = ("BugReport", rq => Reply("Ferret.Services.ErrorReporting", "ErrorReportResponse2",
 				("LatestVersion", Member(rq, "Version")))),
+			["/api/Update/IsUpdateAvailableEx"] = ("UpdateCheck", OfferUpdate),
+			["/Services/Usage/"] = ("Usage", null),
+			["/collect"] = ("Hit", null),
 		};
 
 		static int Main(string[] args)
 		{
-			if (args.Length != 2 || !int.TryParse(args[0], out int nPort))
+			if ((args.Length != 2 && args.Length != 4) || !int.TryParse(args[0], out int nPort)
+				|| (args.Length == 4 && (!Version.TryParse(args[2], out _) || !File.Exists(args[3]))))
 			{
-				Console.Error.WriteLine("usage: WebServices.exe <port> <folder>");
+				Console.Error.WriteLine("usage: WebServices.exe <port> <folder> [<version to offer> <update file>]");
 				return 2;
 			}
 			string strFolder = Path.GetFullPath(args[1]);
 			Directory.CreateDirectory(strFolder);
+			s_nPort = nPort;
+			if (args.Length == 4)
+			{
+				s_strOfferedVersion = args[2];
+				s_strUpdateFile = Path.GetFullPath(args[3]);
+			}
 
 			using (var Listener = new HttpListener())
 			{
@@ -73,6 +91,16 @@ namespace WebServices
 		static void Answer(HttpListenerContext Context, string strFolder)
 		{
 			HttpListenerRequest Request = Context.Request;
+			if (Request.HttpMethod == "GET" && s_strUpdateFile != null
+				&& Request.Url.AbsolutePath == "/download/" + Uri.EscapeDataString(Path.GetFileName(s_strUpdateFile)))
+			{
+				byte[] abyFile = File.ReadAllBytes(s_strUpdateFile);
+				Console.WriteLine($"GET {Request.Url.AbsolutePath}: {abyFile.Length} bytes");
+				Context.Response.ContentType = "application/octet-stream";
+				Context.Response.ContentLength64 = abyFile.Length;
+				Context.Response.OutputStream.Write(abyFile, 0, abyFile.Length);
+				return;
+			}
 			if (!s_Routes.TryGetValue(Request.Url.AbsolutePath, out var Route) || Request.HttpMethod != "POST")
 			{
 				Console.WriteLine($"{Request.HttpMethod} {Request.Url.AbsolutePath}: not found");
@@ -86,9 +114,10 @@ namespace WebServices
 				Request.InputStream.CopyTo(ms);
 				abyBody = ms.ToArray();
 			}
-			XElement xeRequest = XElement.Load(new MemoryStream(abyBody));
+			bool bForm = (Request.ContentType ?? string.Empty).StartsWith("application/x-www-form-urlencoded", StringComparison.OrdinalIgnoreCase);
+			XElement xeRequest = bForm ? null : XElement.Load(new MemoryStream(abyBody));
 
-			string strFile = Path.Combine(strFolder, $"{DateTime.UtcNow:yyyyMMdd-HHmmss}-{Interlocked.Increment(ref s_nRequest):D4}-{Route.Name}.xml");
+			string strFile = Path.Combine(strFolder, $"{DateTime.UtcNow:yyyyMMdd-HHmmss}-{Interlocked.Increment(ref s_nRequest):D4}-{Route.Name}.{(bForm ? "txt" : "xml")}");
 			File.WriteAllBytes(strFile, abyBody);
 			Console.WriteLine($"POST {Request.Url.AbsolutePath}: recorded {Path.GetFileName(strFile)}");
 
@@ -100,6 +129,57 @@ namespace WebServices
 				Context.Response.ContentLength64 = abyAnswer.Length;
 				Context.Response.OutputStream.Write(abyAnswer, 0, abyAnswer.Length);
 			}
+		}
+
+		/// <summary>
+		/// The update check's answer (005 UpdateRequestResponseEx): the version given on the command line
+		/// with its file as the download source, else the installed version of the request with this
+		/// server's download folder as the source, so that the check finds no update.
+		/// </summary>
+		static XElement OfferUpdate(XElement xeRequest)
+		{
+			XNamespace ns = DataContractNamespace + "ZENVAREL.Update";
+			XNamespace nsSystem = DataContractNamespace + "System";
+			XNamespace nsArrays = "http://schemas.microsoft.com/2003/10/Serialization/Arrays";
+
+			Version vOffered = s_strOfferedVersion != null ? Version.Parse(s_strOfferedVersion)
+				: ReadVersion(xeRequest.Elements().First(x => x.Name.LocalName == "InstalledVersion"));
+			string strName = s_strUpdateFile != null ? Path.GetFileName(s_strUpdateFile) : string.Empty;
+			string strSource = $"http://127.0.0.1:{s_nPort}/download/{Uri.EscapeDataString(strName)}";
+
+			var xeAnswer = new XElement(ns + "UpdateRequestResponseEx",
+				new XAttribute(XNamespace.Xmlns + "s", nsSystem),
+				new XAttribute(XNamespace.Xmlns + "a", nsArrays),
+				WriteVersion(ns + "AvailableVersion", vOffered, nsSystem),
+				new XElement(ns + "DefaultDownloadSource", strSource),
+				new XElement(ns + "Sources", new XElement(nsArrays + "anyURI", strSource)));
+			if (s_strUpdateFile != null)
+			{
+				using (var Sha = SHA256.Create())
+					xeAnswer.Add(new XElement(ns + "UpdateFileHash", Convert.ToBase64String(Sha.ComputeHash(File.ReadAllBytes(s_strUpdateFile)))));
+				xeAnswer.Add(new XElement(ns + "UpdateFilename", strName));
+			}
+			xeAnswer.Add(WriteVersion(ns + "LatestVersion", vOffered, nsSystem));
+			return xeAnswer;
+		}
+
+		/// <summary>
+		/// A System.Version as the data contract serializer writes it: its fields in alphabetical order.
+		/// </summary>
+		static XElement WriteVersion(XName Name, Version v, XNamespace nsSystem)
+		{
+			return new XElement(Name,
+				new XElement(nsSystem + "_Build", v.Build), new XElement(nsSystem + "_Major", v.Major),
+				new XElement(nsSystem + "_Minor", v.Minor), new XElement(nsSystem + "_Revision", v.Revision));
+		}
+
+		static Version ReadVersion(XElement xeVersion)
+		{
+			int Field(string strName) => int.Parse(xeVersion.Elements().First(x => x.Name.LocalName == strName).Value);
+			int nBuild = Field("_Build"), nRevision = Field("_Revision");
+			return nBuild < 0 ? new Version(Field("_Major"), Field("_Minor"))
+				: nRevision < 0 ? new Version(Field("_Major"), Field("_Minor"), nBuild)
+				: new Version(Field("_Major"), Field("_Minor"), nBuild, nRevision);
 		}
 
 		static XElement RefuseExtension()

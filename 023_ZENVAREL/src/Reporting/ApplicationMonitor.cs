@@ -46,7 +46,7 @@ namespace ZENVAREL.Reporting {
 		Stopwatch       m_ConnectionTimer = new Stopwatch();
 
 		private Uri BaseUri {
-			get { return new Uri("http://usage.example/Services/Usage/"); }
+			get { return new Uri(ConfigurationManager.AppSettings["ZENVAREL.Reporting.UsageServer"] ?? "http://usage.example/Services/Usage/"); }
 		}
 
 		private Uri ReportingUri {

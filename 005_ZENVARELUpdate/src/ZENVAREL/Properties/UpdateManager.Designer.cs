@@ -31,5 +31,14 @@ namespace ZENVAREL.Properties {
         return ((string)(this["DownloadPage"]));
       }
     }
+    
+    [global::System.Configuration.ApplicationScopedSettingAttribute()]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Configuration.DefaultSettingValueAttribute("http://update-service.example")]
+    public string UpdateServer {
+      get {
+        return ((string)(this["UpdateServer"]));
+      }
+    }
   }
 }
