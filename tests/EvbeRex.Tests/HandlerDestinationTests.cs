@@ -57,16 +57,26 @@ namespace EvbeRex.Tests
             source.Path = new FilePath(strFile, false);
             source.DataRate = 115200;
             vis?.ChangeSource(source);
+            // Posts from the replay's thread reach this thread once its message queue is up.
+            bool bReady = false;
+            var ui = SynchronizationContext.Current;
+            Task.Run(() => ui.Post(_ => bReady = true, null));
+            Pump(() => bReady);
             if (Extra is IGenericCommand cmd)
                 source.DataDestinations.Register(cmd);
             Task.Run(() => source.ConnectAsync()).Wait();
+            Pump(() => fnDone() && source.Position >= source.FileSize);
+            Application.DoEvents();
+        }
+
+        private static void Pump(Func<bool> fnDone)
+        {
             var sw = System.Diagnostics.Stopwatch.StartNew();
-            while (!(fnDone() && source.Position >= source.FileSize) && sw.ElapsedMilliseconds < 5000)
+            while (!fnDone() && sw.ElapsedMilliseconds < 5000)
             {
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
-            Application.DoEvents();
         }
 
         [Fact]
