@@ -130,6 +130,7 @@ namespace ZENVAREL
         private readonly DataStoreFactory m_DataStoreFactory = new DataStoreFactory();
         private readonly PolicyManager m_PolicyManager = new PolicyManager();
         private readonly TestManager m_TestManager = new TestManager();
+        private readonly ZENVAREL.Reporting.ReportingManager m_ReportingManager = new ZENVAREL.Reporting.ReportingManager();
 
         private GardeRa()
         {
@@ -194,6 +195,11 @@ namespace ZENVAREL
 			AppServices.Register<IDataStoreManager>(storeManager);
 			// Reads m_SourceManager, m_SourceFactory and m_MainForm.WindowManager, so those must
 			// already be assigned when this runs.
+			// Visualizers that make reports register with the reporting manager through their site.
+			Services.AddService(typeof(ZENVAREL.Reporting.IReportingManager), m_ReportingManager);
+			AppServices.Register<ZENVAREL.Protocols.IReporting>(m_ReportingManager);
+			AppServices.Register<ZENVAREL.Protocols.ITextToSpeechCommands>(new ZENVAREL.Protocols.TextToSpeech());
+			AppServices.Register<ZENVAREL.Protocols.IAudioLibraryCommands>(new ZENVAREL.Protocols.AudioLibrary());
 			m_ProjectManager = BuildProjectManager(storeManager, Services);
 
             m_Components.Add(m_SourceManager);
@@ -357,6 +363,9 @@ namespace ZENVAREL
             Manager.ApplicationProjectComponents.Register(m_MainForm.WindowManager);
 			ProjectPersistor.AddMomentor(new WindowManagerXmlPersistor(m_MainForm.WindowManager), MomentorGroup.Layout);
             Package.AddMomentor(new WindowManagerPackagePersistor(m_MainForm.WindowManager), MomentorGroup.Layout);
+
+            ProjectPersistor.AddMomentor(m_ReportingManager, MomentorGroup.AppState);
+            Package.AddMomentor(m_ReportingManager, MomentorGroup.AppState);
 
             Manager.ApplicationProjectComponents.Register(m_PolicyManager);
             Package.AddMomentor(m_PolicyManager, MomentorGroup.Content);

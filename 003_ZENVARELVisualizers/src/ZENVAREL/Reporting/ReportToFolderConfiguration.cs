@@ -5,5 +5,9 @@ namespace ZENVAREL.Reporting
     /// </summary>
     public class ReportToFolderConfiguration
     {
+        /// <summary>
+        /// The folder the providers' report files are written to.
+        /// </summary>
+        public string Folder { get; set; }
     }
 }
