@@ -164,6 +164,15 @@ namespace InterfaceDesigner.Host
             m_RedoCommand = new MenuCommand(cmdRedo, StandardCommands.Redo);
             m_MenuService.AddCommand(m_UndoCommand);
             m_MenuService.AddCommand(m_RedoCommand);
+            // Mono's MenuCommandService reports no command state changes, so the undo engine's
+            // changes to these two are passed on here.
+            m_UndoCommand.CommandChanged += UndoRedoCommand_CommandChanged;
+            m_RedoCommand.CommandChanged += UndoRedoCommand_CommandChanged;
+        }
+
+        private void UndoRedoCommand_CommandChanged(object sender, EventArgs e)
+        {
+            MenuService_MenuCommandsChanged(m_MenuService, new MenuCommandsChangedEventArgs(MenuCommandsChangedType.CommandChanged, (MenuCommand)sender));
         }
 
         private void UpdateUndoState()

@@ -53,6 +53,21 @@ namespace IPControlLibrary.Controls.Design
 				lbl.AutoSize = true;
 		}
 
+		/// <summary>
+		/// Mono's designer starts a move as a drag-and-drop loop that pumps messages before it returns;
+		/// a mouse move pumped there would start a second drag that loses the first one's drop, leaving
+		/// its "Move" transaction open (and undo broken). Only one drag runs at a time.
+		/// </summary>
+		protected override void OnMouseDragBegin(int x, int y)
+		{
+			if (m_bDragging)
+				return;
+			m_bDragging = true;
+			try { base.OnMouseDragBegin(x, y); }
+			finally { m_bDragging = false; }
+		}
+		private bool m_bDragging;
+
 		public override IList SnapLines
 		{
 			get
