@@ -3,7 +3,8 @@
 // DataContractSerializer XML the client reads. Every request body is recorded as a file in the folder
 // given on the command line. Newsletter subscriptions succeed, trial status is accepted, bug reports
 // are taken, and a trial extension is always refused: it stands for a licence server, and this build
-// knows no extension.
+// knows no extension. It also answers Pushover's messages API (/1/messages.json, which the PushoverClient
+// stand-in reaches through App.config): a form with a token, a user and a message is taken, as JSON.
 //
 //   WebServices.exe <port> <folder>
 using System;
@@ -11,6 +12,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Runtime.Serialization.Json;
 using System.Text;
 using System.Threading;
 using System.Xml.Linq;
@@ -36,6 +38,7 @@ namespace WebServices
 			["/api/License/Status/"] = ("TrialStatus", null),
 			["/api/ServicesApi/NotifyError2/"] = ("BugReport", rq => Reply("Ferret.Services.ErrorReporting", "ErrorReportResponse2",
 				("LatestVersion", Member(rq, "Version")))),
+			["/1/messages.json"] = ("Pushover", rq => PushoverReply(rq)),
 		};
 
 		static int Main(string[] args)
@@ -86,14 +89,31 @@ namespace WebServices
 				Request.InputStream.CopyTo(ms);
 				abyBody = ms.ToArray();
 			}
-			XElement xeRequest = XElement.Load(new MemoryStream(abyBody));
+			// A form (Pushover's API) is read, and recorded, as an element of its fields.
+			bool bForm = Request.ContentType?.StartsWith("application/x-www-form-urlencoded", StringComparison.OrdinalIgnoreCase) == true;
+			XElement xeRequest = bForm ? FormFields(Encoding.UTF8.GetString(abyBody)) : XElement.Load(new MemoryStream(abyBody));
 
 			string strFile = Path.Combine(strFolder, $"{DateTime.UtcNow:yyyyMMdd-HHmmss}-{Interlocked.Increment(ref s_nRequest):D4}-{Route.Name}.xml");
-			File.WriteAllBytes(strFile, abyBody);
+			if (bForm)
+				xeRequest.Save(strFile);
+			else
+				File.WriteAllBytes(strFile, abyBody);
 			Console.WriteLine($"POST {Request.Url.AbsolutePath}: recorded {Path.GetFileName(strFile)}");
 
 			XElement xeAnswer = Route.Answer?.Invoke(xeRequest);
-			if (xeAnswer != null)
+			if (xeAnswer?.Name == "root")
+			{
+				// JSON, given in the XML form of JsonReaderWriterFactory; a status of 0 is a 400, as
+				// Pushover answers a message it refuses.
+				var ms = new MemoryStream();
+				using (var Writer = JsonReaderWriterFactory.CreateJsonWriter(ms, Encoding.UTF8, false))
+					xeAnswer.WriteTo(Writer);
+				Context.Response.StatusCode = (string)xeAnswer.Element("status") == "1" ? 200 : 400;
+				Context.Response.ContentType = "application/json; charset=utf-8";
+				Context.Response.ContentLength64 = ms.Length;
+				Context.Response.OutputStream.Write(ms.ToArray(), 0, (int)ms.Length);
+			}
+			else if (xeAnswer != null)
 			{
 				byte[] abyAnswer = Encoding.UTF8.GetBytes(xeAnswer.ToString(SaveOptions.DisableFormatting));
 				Context.Response.ContentType = "application/xml; charset=utf-8";
@@ -101,6 +121,37 @@ namespace WebServices
 				Context.Response.OutputStream.Write(abyAnswer, 0, abyAnswer.Length);
 			}
 		}
+
+		/// <summary>
+		/// Pushover takes a message that has an application token, a user key and text, else names
+		/// each field it refuses and lists the errors.
+		/// </summary>
+		static XElement PushoverReply(XElement xeForm)
+		{
+			var Refused = new List<(string Field, string Value, string Error)>();
+			if (string.IsNullOrEmpty(Member(xeForm, "token")))
+				Refused.Add(("token", "invalid", "application token is invalid"));
+			if (string.IsNullOrEmpty(Member(xeForm, "user")))
+				Refused.Add(("user", "invalid", "user identifier is invalid"));
+			if (string.IsNullOrEmpty(Member(xeForm, "message")))
+				Refused.Add(("message", "cannot be blank", "message cannot be blank"));
+
+			return new XElement("root", new XAttribute("type", "object"),
+				Refused.Select(r => new XElement(r.Field, new XAttribute("type", "string"), r.Value)),
+				Refused.Count == 0 ? null : new XElement("errors", new XAttribute("type", "array"),
+					Refused.Select(r => new XElement("item", new XAttribute("type", "string"), r.Error))),
+				new XElement("status", new XAttribute("type", "number"), Refused.Count == 0 ? 1 : 0),
+				new XElement("request", new XAttribute("type", "string"), Guid.NewGuid().ToString()));
+		}
+
+		static XElement FormFields(string strForm)
+		{
+			return new XElement("form", strForm.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries)
+				.Select(f => f.Split(new[] { '=' }, 2))
+				.Select(f => new XElement(Unescape(f[0]), f.Length > 1 ? Unescape(f[1]) : string.Empty)));
+		}
+
+		static string Unescape(string strField) => Uri.UnescapeDataString(strField.Replace('+', ' '));
 
 		static XElement RefuseExtension()
 		{

@@ -5,12 +5,8 @@ using System.Threading;
 
 using ZENVAREL;
 using ZENVAREL.Controls;
-using ZENVAREL.Controls.Document;
-using ZENVAREL.DataStructures;
 using ZENVAREL.Plugins;
-using ZENVAREL.Plugins.DockableForm;
 using ZENVAREL.UserInterface;
-using MegunoLink.CommandFile;
 using ZENVAREL.Persistence;
 using ZENVAREL.Protocols;
 
@@ -132,11 +128,11 @@ namespace ZENVAREL.Pushover
 			// huge and the interval check passes.
 			TimeSpan TimeSinceLastMessage = (Now - dtLastSend);
 
-			// The interval is compared against elapsed seconds. With the built-in key it is fixed
-			// at 10, so a send 7 s after the last one is refused. A custom key uses the configured
-			// value.
+			// The interval is compared against elapsed minutes, the unit the settings form shows.
+			// With the built-in key it is fixed at 10, so a send 7 minutes after the last one is
+			// refused. A custom key uses the configured value.
 			int MinimumMessageInterval = Configuration.UseCustomKey ? Configuration.MinimumMessageInterval : 10;
-			if (TimeSinceLastMessage.TotalSeconds < MinimumMessageInterval)
+			if (TimeSinceLastMessage.TotalMinutes < MinimumMessageInterval)
 			{
 				ShowError(strMessage, String.Format("It is less than {0} minutes since the last notification.", MinimumMessageInterval), false);
 				return;
@@ -176,8 +172,9 @@ namespace ZENVAREL.Pushover
 				return;
 			}
 
-			// An unset device is passed as an empty string.
-			var strRecipientDevice = Recipient?.Device ?? string.Empty;
+			// An unset device is passed as an empty string, as is the device of a recipient that
+			// receives on all devices.
+			var strRecipientDevice = (Recipient.SendToAllDevices ? null : Recipient.Device) ?? string.Empty;
 
 			// Send the notification...
 			PushoverClient.Pushover Pushover = new PushoverClient.Pushover(strApiKey);
