@@ -1,7 +1,7 @@
 // A stand-in for the PushoverClient library (not served for net48): Push POSTs a message form-urlencoded
 // to the Pushover messages API and reads its JSON answer ({"status":1,...} or {"status":0,"errors":[...]}).
-// The API address is the appSettings value "PushoverClient.ApiUrl" of the program's config file, else
-// Pushover's own.
+// The API address is the appSettings value "PushoverClient.ApiUrl" of the program's config file, read
+// from the file at each push (so a changed setting counts at once), else Pushover's own.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -72,7 +72,9 @@ namespace PushoverClient
             if (dtTimestamp.HasValue)
                 Fields["timestamp"] = new DateTimeOffset(dtTimestamp.Value).ToUnixTimeSeconds().ToString();
 
-            string strUrl = ConfigurationManager.AppSettings["PushoverClient.ApiUrl"] ?? DefaultApiUrl;
+            var Settings = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile },
+                ConfigurationUserLevel.None).AppSettings.Settings;
+            string strUrl = Settings["PushoverClient.ApiUrl"]?.Value ?? DefaultApiUrl;
             using (var Response = m_Client.PostAsync(strUrl, new FormUrlEncodedContent(Fields)).GetAwaiter().GetResult())
             {
                 byte[] abyAnswer = Response.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
