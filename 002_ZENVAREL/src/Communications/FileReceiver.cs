@@ -5,6 +5,7 @@ using System.Threading;
 
 using ZENVAREL.Controls;
 using ZENVAREL.Protocols;
+using ZENVAREL.Protocols.Channels;
 
 namespace ZENVAREL.Communications
 {
@@ -239,6 +240,8 @@ namespace ZENVAREL.Communications
 			}
 			if (m_bEnableDiagnostics)
 			{
+				// The plots' channel lists only offer channels the source's tracker knows.
+				m_Source.DataDestinations.Invoke<IChannelTrackerDestination>(t => t.EnsureChannelExists(DeviceFileTransferManager.DiagnosticsChannel, null));
 				// Each series gets one point, all with the same time stamp.
 				List<Tuple<DateTime, double>> Data = new List<Tuple<DateTime, double>>();
 				DateTime now = DateTime.Now;
