@@ -24,7 +24,8 @@ namespace ScintillaNET
         private readonly Stack<string> m_Undo = new Stack<string>();
         private readonly Stack<string> m_Redo = new Stack<string>();
         private readonly Dictionary<int, List<Tuple<int, int>>> m_IndicatorRanges = new Dictionary<int, List<Tuple<int, int>>>();
-        private ContextMenuStrip m_AutoComplete;
+        private ListBox m_AutoComplete;
+        private int m_nAutoCStart;
         private string m_strLastText = string.Empty;
         private string m_strSavePoint = string.Empty;
         private int m_nNextHandle = 1;
@@ -229,23 +230,63 @@ namespace ScintillaNET
         }
 
         /// <summary>
-        /// Shows the space separated words as a list at the caret; the chosen word replaces the
-        /// nLengthEntered characters before the caret.
+        /// Shows the space separated words as a list below the caret while typing goes on in the
+        /// editor (a list that took the keyboard would swallow what is typed): Up and Down pick,
+        /// Enter, Tab or a click puts the word in place of what was typed from nLengthEntered
+        /// characters before the caret, Escape or a word that no entry starts with closes it.
         /// </summary>
         public void AutoCShow(int nLengthEntered, string strList)
         {
+            AutoCCancel();
+            var Host = (Control)FindForm() ?? Parent;
+            m_nAutoCStart = Math.Max(SelectionStart - nLengthEntered, 0);
+            m_AutoComplete = new ListBox { TabStop = false };
+            m_AutoComplete.Items.AddRange(strList.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+            m_AutoComplete.SelectedIndex = 0;
+            m_AutoComplete.Size = new Size(m_AutoComplete.PreferredSize.Width + 20, m_AutoComplete.ItemHeight * m_AutoComplete.Items.Count + 6);
+            m_AutoComplete.Location = Host.PointToClient(PointToScreen(GetPositionFromCharIndex(Math.Max(SelectionStart - 1, 0)) + new Size(0, Font.Height)));
+            m_AutoComplete.Click += (s, e) => AutoCComplete();
+            Host.Controls.Add(m_AutoComplete);
+            m_AutoComplete.BringToFront();
+        }
+
+        private void AutoCComplete()
+        {
+            var strWord = (string)m_AutoComplete.SelectedItem;
+            var nCaret = SelectionStart;
+            AutoCCancel();
+            Select(m_nAutoCStart, Math.Max(nCaret - m_nAutoCStart, 0));
+            SelectedText = strWord;
+            Focus();
+        }
+
+        private void AutoCCancel()
+        {
+            m_AutoComplete?.Parent?.Controls.Remove(m_AutoComplete);
             m_AutoComplete?.Dispose();
-            m_AutoComplete = new ContextMenuStrip();
-            foreach (var strWord in strList.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+            m_AutoComplete = null;
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            if (AutoCActive && (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down || e.KeyCode == Keys.Enter || e.KeyCode == Keys.Tab || e.KeyCode == Keys.Escape))
             {
-                m_AutoComplete.Items.Add(strWord, null, (s, e) =>
+                if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
                 {
-                    var nCaret = SelectionStart;
-                    Select(Math.Max(nCaret - nLengthEntered, 0), Math.Min(nLengthEntered, nCaret));
-                    SelectedText = strWord;
-                });
+                    m_AutoComplete.SelectedIndex = Math.Max(0, Math.Min(m_AutoComplete.Items.Count - 1, m_AutoComplete.SelectedIndex + (e.KeyCode == Keys.Up ? -1 : 1)));
+                }
+                else if (e.KeyCode == Keys.Escape)
+                {
+                    AutoCCancel();
+                }
+                else
+                {
+                    AutoCComplete();
+                }
+                e.Handled = e.SuppressKeyPress = true;
+                return;
             }
-            m_AutoComplete.Show(this, GetPositionFromCharIndex(Math.Max(SelectionStart - 1, 0)) + new Size(0, Font.Height));
+            base.OnKeyDown(e);
         }
 
         protected override void OnKeyPress(KeyPressEventArgs e)
@@ -301,6 +342,20 @@ namespace ScintillaNET
             m_strLastText = strNew;
 
             base.OnTextChanged(e);
+
+            if (AutoCActive)
+            {
+                var strEntered = SelectionStart >= m_nAutoCStart ? strNew.Substring(m_nAutoCStart, SelectionStart - m_nAutoCStart) : null;
+                var nMatch = strEntered == null ? -1 : m_AutoComplete.FindString(strEntered);
+                if (nMatch < 0)
+                {
+                    AutoCCancel();
+                }
+                else
+                {
+                    m_AutoComplete.SelectedIndex = nMatch;
+                }
+            }
 
             if (m_PendingChar.HasValue)
             {
