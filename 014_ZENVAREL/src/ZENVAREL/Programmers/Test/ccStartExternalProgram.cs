@@ -139,8 +139,9 @@ namespace ZENVAREL.Programmers.Test
                m_txtOutput?.AppendText(strPath);
                if (m_Process.Start())
                {
-                  m_Process.StandardOutput.BaseStream.BeginRead(m_abyStdOutputBuffer, 0, c_nBufferSize, ReadOutputBuffer, null);
-                  m_Process.StandardError.BaseStream.BeginRead(m_abyStdErrorBuffer, 0, c_nBufferSize, ReadErrorBuffer, null);
+                  // Each read carries its stream: the cleanup on exit clears m_Process while a read may still be pending.
+                  m_Process.StandardOutput.BaseStream.BeginRead(m_abyStdOutputBuffer, 0, c_nBufferSize, ReadOutputBuffer, m_Process.StandardOutput.BaseStream);
+                  m_Process.StandardError.BaseStream.BeginRead(m_abyStdErrorBuffer, 0, c_nBufferSize, ReadErrorBuffer, m_Process.StandardError.BaseStream);
                }
 
                // Completion is posted with BeginInvoke so it fires after StartProgramming returns
@@ -169,12 +170,12 @@ namespace ZENVAREL.Programmers.Test
 
       private void ReadOutputBuffer(IAsyncResult Result)
       {
-         ReadOutput(Result, m_Process.StandardOutput.BaseStream, m_abyStdOutputBuffer, ReadOutputBuffer);
+         ReadOutput(Result, (Stream)Result.AsyncState, m_abyStdOutputBuffer, ReadOutputBuffer);
       }
 
       private void ReadErrorBuffer(IAsyncResult Result)
       {
-         ReadOutput(Result, m_Process.StandardError.BaseStream, m_abyStdErrorBuffer, ReadErrorBuffer);
+         ReadOutput(Result, (Stream)Result.AsyncState, m_abyStdErrorBuffer, ReadErrorBuffer);
       }
 
       /// <summary>
@@ -198,9 +199,9 @@ namespace ZENVAREL.Programmers.Test
 
             // Keep reading until a zero-byte read arrives after the process has exited, so output
             // still buffered in the pipe at exit is not lost.
-            if ((nBytesRead > 0) || !m_Process.HasExited)
+            if ((nBytesRead > 0) || (m_Process != null && !m_Process.HasExited))
             {
-               Source.BeginRead(abyBuffer, 0, c_nBufferSize, Callback, null);
+               Source.BeginRead(abyBuffer, 0, c_nBufferSize, Callback, Source);
             }
          }
          catch (System.InvalidOperationException)
