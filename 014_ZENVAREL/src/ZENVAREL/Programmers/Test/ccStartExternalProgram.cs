@@ -61,6 +61,7 @@ namespace ZENVAREL.Programmers.Test
          m_SourceManager = SourceManager;
          m_txtOutput = txtOutput;
          InitializeComponent();
+         txtDescription.Text = m_Config.DisplayName;
          UpdateControls();
       }
 
@@ -400,6 +401,7 @@ namespace ZENVAREL.Programmers.Test
 
       private void txtDescription_TextChanged(object sender, EventArgs e)
       {
+         m_Config.DisplayName = txtDescription.Text;
          RaisePropertiesChanged();
       }
 
