@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Web;
 using System.Windows.Forms;
 using ZENVAREL.DocumentationEditor;
 using ZENVAREL.Factory;
@@ -34,10 +37,14 @@ namespace ZENVAREL.Visualizers
         private ToolStripSeparator toolStripSeparator1;
         private ToolStripButton tsbEdit;
         private WebBrowser wbPage;
+        private Panel pnlPage;
+        private LinkLabel lblPage;
 
         public ccDocumentation()
         {
             InitializeComponent();
+            if (Type.GetType("Mono.Runtime") != null)
+                UsePageText();
             Text = ContentName;
             UpdateControls();
         }
@@ -119,7 +126,10 @@ namespace ZENVAREL.Visualizers
                 m_Page.Disposed += Page_Disposed;
             }
 
-            wbPage.DocumentText = m_Page?.AsHtml() ?? String.Empty;
+            if (wbPage != null)
+                wbPage.DocumentText = m_Page?.AsHtml() ?? String.Empty;
+            else
+                ShowPageText(m_Page?.AsHtml() ?? String.Empty);
             UpdateControls();
         }
 
@@ -147,6 +157,96 @@ namespace ZENVAREL.Visualizers
                     Navigate(Target);
             }
         }
+
+        #region page text
+        // A stand-in for the missing HTML renderer: Mono's WebBrowser needs libgluezilla, which is not
+        // to be had, and shows nothing. There the page is shown as read-only text, its links (page:name)
+        // still followed when clicked.
+        private static readonly Regex s_rxHtml = new Regex(@"<(?:style|script|title)\b.*?</(?:style|script|title)>|<a\s[^>]*?href=""([^""]*)""[^>]*>(.*?)</a>|<img\s[^>]*?alt=""([^""]*)""[^>]*>|<(/?)(\w+)[^>]*>|([^<]+)", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+        private static readonly Regex s_rxBlock = new Regex(@"^(p|h[1-6]|li|br|div|pre|tr|table|ul|ol|blockquote|hr)$", RegexOptions.IgnoreCase);
+
+        private void UsePageText()
+        {
+            Controls.Remove(wbPage);
+            wbPage.Dispose();
+            wbPage = null;
+            lblPage = new LinkLabel { Visible = false, Location = new System.Drawing.Point(4, 4), BackColor = System.Drawing.SystemColors.Window };
+            lblPage.LinkClicked += lblPage_LinkClicked;
+            pnlPage = new Panel { Dock = DockStyle.Fill, AutoScroll = true, BackColor = System.Drawing.SystemColors.Window };
+            pnlPage.Resize += (s, e) => SizePageText();
+            pnlPage.Controls.Add(lblPage);
+            Controls.Add(pnlPage);
+            pnlPage.BringToFront();
+        }
+
+        /// <summary>
+        /// Headings, paragraphs and list items start new lines; white space is collapsed except in pre
+        /// blocks; styles and scripts are left out; an image shows as its alt text.
+        /// </summary>
+        private void ShowPageText(String strHtml)
+        {
+            StringBuilder sb = new StringBuilder();
+            List<LinkLabel.Link> Links = new List<LinkLabel.Link>();
+            Boolean bPre = false;
+            foreach (Match m in s_rxHtml.Matches(strHtml))
+            {
+                if (m.Groups[1].Success)
+                {
+                    String strText = HttpUtility.HtmlDecode(Regex.Replace(m.Groups[2].Value, @"<[^>]*>|\s+", " ").Trim());
+                    if (strText.Length > 0)
+                        Links.Add(new LinkLabel.Link(sb.Length, strText.Length, HttpUtility.HtmlDecode(m.Groups[1].Value)));
+                    sb.Append(strText);
+                }
+                else if (m.Groups[3].Success)
+                    sb.Append("[" + HttpUtility.HtmlDecode(m.Groups[3].Value) + "]");
+                else if (m.Groups[5].Success)
+                {
+                    if (String.Equals(m.Groups[5].Value, "pre", StringComparison.OrdinalIgnoreCase))
+                        bPre = m.Groups[4].Value.Length == 0;
+                    if (s_rxBlock.IsMatch(m.Groups[5].Value) && sb.Length > 0 && sb[sb.Length - 1] != '\n')
+                        sb.Append('\n');
+                    if (m.Groups[4].Value.Length == 0 && String.Equals(m.Groups[5].Value, "li", StringComparison.OrdinalIgnoreCase))
+                        sb.Append("\u2022 ");
+                    if (m.Groups[4].Value.Length > 0 && Regex.IsMatch(m.Groups[5].Value, @"^(p|h[1-6]|pre|ul|ol|table)$", RegexOptions.IgnoreCase))
+                        sb.Append('\n');
+                }
+                else if (bPre)
+                    sb.Append(HttpUtility.HtmlDecode(m.Groups[6].Value));
+                else
+                {
+                    String strText = HttpUtility.HtmlDecode(Regex.Replace(m.Groups[6].Value, @"\s+", " "));
+                    sb.Append(sb.Length == 0 || sb[sb.Length - 1] == '\n' ? strText.TrimStart() : strText);
+                }
+            }
+            // Mono's LinkLabel fails on mouse moves over it while it has no text.
+            lblPage.Visible = sb.Length > 0;
+            lblPage.Text = sb.ToString();
+            lblPage.Links.Clear();
+            Links.ForEach(x => lblPage.Links.Add(x));
+            SizePageText();
+        }
+
+        /// <summary>
+        /// Measured without a graphics of the label: under Mono, a label handle made before its
+        /// panel's is never shown.
+        /// </summary>
+        private void SizePageText()
+        {
+            lblPage.Width = Math.Max(pnlPage.ClientSize.Width - 8, 50);
+            lblPage.Height = TextRenderer.MeasureText(lblPage.Text, lblPage.Font, new System.Drawing.Size(lblPage.Width, 0), TextFormatFlags.WordBreak).Height + lblPage.Font.Height;
+        }
+
+        private void lblPage_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            Uri Url;
+            if (m_Store != null && Uri.TryCreate((String)e.Link.LinkData, UriKind.Absolute, out Url) && m_Store.SupportsScheme(Url.Scheme))
+            {
+                Page Target = m_Store.FindPage(Url);
+                if (Target != null)
+                    Navigate(Target);
+            }
+        }
+        #endregion
 
         private void tsbBack_Click(object sender, EventArgs e)
         {
