@@ -20,7 +20,6 @@ namespace ZENVAREL.CoreInterface
             this.lblProduct = new System.Windows.Forms.Label();
             this.lblVersion = new System.Windows.Forms.Label();
             this.lblLicense = new System.Windows.Forms.Label();
-            this.lnkEnterKey = new System.Windows.Forms.LinkLabel();
             this.chkReportUsage = new System.Windows.Forms.CheckBox();
             this.bttnOK = new System.Windows.Forms.Button();
             this.SuspendLayout();
@@ -46,16 +45,6 @@ namespace ZENVAREL.CoreInterface
             this.lblLicense.Location = new System.Drawing.Point(12, 64);
             this.lblLicense.Name = "lblLicense";
             this.lblLicense.TabIndex = 2;
-            // 
-            // lnkEnterKey
-            // 
-            this.lnkEnterKey.AutoSize = true;
-            this.lnkEnterKey.Location = new System.Drawing.Point(12, 86);
-            this.lnkEnterKey.Name = "lnkEnterKey";
-            this.lnkEnterKey.TabIndex = 3;
-            this.lnkEnterKey.TabStop = true;
-            this.lnkEnterKey.Text = "Enter license key...";
-            this.lnkEnterKey.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkEnterKey_LinkClicked);
             // 
             // chkReportUsage
             // 
@@ -87,7 +76,6 @@ namespace ZENVAREL.CoreInterface
             this.Controls.Add(this.lblProduct);
             this.Controls.Add(this.lblVersion);
             this.Controls.Add(this.lblLicense);
-            this.Controls.Add(this.lnkEnterKey);
             this.Controls.Add(this.chkReportUsage);
             this.Controls.Add(this.bttnOK);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
@@ -105,7 +93,6 @@ namespace ZENVAREL.CoreInterface
         private System.Windows.Forms.Label lblProduct;
         private System.Windows.Forms.Label lblVersion;
         private System.Windows.Forms.Label lblLicense;
-        private System.Windows.Forms.LinkLabel lnkEnterKey;
         private System.Windows.Forms.CheckBox chkReportUsage;
         private System.Windows.Forms.Button bttnOK;
     }

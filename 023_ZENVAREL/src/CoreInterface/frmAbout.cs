@@ -55,11 +55,5 @@ namespace ZENVAREL.CoreInterface
         {
             m_MeasurementEngine.Enabled = chkReportUsage.Checked;
         }
-
-        private void lnkEnterKey_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
-        {
-            if (RegistrationManager.PromptForRegistration(this))
-                UpdateLicense();
-        }
     }
 }
