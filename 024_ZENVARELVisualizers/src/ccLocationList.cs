@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
-using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using ZENVAREL.Persistence;
 using ZENVAREL.Protocols;
 using ZENVAREL.SerialEngine;
-using ZENVAREL.SerialEngine.UI;
 
 namespace ZENVAREL.Visualizers
 {
@@ -19,44 +16,30 @@ namespace ZENVAREL.Visualizers
 	/// </summary>
 	[Visualizer(VisualizerId, "Location List")]
 	[System.ComponentModel.Description("Lists the named locations that a device sets, with their latitude and longitude")]
-	public class ccLocationList : ccSerialVisualizer, ILocationHandler
+	public class ccLocationList : ccDestinationVisualizer, ILocationHandler
 	{
 		public const string VisualizerId = "LocationList";
 
-		private readonly TaskScheduler m_UIThread = TaskScheduler.FromCurrentSynchronizationContext();
-		private readonly ToolStrip tsMain = new ToolStrip();
-		private readonly ccSourceSelector ccSourceSelector = new ccSourceSelector();
-		private readonly ListView lvLocations = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, GridLines = true };
+		private readonly ListView lvLocations;
 
 		public ccLocationList()
+			: this(new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, GridLines = true })
 		{
+		}
+
+		private ccLocationList(ListView View)
+			: base(View)
+		{
+			lvLocations = View;
 			lvLocations.Columns.Add("Channel", 80);
 			lvLocations.Columns.Add("Name", 120);
 			lvLocations.Columns.Add("Latitude", 100);
 			lvLocations.Columns.Add("Longitude", 100);
-			tsMain.Items.Add(ccSourceSelector);
-			Controls.Add(lvLocations);
-			Controls.Add(tsMain);
-			MainToolStrip = tsMain;
-			AddControls(tsMain);
-			SetDefaultSourceSelector(ccSourceSelector);
 		}
 
-		protected override bool SupportsMLPZFiles()
+		protected override void RegisterDestinations(SerialSource Source)
 		{
-			return true;
-		}
-
-		protected override void AttachToSource(SerialSource NewSource)
-		{
-			base.AttachToSource(NewSource);
-			NewSource.DataDestinations.Register<ILocationHandler>(this);
-		}
-
-		protected override void ReleaseSource(SerialSource Source)
-		{
-			Source.DataDestinations.RemoveAllInterfaces(this);
-			base.ReleaseSource(Source);
+			Source.DataDestinations.Register<ILocationHandler>(this);
 		}
 
 		/// <summary>
@@ -121,13 +104,5 @@ namespace ZENVAREL.Visualizers
 			}
 		}
 
-		private void OnUIThread(Action Action)
-		{
-			Task.Factory.StartNew(() =>
-			{
-				if (!IsDisposed)
-					Action();
-			}, CancellationToken.None, TaskCreationOptions.None, m_UIThread);
-		}
 	}
 }

@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
-using System.Threading.Tasks;
 using System.Windows.Forms;
 using ZENVAREL.Controls;
 using ZENVAREL.Controls.Stream;
 using ZENVAREL.Protocols;
 using ZENVAREL.SerialEngine;
-using ZENVAREL.SerialEngine.UI;
 
 namespace ZENVAREL.Visualizers
 {
@@ -20,14 +17,11 @@ namespace ZENVAREL.Visualizers
 	/// </summary>
 	[Visualizer(VisualizerId, "Message Monitor")]
 	[System.ComponentModel.Description("Shows the text of the messages sent to each channel and writes it to log files")]
-	public class ccMessageMonitor : ccSerialVisualizer, IMessageStream, IInteractiveMessageStream, ILogFile
+	public class ccMessageMonitor : ccDestinationVisualizer, IMessageStream, IInteractiveMessageStream, ILogFile
 	{
 		public const string VisualizerId = "MessageMonitor";
 
-		private readonly TaskScheduler m_UIThread = TaskScheduler.FromCurrentSynchronizationContext();
-		private readonly ToolStrip tsMain = new ToolStrip();
-		private readonly ccSourceSelector ccSourceSelector = new ccSourceSelector();
-		private readonly TabControl tcChannels = new TabControl { Dock = DockStyle.Fill };
+		private readonly TabControl tcChannels;
 		private readonly Dictionary<string, StreamViewer> m_Viewers = new Dictionary<string, StreamViewer>();
 
 		/// <summary>
@@ -38,32 +32,21 @@ namespace ZENVAREL.Visualizers
 		private readonly Dictionary<string, StreamWriter> m_LogWriters = new Dictionary<string, StreamWriter>();
 
 		public ccMessageMonitor()
+			: this(new TabControl { Dock = DockStyle.Fill })
 		{
-			tsMain.Items.Add(ccSourceSelector);
-			Controls.Add(tcChannels);
-			Controls.Add(tsMain);
-			MainToolStrip = tsMain;
-			AddControls(tsMain);
-			SetDefaultSourceSelector(ccSourceSelector);
 		}
 
-		protected override bool SupportsMLPZFiles()
+		private ccMessageMonitor(TabControl Channels)
+			: base(Channels)
 		{
-			return true;
+			tcChannels = Channels;
 		}
 
-		protected override void AttachToSource(SerialSource NewSource)
+		protected override void RegisterDestinations(SerialSource Source)
 		{
-			base.AttachToSource(NewSource);
-			NewSource.DataDestinations.Register<IMessageStream>(this);
-			NewSource.DataDestinations.Register<IInteractiveMessageStream>(this);
-			NewSource.DataDestinations.Register<ILogFile>(this);
-		}
-
-		protected override void ReleaseSource(SerialSource Source)
-		{
-			Source.DataDestinations.RemoveAllInterfaces(this);
-			base.ReleaseSource(Source);
+			Source.DataDestinations.Register<IMessageStream>(this);
+			Source.DataDestinations.Register<IInteractiveMessageStream>(this);
+			Source.DataDestinations.Register<ILogFile>(this);
 		}
 
 		protected override void Cleanup()
@@ -189,13 +172,5 @@ namespace ZENVAREL.Visualizers
 			return Viewer;
 		}
 
-		private void OnUIThread(Action Action)
-		{
-			Task.Factory.StartNew(() =>
-			{
-				if (!IsDisposed)
-					Action();
-			}, CancellationToken.None, TaskCreationOptions.None, m_UIThread);
-		}
 	}
 }

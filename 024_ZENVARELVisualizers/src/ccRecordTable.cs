@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
-using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using ZENVAREL.Persistence;
 using ZENVAREL.Protocols;
 using ZENVAREL.SerialEngine;
-using ZENVAREL.SerialEngine.UI;
 
 namespace ZENVAREL.Visualizers
 {
@@ -19,41 +16,27 @@ namespace ZENVAREL.Visualizers
 	/// </summary>
 	[Visualizer(VisualizerId, "Record Table")]
 	[System.ComponentModel.Description("Shows the rows of values that a device adds to and sets in a table")]
-	public class ccRecordTable : ccSerialVisualizer, IRecordTableCommands
+	public class ccRecordTable : ccDestinationVisualizer, IRecordTableCommands
 	{
 		public const string VisualizerId = "RecordTable";
 
-		private readonly TaskScheduler m_UIThread = TaskScheduler.FromCurrentSynchronizationContext();
-		private readonly ToolStrip tsMain = new ToolStrip();
-		private readonly ccSourceSelector ccSourceSelector = new ccSourceSelector();
-		private readonly TabControl tcChannels = new TabControl { Dock = DockStyle.Fill };
+		private readonly TabControl tcChannels;
 		private readonly Dictionary<string, ListView> m_Tables = new Dictionary<string, ListView>();
 
 		public ccRecordTable()
+			: this(new TabControl { Dock = DockStyle.Fill })
 		{
-			tsMain.Items.Add(ccSourceSelector);
-			Controls.Add(tcChannels);
-			Controls.Add(tsMain);
-			MainToolStrip = tsMain;
-			AddControls(tsMain);
-			SetDefaultSourceSelector(ccSourceSelector);
 		}
 
-		protected override bool SupportsMLPZFiles()
+		private ccRecordTable(TabControl Channels)
+			: base(Channels)
 		{
-			return true;
+			tcChannels = Channels;
 		}
 
-		protected override void AttachToSource(SerialSource NewSource)
+		protected override void RegisterDestinations(SerialSource Source)
 		{
-			base.AttachToSource(NewSource);
-			NewSource.DataDestinations.Register<IRecordTableCommands>(this);
-		}
-
-		protected override void ReleaseSource(SerialSource Source)
-		{
-			Source.DataDestinations.RemoveAllInterfaces(this);
-			base.ReleaseSource(Source);
+			Source.DataDestinations.Register<IRecordTableCommands>(this);
 		}
 
 		/// <summary>
@@ -173,13 +156,5 @@ namespace ZENVAREL.Visualizers
 			}
 		}
 
-		private void OnUIThread(Action Action)
-		{
-			Task.Factory.StartNew(() =>
-			{
-				if (!IsDisposed)
-					Action();
-			}, CancellationToken.None, TaskCreationOptions.None, m_UIThread);
-		}
 	}
 }
