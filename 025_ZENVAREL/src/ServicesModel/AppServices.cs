@@ -33,8 +33,26 @@ namespace ZENVAREL.ServicesModel
 
 		public void RegisterService<T>(T instance)
 		{
-			// One registry serves the whole program: the one in ZENVAREL.Services.
-			ZENVAREL.Services.AppServices.Register<T>(instance);
+			if (instance == null) throw new ArgumentNullException("instance");
+
+			var typeToRegister = typeof(T);
+			try
+			{
+				m_Lock.EnterWriteLock();
+
+				// Each type can be registered once; a second registration throws rather than
+				// replacing the first.
+				if (m_RegisteredServices.ContainsKey(typeToRegister))
+					throw new ArgumentException(typeToRegister.FullName + " is already present");
+
+				// Keyed by typeof(T), so registering a derived object as Register<IFoo>(x) is
+				// found only by GetService<IFoo>(), never by its concrete type.
+				m_RegisteredServices[typeToRegister] = instance;
+			}
+			finally
+			{
+				m_Lock.ExitWriteLock();
+			}
 		}
 
 		#endregion
@@ -77,7 +95,20 @@ namespace ZENVAREL.ServicesModel
 		/// </summary>
 		public object GetService(Type serviceType)
 		{
-			return ZENVAREL.Services.AppServices.Services.GetService(serviceType);
+			try
+			{
+				m_Instance.m_Lock.EnterReadLock();
+
+				object result;
+				if (m_Instance.m_RegisteredServices.TryGetValue(serviceType, out result))
+					return result;
+
+				return null;
+			}
+			finally
+			{
+				m_Instance.m_Lock.ExitReadLock();
+			}
 		}
 
 		#endregion
@@ -230,8 +261,9 @@ namespace ZENVAREL.ServicesModel
 		void RegisterService<T>(T instance);
 	}
 
-	public interface ILogLevelManager : ZENVAREL.Services.ILogLevelManager
+	public interface ILogLevelManager
 	{
+		bool IsEnabled(string strScope = null);
 	}
 	#endregion
 }

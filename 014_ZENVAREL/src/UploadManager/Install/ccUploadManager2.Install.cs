@@ -57,7 +57,7 @@ namespace UploadManager.Install
                     // duplicate entries will be replaced with the custom template
                     m_ProgrammingTemplates.LoadTemplates(custom_templates);
                 // Let the world know about the templates
-                AppServices.Register<IDeviceTemplateManager>(m_ProgrammingTemplates);
+                ZENVAREL.Services.AppServices.Register<IDeviceTemplateManager>(m_ProgrammingTemplates);
             }
         }
 
