@@ -274,7 +274,7 @@ namespace ZENVAREL.Communications
 				lock (m_oLock)
 				{
 					// An error is shown only for the offset being awaited and never for
-					// TransferComplete, yet any error for this path wakes the loop and counts
+					// Ok, yet any error for this path wakes the loop and counts
 					// toward the retry limit.
 					expectedFile = uFirstByte == m_nNextByte;
 					expectedFile = expectedFile && (result != DFTResultCode.Ok);

@@ -44,7 +44,7 @@ namespace ZENVAREL.Programmers.AVRDude
                     txtLetterPart.Text = m_Value.CurrentAlphabeticId;
                     numId.Value = m_Value.CurrentNumericId;
                     numHardwareClass.Value = m_Value.Class;
-                    // Index 1 ("R") is Receiver; every other role is shown as index 0 ("S").
+                    // Index 1 ("R") is Infrastructure; every other role is shown as index 0 ("S").
                     cbRole.SelectedIndex = m_Value.Role == IdRole.Infrastructure ? 1 : 0;
                 }
 
@@ -141,7 +141,7 @@ namespace ZENVAREL.Programmers.AVRDude
 
         private void cbRole_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Index 1 maps to Receiver; any other index, including -1, maps to Sender.
+            // Index 1 maps to Infrastructure; any other index, including -1, maps to Sensor.
             IdRole v = cbRole.SelectedIndex == 1 ? IdRole.Infrastructure : IdRole.Sensor;
             if ((m_Value != null) && (v != m_Value.Role))
             {
