@@ -1,43 +1,47 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Microsoft.Win32;
+using System.Xml;
 using ZENVAREL.Controls;
+using ZENVAREL.Persistence;
 using ZENVAREL.Services;
 
 namespace ZENVAREL.Protocols
 {
 	/// <summary>
-	/// The audio clips AUDIO messages play by name: a list of names and sound files kept in the
-	/// user's settings.
+	/// The audio clips AUDIO messages play by name: each clip's wave data, saved in the project
+	/// package under its name and read back when the project opens.
 	/// </summary>
-	public class AudioLibrary : IAudioLibraryCommands
+	public class AudioLibrary : IAudioLibraryCommands, IApplicationComponentPackagePersistor, IApplicationComponentPersistor
 	{
-		private const string c_strClipsKey = "AudioClips";
+		private const string c_strContainerName = "audio";
+		private const string c_strClipElement = "clip";
 
 		private readonly SoundFilePlayer m_Player = new SoundFilePlayer();
+		private readonly string m_strClipFile = Path.Combine(Path.GetTempPath(), "evberex-clip.wav");
+		private Dictionary<string, byte[]> m_Clips = new Dictionary<string, byte[]>();
 
 		public void EditClips()
 		{
-			using (RegistryKey rk = Persistence.Storage.UserAppDataRegistry(false).CreateSubKey(c_strClipsKey))
-			using (frmEditClips dlg = new frmEditClips(rk.GetValueNames().ToDictionary(n => n, n => (string)rk.GetValue(n))))
+			using (frmEditClips dlg = new frmEditClips(m_Clips))
 			{
-				if (dlg.ShowDialog() != DialogResult.OK)
-					return;
-				foreach (string strName in rk.GetValueNames())
-					rk.DeleteValue(strName);
-				foreach (KeyValuePair<string, string> Clip in dlg.Clips)
-					rk.SetValue(Clip.Key, Clip.Value);
+				if (dlg.ShowDialog() == DialogResult.OK)
+					m_Clips = dlg.Clips;
 			}
 		}
 
+		/// <summary>
+		/// The player is handed the clip's wave data as a sound file.
+		/// </summary>
 		public void PlayClip(string strName)
 		{
-			string strFile;
-			using (RegistryKey rk = Persistence.Storage.UserAppDataRegistry(false).CreateSubKey(c_strClipsKey))
-				strFile = rk.GetValue(strName) as string;
-			if (strFile != null)
-				m_Player.Play(strFile);
+			if (m_Clips.TryGetValue(strName, out byte[] Wave))
+			{
+				Stop();
+				File.WriteAllBytes(m_strClipFile, Wave);
+				m_Player.Play(m_strClipFile);
+			}
 			else
 				AppServices.GetService<IErrorReporter>()?.ShowError("No audio clip named " + strName);
 		}
@@ -46,5 +50,64 @@ namespace ZENVAREL.Protocols
 		{
 			m_Player.Stop();
 		}
+
+		#region Persistence
+		void IApplicationComponentPackagePersistor.Load(ProjectPackage pkg)
+		{
+			Catalog Catalog = pkg.GetCatalog(new ContainerPath(c_strContainerName));
+			CatalogEntry Entry = Catalog.Entries.FirstOrDefault();
+			if (Entry == null)
+				return;
+			StoreReader sr = new StoreReader(Catalog.GetStoreContainer(Entry));
+			foreach (XmlElement xeClip in sr.DefaultAsXmlDocument.DocumentElement.SelectNodes(c_strClipElement))
+			{
+				string strName = xeClip.GetAttribute("name");
+				m_Clips[strName] = sr.FindAudioWave(strName, PersistentScopeSelection.Project).ToArray();
+			}
+		}
+
+		void IApplicationComponentPackagePersistor.Save(ProjectPackage pkg, PersistentScope Scope)
+		{
+			if (!Scope.HasFlag(PersistentScope.Project))
+				return;
+			Catalog Catalog = pkg.GetCatalog(new ContainerPath(c_strContainerName));
+			Catalog.AddOrUpdate(new CatalogEntry(c_strContainerName, c_strContainerName, c_strContainerName), PersistentScope.Project, sw =>
+			{
+				// The clip list is the default document, written even when empty.
+				XmlWriter xwClips = sw.Default;
+				foreach (KeyValuePair<string, byte[]> Clip in m_Clips)
+				{
+					xwClips.WriteStartElement(c_strClipElement);
+					xwClips.WriteAttributeString("name", Clip.Key);
+					xwClips.WriteEndElement();
+					using (MemoryStream ms = new MemoryStream(Clip.Value))
+						sw.ReplaceWaveClip(Clip.Key, ms, PersistentScopeSelection.Project);
+				}
+			});
+		}
+
+		bool IApplicationComponentPersistor.QueryClose()
+		{
+			return true;
+		}
+
+		void IApplicationComponentPersistor.DoClose()
+		{
+			m_Clips.Clear();
+		}
+
+		void IApplicationComponentPersistor.DoNew()
+		{
+			m_Clips.Clear();
+		}
+
+		void IApplicationComponentPersistor.DoLoadStarted()
+		{
+		}
+
+		void IApplicationComponentPersistor.DoLoadComplete()
+		{
+		}
+		#endregion
 	}
 }

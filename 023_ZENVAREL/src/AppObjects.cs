@@ -131,6 +131,7 @@ namespace ZENVAREL
         private readonly PolicyManager m_PolicyManager = new PolicyManager();
         private readonly TestManager m_TestManager = new TestManager();
         private readonly ZENVAREL.Reporting.ReportingManager m_ReportingManager = new ZENVAREL.Reporting.ReportingManager();
+        private readonly ZENVAREL.Protocols.AudioLibrary m_AudioLibrary = new ZENVAREL.Protocols.AudioLibrary();
 
         private GardeRa()
         {
@@ -199,7 +200,7 @@ namespace ZENVAREL
 			Services.AddService(typeof(ZENVAREL.Reporting.IReportingManager), m_ReportingManager);
 			AppServices.Register<ZENVAREL.Protocols.IReporting>(m_ReportingManager);
 			AppServices.Register<ZENVAREL.Protocols.ITextToSpeechCommands>(new ZENVAREL.Protocols.TextToSpeech());
-			AppServices.Register<ZENVAREL.Protocols.IAudioLibraryCommands>(new ZENVAREL.Protocols.AudioLibrary());
+			AppServices.Register<ZENVAREL.Protocols.IAudioLibraryCommands>(m_AudioLibrary);
 			m_ProjectManager = BuildProjectManager(storeManager, Services);
 
             m_Components.Add(m_SourceManager);
@@ -366,6 +367,10 @@ namespace ZENVAREL
 
             ProjectPersistor.AddMomentor(m_ReportingManager, MomentorGroup.AppState);
             Package.AddMomentor(m_ReportingManager, MomentorGroup.AppState);
+
+            // Audio clips are kept in the .mlpz package only.
+            Manager.ApplicationProjectComponents.Register(m_AudioLibrary);
+            Package.AddMomentor(m_AudioLibrary, MomentorGroup.Content);
 
             Manager.ApplicationProjectComponents.Register(m_PolicyManager);
             Package.AddMomentor(m_PolicyManager, MomentorGroup.Content);
