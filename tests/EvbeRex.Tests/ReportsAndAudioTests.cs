@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using Xunit;
 using ZENVAREL.CoreInterface;
 using ZENVAREL.Persistence;
@@ -53,6 +52,7 @@ namespace EvbeRex.Tests
             m_Reporting.ReportToFolderSettings.Folder = m_strOldFolder;
             m_Sources.Shutdown();
             m_Form.Dispose();
+            Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", null);
             Directory.Delete(m_Folder, true);
         }
 
@@ -157,38 +157,49 @@ namespace EvbeRex.Tests
             project.New();
         }
 
-        // espeak-ng writes the words to a sound file and the clip player (aplay) plays it and the
-        // named clip; ALSA's file output records what is played.
-        [Fact]
-        public void AudioMessagesSpeakAndPlayTheNamedClip()
+        // ALSA's file output records the raw samples the player (aplay) plays.
+        private string CapturePlayedSound()
         {
-            string strPlayed = Path.Combine(m_Folder, "played.wav");
+            string strPlayed = Path.Combine(m_Folder, "played.raw");
             string strConfig = Path.Combine(m_Folder, "asound.conf");
-            File.WriteAllText(strConfig, "</usr/share/alsa/alsa.conf>\npcm.!default { type file; slave.pcm \"null\"; file \"" + strPlayed + "\"; format \"wav\" }\n");
+            File.WriteAllText(strConfig, "</usr/share/alsa/alsa.conf>\npcm.!default { type file; slave.pcm \"null\"; file \"" + strPlayed + "\"; format \"raw\" }\n");
             Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", strConfig);
+            return strPlayed;
+        }
+
+        // espeak-ng writes the words to a sound file that the player plays.
+        [Fact]
+        public void AudioSpeakMessageSpeaksTheWords()
+        {
+            string strPlayed = CapturePlayedSound();
             string strSpeech = Path.Combine(Path.GetTempPath(), "evberex-speech.wav");
             File.Delete(strSpeech);
-            try
-            {
-                Play("{AUDIO|SPK|hello}\r\n", () => File.Exists(strPlayed) && new FileInfo(strPlayed).Length > 1000);
-                long nSpoken = new FileInfo(strSpeech).Length;
-                Assert.True(nSpoken > 1000);
-                Assert.True(new FileInfo(strPlayed).Length > 1000);
+            Play("{AUDIO|SPK|hello}\r\n", () => File.Exists(strPlayed) && new FileInfo(strPlayed).Length > 1000);
+            Assert.True(new FileInfo(strSpeech).Length > 1000);
+            Assert.True(new FileInfo(strPlayed).Length > 1000);
+        }
 
-                string strClip = Path.Combine(m_Folder, "ding.wav");
-                File.Copy(strSpeech, strClip);
-                using (RegistryKey rk = ZENVAREL.Persistence.Storage.UserAppDataRegistry(false).CreateSubKey("AudioClips"))
-                    rk.SetValue("ding", strClip);
-                File.Delete(strPlayed);
-                Play("{AUDIO|PLA|ding}\r\n", () => File.Exists(strPlayed) && new FileInfo(strPlayed).Length > 1000);
-                Assert.True(new FileInfo(strPlayed).Length > 1000);
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", null);
-                using (RegistryKey rk = ZENVAREL.Persistence.Storage.UserAppDataRegistry(false).CreateSubKey("AudioClips"))
-                    rk.DeleteValue("ding", false);
-            }
+        // A clip added from a .wav file in the clip editor is saved with the project; after the
+        // project is reopened, AUDIO PLA plays its samples.
+        [Fact]
+        public void AudioClipSavedWithTheProjectPlaysAfterReopening()
+        {
+            string strPlayed = CapturePlayedSound();
+            string strClip = Path.Combine(m_Folder, "first.wav");
+            using (var Speech = System.Diagnostics.Process.Start("espeak-ng", "-w \"" + strClip + "\" first"))
+                Speech.WaitForExit();
+            var project = (IProjectManager)m_Main.Site.GetService(typeof(IProjectManager));
+            project.New();
+            ProgramFixture.Answer<frmEditClips>(dlg => { dlg.AddClip(strClip); dlg.DialogResult = DialogResult.OK; });
+            AppServices.GetService<IAudioLibraryCommands>().EditClips();
+            string strProject = Path.Combine(m_Folder, "clips.mlpz");
+            project.SaveAs(strProject, true);
+            project.New();
+            project.Load(strProject);
+            byte[] Samples = File.ReadAllBytes(strClip).Skip(44).ToArray();
+            Play("{AUDIO|PLA|first}\r\n", () => File.Exists(strPlayed) && new FileInfo(strPlayed).Length >= Samples.Length);
+            project.New();
+            Assert.Equal(Samples, File.ReadAllBytes(strPlayed).Take(Samples.Length));
         }
     }
 }
