@@ -49,6 +49,20 @@ namespace EvbeRex.Tests
             }
         }
 
+        [Fact]
+        public void TrialDaysLeftAreNoMoreThanItsLengthWhenItsStartIsLaterThanNow()
+        {
+            object oSaved = TrialStart(DateTimeOffset.UtcNow.AddDays(3).UtcTicks);
+            try
+            {
+                Assert.Equal(14, new OnDemandContentManager(TrialId, 14).GetResourceLifetimeService().Lifetime);
+            }
+            finally
+            {
+                TrialStart((long?)oSaved ?? -1L);
+            }
+        }
+
         // Sets (or with -1 removes) the trial's start in its own store; returns the value it held.
         static object TrialStart(long? lTicks)
         {

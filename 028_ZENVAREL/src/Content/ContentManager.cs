@@ -70,7 +70,8 @@ namespace ZENVAREL.Content
 			public DateTimeOffset End { get; }
 
 			/// <summary>
-			/// Whole days left: the full trial on its first day, 0 once the days have passed.
+			/// Whole days left: the full trial on its first day (and while the start is later than now),
+			/// 0 once the days have passed.
 			/// </summary>
 			public int Lifetime
 			{
@@ -79,7 +80,7 @@ namespace ZENVAREL.Content
 					if (m_nDays == int.MaxValue)
 						return int.MaxValue;
 					int nUsed = (int)Math.Floor((DateTimeOffset.UtcNow - Start).TotalDays);
-					return Math.Max(0, m_nDays - nUsed);
+					return Math.Max(0, Math.Min(m_nDays, m_nDays - nUsed));
 				}
 			}
 
