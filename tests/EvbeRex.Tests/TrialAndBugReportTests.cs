@@ -63,6 +63,50 @@ namespace EvbeRex.Tests
             }
         }
 
+        [Fact]
+        public void AnExpiredTrialsWelcomeEndsTheProgramWhenClosed()
+        {
+            object oSaved = TrialStart(DateTimeOffset.UtcNow.AddDays(-15).UtcTicks);
+            // The program from Program.Main with its own settings, in a domain of its own as
+            // Application.Exit ends all its windows.
+            AppDomainSetup Setup = AppDomain.CurrentDomain.SetupInformation;
+            Setup.ConfigurationFile = Path.Combine(Setup.ApplicationBase, "EvbeRex.exe.config");
+            AppDomain Program = AppDomain.CreateDomain("EvbeRex", null, Setup);
+            try
+            {
+                Program.DoCallBack(RunAndCloseTheWelcome);
+                Assert.Equal("Your trial has ended.", Program.GetData("status"));
+                Assert.Null(Program.GetData("left open"));
+            }
+            finally
+            {
+                AppDomain.Unload(Program);
+                TrialStart((long?)oSaved ?? -1L);
+            }
+        }
+
+        // Closes the welcome as the user would; anything still open after it is recorded and closed.
+        static void RunAndCloseTheWelcome()
+        {
+            var Driver = new System.Windows.Forms.Timer { Interval = 100 };
+            Driver.Tick += (s, e) =>
+            {
+                Form Top = Application.OpenForms.Cast<Form>().LastOrDefault();
+                if (Top is IWelcomeHost)
+                {
+                    AppDomain.CurrentDomain.SetData("status", Top.Controls.Find("lblTrialPeriodRemaining", true).FirstOrDefault()?.Text);
+                    Top.Close();
+                }
+                else if (Top != null && AppDomain.CurrentDomain.GetData("status") != null)
+                {
+                    AppDomain.CurrentDomain.SetData("left open", Top.Text);
+                    Top.Close();
+                }
+            };
+            Driver.Start();
+            typeof(OnDemandContentManager).Assembly.EntryPoint.Invoke(null, null);
+        }
+
         // Sets (or with -1 removes) the trial's start in its own store; returns the value it held.
         static object TrialStart(long? lTicks)
         {

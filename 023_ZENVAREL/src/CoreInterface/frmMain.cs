@@ -636,9 +636,8 @@ namespace ZENVAREL.CoreInterface
 
 			LogStartup();
 
-			// When FinishUISetup returns false, the close handler is not hooked. Closing then
-			// skips the save prompt, the autosave cleanup and the stop log, and the update check
-			// and example scan never start.
+			// FinishUISetup returns false once the welcome has ended the program (Application.Exit
+			// has closed this form), so the rest of the setup is skipped.
 			if (FinishUISetup())
 			{
 				this.FormClosing += frmMain_FormClosing;
@@ -646,11 +645,11 @@ namespace ZENVAREL.CoreInterface
 				m_UpdateManager.BeginCheck(null, true, 0);
 
 				m_ExampleManager.StartScanForExamples();
-			}
 
-			// Runs whether or not setup finished. It rebuilds the visualizer menu and registers
-			// the Tools extension point and the plugin menu items.
-			InitializeMenus();
+				// Rebuilds the visualizer menu and registers the Tools extension point and the
+				// plugin menu items.
+				InitializeMenus();
+			}
 		}
 
 		private bool LoadCommandLineProject()
