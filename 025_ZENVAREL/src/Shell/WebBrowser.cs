@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 
 namespace ZENVAREL.Shell
 {
@@ -11,7 +10,7 @@ namespace ZENVAREL.Shell
         /// </summary>
         public static void ShowUrl(Uri uriDestination, string strContext = null)
         {
-            Process.Start(uriDestination.AbsoluteUri);
+            WindowsExplorer.OpenItem(uriDestination.AbsoluteUri);
         }
     }
 }
