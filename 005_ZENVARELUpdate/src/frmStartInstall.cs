@@ -35,7 +35,7 @@ namespace ZENVAREL.Update
 
       lblMessage.Text = string.Format(ZENVAREL.UpdateManager.Resources.Resources.UpdateInstall_Message,
         NewVersion, strApplicationName);
-      lblVersionInfo.Text = string.Format(ZENVAREL.UpdateManager.Resources.Resources.UpdateInstall_VersionMessage, CurrentVersion);
+      lblVersionInfo.Text = string.Format(ZENVAREL.UpdateManager.Resources.Resources.UpdateInstall_VersionMessage, NewVersion);
       m_uriChanges = uriWhatsNewLink;
       // A null link hides the label, so the click handler runs only when m_uriChanges has a
       // target.

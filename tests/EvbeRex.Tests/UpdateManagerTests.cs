@@ -95,6 +95,13 @@ namespace EvbeRex.Tests
             Assert.Equal(Result.Message, Manager.UpdateSnapshot.LastError);
         }
 
+        [Fact]
+        public void TheInstallPromptNamesTheVersionOffered()
+        {
+            using (var Prompt = new frmStartInstall(new Version(1, 0, 0), new Version(1, 1, 0), null))
+                Assert.EndsWith("Version 1.1.0 is available for download.", Prompt.Controls["lblVersionInfo"].Text);
+        }
+
         // An automatic check as the program starts it; returns what the manager reported.
         static UpdateCheckCompleteEventArgs Check(ApplicationUpdateManager Manager)
         {
