@@ -3,12 +3,14 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
 using System.Drawing;
+using System.Drawing.Design;
 using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using InterfaceDesigner.Host;
+using InterfaceDesigner.Tools;
 using InterfacePanel;
 using IPControlLibrary.Controls;
 using Xunit;
@@ -61,14 +63,22 @@ namespace EvbeRex.Tests
             File.Delete(m_File);
         }
 
+        // The designer's own design surface over a panel's design, with the toolbox service the designer gives it.
+        private static HostSurface DesignSurface(ccInterfacePanel panel)
+        {
+            var designerServices = new ServiceContainer();
+            designerServices.AddService(typeof(INameCreationService), new NameCreationService());
+            designerServices.AddService(typeof(IToolboxService), new InterfaceDesigner.Toolbox());
+            var surface = new HostSurface(designerServices);
+            surface.InitializeWithDesign(panel.Design);
+            return surface;
+        }
+
         // Lays out a panel in the designer's own design surface and applies it, as Apply in the designer does.
         private static ccInterfacePanel DesignPanel(Action<IDesignerHost, Control> fnDesign)
         {
             var panel = new ccInterfacePanel { Site = new PanelSite() };
-            var designerServices = new ServiceContainer();
-            designerServices.AddService(typeof(INameCreationService), new NameCreationService());
-            var surface = new HostSurface(designerServices);
-            surface.InitializeWithDesign(panel.Design);
+            var surface = DesignSurface(panel);
             var host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
             fnDesign(host, (Control)host.RootComponent);
             surface.Save(panel, false);
@@ -173,6 +183,40 @@ namespace EvbeRex.Tests
             reopened.LoadState(xdSaved.DocumentElement);
 
             Assert.Equal("typed", Find<IPTextBox>(reopened, "txtName").Text);
+        }
+
+        [Fact]
+        public void UndoOfAPropertyEditInTheDesignerRestoresTheOldValue()
+        {
+            var surface = DesignSurface(new ccInterfacePanel());
+            var host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+            var label = Add<Label>(host, (Control)host.RootComponent, "label1", l => l.Text = "old");
+            surface.UndoEngine.Enabled = true;
+
+            // The property window sets the value, then sends its own change notice.
+            var pdText = TypeDescriptor.GetProperties(label)["Text"];
+            pdText.SetValue(label, "new");
+            ((IComponentChangeService)surface.GetService(typeof(IComponentChangeService))).OnComponentChanged(label, pdText, "old", "new");
+            ((IMenuCommandService)surface.GetService(typeof(IMenuCommandService))).GlobalInvoke(StandardCommands.Undo);
+
+            Assert.Equal("old", label.Text);
+        }
+
+        [Fact]
+        public void ControlAddedInTheDesignerUndoneAndRedoneIsBackOnThePanel()
+        {
+            var surface = DesignSurface(new ccInterfacePanel());
+            var host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+            var menu = (IMenuCommandService)surface.GetService(typeof(IMenuCommandService));
+            surface.UndoEngine.Enabled = true;
+
+            // As a double click on the toolbox's Label does.
+            ((IToolboxUser)host.GetDesigner(host.RootComponent)).ToolPicked(new ToolboxItemWithInitialization<Label>("Common", l => l.AutoSize = true));
+            menu.GlobalInvoke(StandardCommands.Undo);
+            Assert.Null(host.Container.Components["Label1"]);
+            menu.GlobalInvoke(StandardCommands.Redo);
+
+            Assert.Same(host.RootComponent, ((Control)host.Container.Components["Label1"]).Parent);
         }
     }
 }

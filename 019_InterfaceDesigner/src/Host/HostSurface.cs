@@ -71,6 +71,9 @@ namespace InterfaceDesigner.Host
             // Enabled stays false here; nothing in this file sets it back to true.
             m_UndoEngine.Enabled = false; // don't enable until the design has completedly loaded from a file.
             m_UndoEngine.StateChanged += UndoEngine_StateChanged;
+            // Mono's property grid does not follow component changes, so it is refreshed to show
+            // what an undo or redo put back.
+            m_UndoEngine.Undone += (sender, e) => (GetService(typeof(IPropertyViewer)) as IPropertyViewer)?.RefreshProperties();
             // Puts the Undo and Redo menu commands in step with the engine's initial empty stacks.
             UpdateUndoState();
 

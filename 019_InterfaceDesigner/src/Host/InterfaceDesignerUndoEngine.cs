@@ -164,10 +164,12 @@ namespace InterfaceDesigner.Host
 
         /// <summary>
         /// Any new step clears the redo list, because redo entries no longer apply after a fresh
-        /// edit.
+        /// edit. An empty step is dropped (Mono's engine passes one on for a change notice with no
+        /// unit open, e.g. the property window's after an edit).
         /// </summary>
         protected override void AddUndoUnit(UndoUnit Step)
         {
+            if (Step.IsEmpty) { return; }
             Push(m_UndoStack, (InterfaceDesignerUndoUnit)Step);
             m_RedoStack.Clear();
             StateChanged.Dispatch(this);

@@ -49,6 +49,13 @@ namespace InterfaceDesigner.Persistence
             {
                 var Component = CreateOrUpdateComponent(xnComponent, Container);
 
+                // A parent element (a whole control's, or its Parent member's, as undo keeps them)
+                // puts the control back on that parent.
+                if (xnComponent.SelectSingleNode("parent") is XmlNode xnParent && Component is Control cChild && FindReference(xnParent.Attributes["name"].Value) is Control cParent)
+                {
+                    cChild.Parent = cParent;
+                }
+
                 Created.Add(new Tuple<XmlNode, IComponent>(xnComponent, Component));
             }
 

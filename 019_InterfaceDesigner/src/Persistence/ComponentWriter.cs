@@ -65,6 +65,13 @@ namespace InterfaceDesigner.Persistence
                     return;
                 }
 
+                // The Parent property is hidden from serialization, so it is written as the parent
+                // element a whole control gets.
+                if (String.Equals(property.Name, "Parent", StringComparison.Ordinal) && cOwner is Control child && child.Parent != null)
+                {
+                    m_Store.CreateParentElement(xn, m_ReferenceService.GetName(child.Parent));
+                }
+
                 var xnProperties = m_Store.CreatePropertiesElement(xn);
                 SaveProperty(property, xnProperties, cOwner, PropertyType.Property);
             }
