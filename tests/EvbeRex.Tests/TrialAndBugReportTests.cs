@@ -25,11 +25,15 @@ namespace EvbeRex.Tests
         const string TrialId = "CCB5B70F-2C8B-417C-B0F8-1FD5CC429554";
 
         [Fact]
-        public void TrialExpiresOnceItsDaysHavePassedAndRefusesExtensionCodes()
+        public void TrialCountsItsDaysFromTheFirstStartAndExpiresOnceTheyHavePassed()
         {
-            object oSaved = TrialStart(null);
+            object oSaved = TrialStart(-1L);
             try
             {
+                // The first start is recorded: the whole trial is left, then and at the next start.
+                Assert.Equal(14, new OnDemandContentManager(TrialId, 14).GetResourceLifetimeService().Lifetime);
+                Assert.Equal(14, new OnDemandContentManager(TrialId, 14).GetResourceLifetimeService().Lifetime);
+
                 TrialStart(DateTimeOffset.UtcNow.AddDays(-14).AddHours(1).UtcTicks);
                 Assert.Equal(1, new OnDemandContentManager(TrialId, 14).GetResourceLifetimeService().Lifetime);
 
@@ -162,7 +166,7 @@ namespace EvbeRex.Tests
             Directory.Delete(strFolder, true);
         }
 
-        static int FreePort()
+        internal static int FreePort()
         {
             var Listener = new TcpListener(IPAddress.Loopback, 0);
             Listener.Start();
@@ -172,7 +176,7 @@ namespace EvbeRex.Tests
         }
 
         // The stand-in (stubs/WebServices) as its own process; returns once it listens.
-        static Process StartStandIn(int nPort, string strFolder)
+        internal static Process StartStandIn(int nPort, string strFolder)
         {
             string strExe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebServices.exe");
             string strArgs = $"{nPort} \"{strFolder}\"";

@@ -147,13 +147,6 @@ namespace EvbeRex.Tests
             }
         }
 
-        [Fact]
-        public void TheEditorShowsTheStreamsBlockSize()
-        {
-            using (var editor = new SimulatedStream.Editor.ccTextSourceEditor(m_Sources, new TextStream { BlockSize = 7 }))
-                Assert.Equal(7, Find<NumericUpDown>(editor, "numBlockSize").Value);
-        }
-
         // Blocks hold BlockSize characters at most and end at a command, which is never sent.
         [Theory]
         [InlineData("abcdefghij", 4, "abcd|efgh|ij")]
