@@ -53,6 +53,8 @@ namespace EvbeRex.Tests
 
         public static object Get(object o, string strField) => o.GetType().GetField(strField, Any).GetValue(o);
 
+        public static void Set(object o, string strField, object oValue) => o.GetType().GetField(strField, Any).SetValue(o, oValue);
+
         public static object Call(object o, string strMethod, params object[] args) =>
             (o as Type ?? o.GetType()).GetMethods(Any)
                 .First(m => m.Name == strMethod && m.GetParameters().Select(p => p.ParameterType)
@@ -121,7 +123,13 @@ namespace EvbeRex.Tests
         }
     }
 
-    public class ProjectWindowsTests : IClassFixture<ProgramFixture>, IDisposable
+    // The tests that drive the program on its UI thread share it, so that thread stays the one its
+    // main window was made on.
+    [CollectionDefinition("Program")]
+    public class ProgramCollection : ICollectionFixture<ProgramFixture> { }
+
+    [Collection("Program")]
+    public class ProjectWindowsTests : IDisposable
     {
         private readonly ProgramFixture m_App;
         private readonly string m_Folder = Path.Combine(Path.GetTempPath(), "evberex-projects-" + Guid.NewGuid().ToString("N"));
