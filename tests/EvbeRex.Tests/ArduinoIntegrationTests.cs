@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using ArduinoIntegration;
@@ -105,6 +106,54 @@ namespace EvbeRex.Tests
 
             Installed.Remove();
             Assert.False(Installed.IsInstalled());
+        }
+
+        // Setup Integration as its user runs it, beside its library (Libraries/Arduino), with this
+        // folder's Arduino15 and sketchbook; Tab Tab Space presses the first of Install (or Update)
+        // and Remove that is on, then Escape closes it.
+        private void RunSetupIntegration()
+        {
+            var Start = new ProcessStartInfo("mono", $"\"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Setup Integration.exe")}\"") { UseShellExecute = false };
+            Start.EnvironmentVariables["XDG_DATA_HOME"] = m_Root;
+            Start.EnvironmentVariables["HOME"] = m_Root;
+            Start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            using (Process Setup = Process.Start(Start))
+            using (Process Keys = Process.Start(new ProcessStartInfo("xdotool",
+                "search --sync --onlyvisible --name \"Setup Arduino Integration\" windowfocus --sync key Tab Tab space Escape") { UseShellExecute = false }))
+            {
+                bool bClosed = Setup.WaitForExit(30000);
+                if (!bClosed) Setup.Kill();
+                if (!Keys.WaitForExit(1000)) Keys.Kill();
+                Assert.True(bClosed, "Setup Integration did not close");
+            }
+        }
+
+        [Fact]
+        public void SetupIntegrationInstallsUpdatesAndRemovesTheLibraryInTheSketchbook()
+        {
+            string strDistribution = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Libraries", "Arduino");
+            Write(Path.Combine(strDistribution, "library.properties"), "name=EvbeRex\nversion=1.2.0\n");
+            Write(Path.Combine(strDistribution, "examples", "Blink", "Blink.ino"), "");
+            try
+            {
+                RunSetupIntegration();
+                string strInstalled = Assert.Single(Directory.GetDirectories(Path.Combine(Sketchbook, "libraries")));
+                string strExample = Path.Combine(strInstalled, "examples", "Blink", "Blink.ino");
+                Assert.True(File.Exists(strExample));
+
+                Write(Path.Combine(strInstalled, "library.properties"), "name=EvbeRex\nversion=1.0.0\n");
+                File.Delete(strExample);
+                RunSetupIntegration();
+                Assert.Contains("version=1.2.0", File.ReadAllText(Path.Combine(strInstalled, "library.properties")));
+                Assert.True(File.Exists(strExample));
+
+                RunSetupIntegration();
+                Assert.False(Directory.Exists(strInstalled));
+            }
+            finally
+            {
+                Directory.Delete(Path.GetDirectoryName(strDistribution), true);
+            }
         }
     }
 }
