@@ -260,6 +260,42 @@ namespace EvbeRex.Tests
             Assert.Contains("step ran", Log);
         }
 
+        // The upload monitor as Setup Integration installs it (the wrapper over avrdude.exe, the
+        // original beside it as avrdude(MLP).exe), run on the port a connection holds: the program's
+        // arbiter releases it while the original runs and reconnects it when the wrapper is done.
+        [Fact]
+        public void UploadMonitorReleasesTheConnectionWhileTheUploaderRuns()
+        {
+            var sources = (SerialSourceManager)m_Main.Site.GetService(typeof(SerialSourceManager));
+            string strPort = Path.Combine(m_Dir, "device.txt");
+            File.WriteAllText(strPort, "");
+            var replay = sources.CreateSource<SharedStreamSource>();
+            replay.Path = new FilePath(strPort, false);
+            replay.ConnectAsync().Wait();
+            string strWrapper = Path.Combine(m_Dir, "avrdude.exe");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AVRDudeWrapper.exe"), strWrapper);
+            File.WriteAllText(Path.Combine(m_Dir, "avrdude(MLP).exe"), "#!/bin/sh\necho \"uploading $*\"\nread x\nexit 3\n");
+            Process.Start("chmod", "+x \"" + Path.Combine(m_Dir, "avrdude(MLP).exe") + "\"").WaitForExit();
+            try
+            {
+                var Wrapper = Process.Start(new ProcessStartInfo(strWrapper, "-P" + strPort + " -p m328p") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
+
+                Assert.Equal("uploading -P" + strPort + " -p m328p", Wrapper.StandardOutput.ReadLine());
+                Assert.False(replay.IsConnected);
+                Wrapper.StandardInput.Close();
+                Wrapper.WaitForExit();
+                PumpUntil(() => replay.IsConnected, 5000);
+
+                Assert.Equal(3, Wrapper.ExitCode);
+                Assert.True(replay.IsConnected);
+            }
+            finally
+            {
+                replay.Disconnect();
+                sources.RemoveSource(replay);
+            }
+        }
+
         [Fact]
         public void StepsComeBackWhenTheProjectIsReopened()
         {
