@@ -45,7 +45,7 @@ namespace ZENVAREL.Visualizers
 			{
 				ccYScale.CheckEntries(tpYAxis.Text);
 				ccY2Scale.CheckEntries(tpY2Axis.Text);
-				if (ccXScaleDate.Visible)
+				if (Pane.XAxis.Type == AxisType.Date)
 					ccXScaleDate.ApplyTo(m_Plot, tpXAxis.Text);
 				else
 					ccXScaleNumeric.ApplyTo(Pane.XAxis, tpXAxis.Text);

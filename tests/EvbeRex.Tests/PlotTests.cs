@@ -141,6 +141,30 @@ namespace EvbeRex.Tests
                 Assert.Equal(Points(from.CurveList[strSeries]), Points(to.CurveList[strSeries]));
         }
 
+        // The tool bar's Properties button opens the plot settings; a title and a Y axis range set
+        // there show on the plot.
+        [Theory]
+        [InlineData(typeof(ccScatterPlotter))]
+        [InlineData(typeof(ccChart))]
+        public void PropertiesDialogSetsTitleAndAxisRange(Type tPlot)
+        {
+            var plot = (ccPlotter)typeof(PlotTests).GetMethod(nameof(Show), BindingFlags.NonPublic | BindingFlags.Instance).MakeGenericMethod(tPlot).Invoke(this, null);
+            ProgramFixture.Answer<frmEditPlotProperties>(dlg =>
+            {
+                dlg.Controls.Find("txtTitle", true).Single().Text = "Volts";
+                var yScale = (ZENVAREL.ccAxisScaleNumberic)dlg.Controls.Find("ccYScale", true).Single();
+                yScale.MinAuto = yScale.MaxAuto = false;
+                yScale.Min = -5;
+                yScale.Max = 5;
+                ((Button)dlg.AcceptButton).PerformClick();
+            });
+            ((ToolStripItem)typeof(ccPlotter).GetField("tsbProperties", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(plot)).PerformClick();
+
+            GraphPane pane = PaneOf(plot);
+            Assert.Equal("Volts", pane.Title.Text);
+            Assert.Equal(new[] { -5.0, 5.0 }, new[] { pane.YAxis.Scale.Min, pane.YAxis.Scale.Max });
+        }
+
         [Theory]
         [InlineData("r-o", "Red Dash Circle unfilled line 1 symbol 5")]
         [InlineData("&FF8000:3", "ffff8000 Dot Circle unfilled line 3 symbol 5")]

@@ -18,10 +18,10 @@ namespace ZENVAREL
 
             // Clamp reads these bounds, so dates loaded from the axis are pinned to the picker's
             // range rather than assigned out of range.
-            dtMax.MinDate = DateTime.MinValue;
-            dtMax.MaxDate = DateTime.MaxValue;
-            dtMin.MinDate = DateTime.MinValue;
-            dtMin.MaxDate = DateTime.MaxValue;
+            dtMax.MinDate = DateTimePicker.MinimumDateTime;
+            dtMax.MaxDate = DateTimePicker.MaximumDateTime;
+            dtMin.MinDate = DateTimePicker.MinimumDateTime;
+            dtMin.MaxDate = DateTimePicker.MaximumDateTime;
 
             // This raises the designer limit of 10000 so SetDuration can store any count it
             // computes.
