@@ -21,7 +21,9 @@ namespace ZENVAREL.Visualizers {
 
 		public override IVisualizerHostWindow ActiveVisualizer {
 			get {
-				return m_DockingWindowHost.ActiveContent as IVisualizerHostWindow;
+				// Under Mono DockPanelSuite tracks no focus, so ActiveContent stays null; the tab
+				// shown in the document pane is then the active one.
+				return (m_DockingWindowHost.ActiveContent ?? m_DockingWindowHost.ActiveDocumentPane?.ActiveContent) as IVisualizerHostWindow;
 			}
 		}
 
@@ -58,6 +60,16 @@ namespace ZENVAREL.Visualizers {
 
 		private void ConfigureWindow(frmVisualizerHost NewHost) {
 			NewHost.ParentChanged += HostWindow_ParentChanged;
+			NewHost.VisibleChanged += HostWindow_VisibleChanged;
+		}
+
+		/// <summary>
+		/// A tab brought to the front becomes visible. Under Mono, where ActivePaneChanged is never
+		/// raised, this is the only sign of it.
+		/// </summary>
+		private void HostWindow_VisibleChanged(object sender, EventArgs e) {
+			if (((Control)sender).Visible)
+				RaiseActiveVisualizerChanged();
 		}
 
 		/// <summary>
