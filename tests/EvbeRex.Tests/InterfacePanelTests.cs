@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
@@ -36,11 +37,11 @@ namespace EvbeRex.Tests
 
         private class RecordingStreamSource : SharedStreamSource
         {
-            public readonly MemoryStream Written = new MemoryStream();
+            public readonly List<string> Writes = new List<string>();
             public RecordingStreamSource(ProtocolManager pm) : base(pm) { }
             public RecordingStreamSource(ProtocolManager pm, int id) : base(pm, id) { }
-            public override void Write(byte[] d, int o, int n) { lock (Written) Written.Write(d, o, n); }
-            public string Text { get { lock (Written) return Encoding.ASCII.GetString(Written.ToArray()); } }
+            public override void Write(byte[] d, int o, int n) { lock (Writes) Writes.Add(Encoding.ASCII.GetString(d, o, n)); }
+            public string Text { get { lock (Writes) return string.Concat(Writes); } }
         }
 
         private readonly string m_File = Path.GetTempFileName();
@@ -141,8 +142,10 @@ namespace EvbeRex.Tests
             Assert.Equal("!txtName.Text abc", source.Text.Trim());
         }
 
+        // The built message goes to the source in one write, so a message-based connection (MQTT)
+        // carries it as one message.
         [Fact]
-        public void ButtonSendsItsMessageBuiltFromTheExpression()
+        public void ButtonSendsItsMessageBuiltFromTheExpressionInOneWrite()
         {
             var panel = DesignPanel((host, root) =>
             {
@@ -153,7 +156,7 @@ namespace EvbeRex.Tests
 
             Find<IPButton>(panel, "btnSend").PerformClick();
 
-            Assert.Equal("!Say ABC 3\r\n", source.Text);
+            Assert.Equal(new[] { "!Say ABC 3\r\n" }, source.Writes);
         }
 
         [Fact]

@@ -211,9 +211,9 @@ namespace InterfacePanel
                 ((IErrorReporter)this).ShowError(Resources.ERR_NoSerial);
                 return false;
             }
-            foreach (byte[] abyBlock in Msg.SelectMany(m => m.GetBlockIterator()))
+            foreach (byte[] abyMessage in Msg.Select(m => m.GetBlockIterator().SelectMany(x => x).ToArray()))
             {
-                Source.Write(abyBlock, 0, abyBlock.Length);
+                Source.Write(abyMessage, 0, abyMessage.Length);
             }
             return true;
         }
