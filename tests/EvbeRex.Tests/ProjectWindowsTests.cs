@@ -188,6 +188,7 @@ namespace EvbeRex.Tests
                     var Placeholder = m_App.Hosts()[3].Visualizer;
                     Assert.Equal(strPlaceholder, Placeholder.GetType().Name);
                     Assert.Equal("NoSuchVisualizer", (string)Placeholder.CreationId);
+                    if (strExtension == ".mlx") Assert.Equal("Unknown Visualizer", m_App.Hosts()[3].DockHandler.TabText);
                     Assert.Equal(DockState.Float, m_App.Hosts()[1].DockState);
                     if (strFile == strPath) m_App.Project.SaveAs(strAgain, true);
                 }

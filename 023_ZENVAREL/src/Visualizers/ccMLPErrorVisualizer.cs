@@ -35,6 +35,7 @@ namespace ZENVAREL.Visualizers
             : base()
         {
             this.InitializeComponent();
+            Text = ContentName;
 
             m_CreationId = new CreationId(strCreationId);
         }
