@@ -76,6 +76,10 @@ namespace EvbeRex.Tests
             AppDomainSetup Setup = AppDomain.CurrentDomain.SetupInformation;
             Setup.ConfigurationFile = Path.Combine(Setup.ApplicationBase, "EvbeRex.exe.config");
             AppDomain Program = AppDomain.CreateDomain("EvbeRex", null, Setup);
+            // Under Mono its connection arbiter binds the pipe's socket anew; a second link keeps
+            // this domain's arbiter reachable, and is put back afterwards.
+            string strPipe = Path.Combine(Path.GetTempPath(), "CoreFxPipe_" + ZENVAREL.SerialEngine.ExternalConnectionArbiter.PipeName);
+            Process.Start("ln", $"\"{strPipe}\" \"{strPipe}.held\"").WaitForExit();
             try
             {
                 Program.DoCallBack(RunAndCloseTheWelcome);
@@ -86,6 +90,7 @@ namespace EvbeRex.Tests
             {
                 AppDomain.Unload(Program);
                 TrialStart((long?)oSaved ?? -1L);
+                Process.Start("mv", $"-f \"{strPipe}.held\" \"{strPipe}\"").WaitForExit();
             }
         }
 
