@@ -108,7 +108,7 @@ namespace EvbeRex.Tests
             Assert.False(Installed.IsInstalled());
         }
 
-        // Setup Integration as its user runs it, beside its library (Libraries/Arduino), with this
+        // Setup Integration as its user runs it, beside the library the build ships (Libraries/Arduino), with this
         // folder's Arduino15 and sketchbook; Tab Tab Space presses the first of Install (or Update)
         // and Remove that is on, then Escape closes it.
         private void RunSetupIntegration()
@@ -131,29 +131,20 @@ namespace EvbeRex.Tests
         [Fact]
         public void SetupIntegrationInstallsUpdatesAndRemovesTheLibraryInTheSketchbook()
         {
-            string strDistribution = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Libraries", "Arduino");
-            Write(Path.Combine(strDistribution, "library.properties"), "name=EvbeRex\nversion=1.2.0\n");
-            Write(Path.Combine(strDistribution, "examples", "Blink", "Blink.ino"), "");
-            try
-            {
-                RunSetupIntegration();
-                string strInstalled = Assert.Single(Directory.GetDirectories(Path.Combine(Sketchbook, "libraries")));
-                string strExample = Path.Combine(strInstalled, "examples", "Blink", "Blink.ino");
-                Assert.True(File.Exists(strExample));
+            string strShipped = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Libraries", "Arduino", "library.properties"));
+            RunSetupIntegration();
+            string strInstalled = Assert.Single(Directory.GetDirectories(Path.Combine(Sketchbook, "libraries")));
+            string strExample = Path.Combine(strInstalled, "examples", "Getting Started", "TimePlot", "TimePlot.ino");
+            Assert.True(File.Exists(strExample));
 
-                Write(Path.Combine(strInstalled, "library.properties"), "name=EvbeRex\nversion=1.0.0\n");
-                File.Delete(strExample);
-                RunSetupIntegration();
-                Assert.Contains("version=1.2.0", File.ReadAllText(Path.Combine(strInstalled, "library.properties")));
-                Assert.True(File.Exists(strExample));
+            Write(Path.Combine(strInstalled, "library.properties"), "name=EvbeRex\nversion=0.9.0\n");
+            File.Delete(strExample);
+            RunSetupIntegration();
+            Assert.Equal(strShipped, File.ReadAllText(Path.Combine(strInstalled, "library.properties")));
+            Assert.True(File.Exists(strExample));
 
-                RunSetupIntegration();
-                Assert.False(Directory.Exists(strInstalled));
-            }
-            finally
-            {
-                Directory.Delete(Path.GetDirectoryName(strDistribution), true);
-            }
+            RunSetupIntegration();
+            Assert.False(Directory.Exists(strInstalled));
         }
     }
 }

@@ -234,6 +234,30 @@ namespace EvbeRex.Tests
             Assert.Equal(3, Read.SortOrder);
         }
 
+        // The Arduino library the build ships beside the program, scanned as the examples menu and the start
+        // page scan it: its Getting Started example has a brace-protocol sketch and a project with properties
+        // that opens with a Time Series Plot.
+        [Fact]
+        public void ShippedLibraryExampleHasItsSketchAndAProjectThatOpens()
+        {
+            string strExamples = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Libraries", "Arduino", "examples");
+            m_App.Run(() =>
+            {
+                var Examples = ZENVAREL.Services.AppServices.GetService<ZENVAREL.Examples.ExampleManager>();
+                var Root = new ZENVAREL.Examples.ExampleContainer(string.Empty);
+                ProgramFixture.Call(Examples, "ScanForExamples", strExamples, Root);
+                var Example = Assert.Single(Root.FindContainer("Getting Started").ChildItems);
+                Assert.Contains("{TIMEPLOT|DATA|", File.ReadAllText(Example.ArduinoPath));
+                var Properties = (ProjectProperties)ProgramFixture.Call(typeof(ZENVAREL.Examples.ExampleManager), "LoadProjectProperties", Example.MegunoLinkPath);
+                Assert.Equal("Time Plot", Properties?.Title);
+
+                m_App.Project.New();
+                Examples.OpenGardeRaject(Example);
+                Assert.Equal(Example.MegunoLinkPath, m_App.Project.ProjectPath);
+                Assert.Contains(m_App.Hosts(), h => h.DockHandler.TabText == "Time Series Plot");
+            });
+        }
+
         [Fact]
         public void AutoSaveRecoveryListsBackupsNewestFirstAndOpensTheChosenOne()
         {
