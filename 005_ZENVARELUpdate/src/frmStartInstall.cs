@@ -170,7 +170,7 @@ namespace ZENVAREL.Update
       // 
       this.lblVersionInfo.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
       this.lblVersionInfo.AutoSize = true;
-      this.lblVersionInfo.Location = new System.Drawing.Point(12, 166);
+      this.lblVersionInfo.Location = new System.Drawing.Point(12, 127);
       this.lblVersionInfo.Name = "lblVersionInfo";
       this.lblVersionInfo.Size = new System.Drawing.Size(122, 13);
       this.lblVersionInfo.TabIndex = 4;

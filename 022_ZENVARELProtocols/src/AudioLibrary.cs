@@ -22,12 +22,22 @@ namespace ZENVAREL.Protocols
 		private readonly string m_strClipFile = Path.Combine(Path.GetTempPath(), "evberex-clip.wav");
 		private Dictionary<string, byte[]> m_Clips = new Dictionary<string, byte[]>();
 
+		/// <summary>
+		/// The project the clips are saved with; OK with a changed clip list marks it as changed.
+		/// </summary>
+		public Project.IProjectFile ProjectFile { get; set; }
+
 		public void EditClips()
 		{
 			using (frmEditClips dlg = new frmEditClips(m_Clips))
 			{
 				if (dlg.ShowDialog() == DialogResult.OK)
-					m_Clips = dlg.Clips;
+				{
+					Dictionary<string, byte[]> Clips = dlg.Clips;
+					if (Clips.Count != m_Clips.Count || Clips.Any(c => !m_Clips.TryGetValue(c.Key, out byte[] Wave) || Wave != c.Value))
+						ProjectFile?.MarkDirty();
+					m_Clips = Clips;
+				}
 			}
 		}
 

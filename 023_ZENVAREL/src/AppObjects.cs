@@ -370,6 +370,7 @@ namespace ZENVAREL
 
             // Audio clips are kept in the .mlpz package only.
             Manager.ApplicationProjectComponents.Register(m_AudioLibrary);
+            m_AudioLibrary.ProjectFile = Manager;
             Package.AddMomentor(m_AudioLibrary, MomentorGroup.Content);
 
             Manager.ApplicationProjectComponents.Register(m_PolicyManager);

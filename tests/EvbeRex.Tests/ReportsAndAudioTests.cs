@@ -179,8 +179,8 @@ namespace EvbeRex.Tests
             Assert.True(new FileInfo(strPlayed).Length > 1000);
         }
 
-        // A clip added from a .wav file in the clip editor is saved with the project; after the
-        // project is reopened, AUDIO PLA plays its samples.
+        // A clip added from a .wav file in the clip editor marks the project as changed and is saved
+        // with it; after the project is reopened, AUDIO PLA plays its samples.
         [Fact]
         public void AudioClipSavedWithTheProjectPlaysAfterReopening()
         {
@@ -192,10 +192,15 @@ namespace EvbeRex.Tests
             project.New();
             ProgramFixture.Answer<frmEditClips>(dlg => { dlg.AddClip(strClip); dlg.DialogResult = DialogResult.OK; });
             AppServices.GetService<IAudioLibraryCommands>().EditClips();
+            Assert.True(((IProjectFile)project).Dirty);
             string strProject = Path.Combine(m_Folder, "clips.mlpz");
             project.SaveAs(strProject, true);
             project.New();
             project.Load(strProject);
+            // OK on the clip list as it was leaves the project unchanged.
+            ProgramFixture.Answer<frmEditClips>(dlg => dlg.DialogResult = DialogResult.OK);
+            AppServices.GetService<IAudioLibraryCommands>().EditClips();
+            Assert.False(((IProjectFile)project).Dirty);
             byte[] Samples = File.ReadAllBytes(strClip).Skip(44).ToArray();
             Play("{AUDIO|PLA|first}\r\n", () => File.Exists(strPlayed) && new FileInfo(strPlayed).Length >= Samples.Length);
             project.New();

@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using Xunit;
 using ZENVAREL.Update;
 
@@ -96,10 +97,14 @@ namespace EvbeRex.Tests
         }
 
         [Fact]
-        public void TheInstallPromptNamesTheVersionOffered()
+        public void TheInstallPromptNamesTheVersionOfferedBetweenItsMessageAndButtons()
         {
             using (var Prompt = new frmStartInstall(new Version(1, 0, 0), new Version(1, 1, 0), null))
-                Assert.EndsWith("Version 1.1.0 is available for download.", Prompt.Controls["lblVersionInfo"].Text);
+            {
+                Control Info = Prompt.Controls["lblVersionInfo"];
+                Assert.EndsWith("Version 1.1.0 is available for download.", Info.Text);
+                Assert.InRange(Info.Top, Prompt.Controls["lblMessage"].Bottom, Prompt.Controls["bttnClose"].Top - Info.Height);
+            }
         }
 
         // An automatic check as the program starts it; returns what the manager reported.
