@@ -57,11 +57,13 @@ namespace EvbeRex.Tests
             source.Path = new FilePath(strFile, false);
             source.DataRate = 115200;
             vis?.ChangeSource(source);
-            // Posts from the replay's thread reach this thread once its message queue is up.
+            // Posts from the replay's thread reach this thread once its message queue is up; a post
+            // that never arrives fails the test (xunit would wait for it without a limit).
             bool bReady = false;
             var ui = SynchronizationContext.Current;
             Task.Run(() => ui.Post(_ => bReady = true, null));
             Pump(() => bReady);
+            Assert.True(bReady, "A post to the test's thread did not arrive");
             if (Extra is IGenericCommand cmd)
                 source.DataDestinations.Register(cmd);
             Task.Run(() => source.ConnectAsync()).Wait();

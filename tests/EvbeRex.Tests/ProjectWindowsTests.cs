@@ -25,6 +25,7 @@ namespace EvbeRex.Tests
         private readonly BlockingCollection<Action> m_Work = new BlockingCollection<Action>();
         private readonly Thread m_Thread;
         private object m_App;
+        private bool m_bStalled;
         public Form Main;
         public ProjectManager Project;
         public DockPanelWindowManager Windows;
@@ -33,7 +34,10 @@ namespace EvbeRex.Tests
 
         public ProgramFixture()
         {
-            m_Thread = new Thread(() => { foreach (var a in m_Work.GetConsumingEnumerable()) a(); });
+            // Under Mono every WindowsFormsSynchronizationContext posts through one control, made on the
+            // thread that first makes a control: make it on the tests' thread, which the other tests pump.
+            _ = WindowsFormsSynchronizationContext.AutoInstall;
+            m_Thread = new Thread(() => { foreach (var a in m_Work.GetConsumingEnumerable()) a(); }) { IsBackground = true };
             m_Thread.SetApartmentState(ApartmentState.STA);
             m_Thread.Start();
             Run(() =>
@@ -64,17 +68,17 @@ namespace EvbeRex.Tests
         public void Run(Action a)
         {
             ExceptionDispatchInfo Error = null;
-            using (var Done = new ManualResetEventSlim())
+            var Done = new ManualResetEventSlim();
+            m_Work.Add(() =>
             {
-                m_Work.Add(() =>
-                {
-                    try { a(); Application.DoEvents(); }
-                    catch (TargetInvocationException e) { Error = ExceptionDispatchInfo.Capture(e.InnerException); }
-                    catch (Exception e) { Error = ExceptionDispatchInfo.Capture(e); }
-                    finally { Done.Set(); }
-                });
-                Done.Wait();
-            }
+                try { a(); Application.DoEvents(); }
+                catch (TargetInvocationException e) { Error = ExceptionDispatchInfo.Capture(e.InnerException); }
+                catch (Exception e) { Error = ExceptionDispatchInfo.Capture(e); }
+                finally { Done.Set(); }
+            });
+            // A step that does not end in a minute fails its test, and every later step at once.
+            if (!m_bStalled) m_bStalled = !Done.Wait(TimeSpan.FromMinutes(1));
+            Assert.False(m_bStalled, "The program's UI thread has not finished a step in a minute");
             Error?.Throw();
         }
 
@@ -119,7 +123,7 @@ namespace EvbeRex.Tests
         public void Dispose()
         {
             m_Work.CompleteAdding();
-            m_Thread.Join();
+            m_Thread.Join(TimeSpan.FromMinutes(1));
         }
     }
 
