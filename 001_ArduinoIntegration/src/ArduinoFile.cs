@@ -26,8 +26,8 @@ namespace ArduinoIntegration {
 
     public static bool AnyArduinoFilesIn(string strFolder) {
       try {
-        // Only checks that the folder string is non-empty; no file system access happens here.
-        return !string.IsNullOrEmpty(strFolder);
+        // Checks that the folder string is non-empty and that the folder holds at least one .ino file.
+        return !string.IsNullOrEmpty(strFolder) && Directory.EnumerateFiles(strFolder, "*.ino", SearchOption.TopDirectoryOnly).Any();
       } catch (Exception e) when ((e is IOException) || (e is System.Security.SecurityException) || (e is UnauthorizedAccessException)) {
         return false;
       }
