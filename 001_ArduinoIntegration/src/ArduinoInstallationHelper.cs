@@ -31,7 +31,10 @@ namespace ArduinoIntegration {
       }
 
       strLibPath = GetArduinoInstallationFolder();
-      // GetArduinoInstallationFolder may return null, and Path.Combine then throws.
+      // GetArduinoInstallationFolder may return null, and then there is no IDE folder to check.
+      if (String.IsNullOrEmpty(strLibPath)) {
+        return false;
+      }
       strLibPath = Path.Combine(strLibPath, MegunoLinkSubFolder);
       return Directory.Exists(strLibPath);
     }
