@@ -70,7 +70,18 @@ namespace ArduinoIntegration
       {
          if (TryGetParameter(strKey, out strValue))
          {
-            strValue = m_reParameterResolver.Replace(strValue, m_fnGetKeyValue, MaxRegexMatchCount);
+            if (s_ResolvingKeys == null)
+               s_ResolvingKeys = new HashSet<string>();
+            if (!s_ResolvingKeys.Add(strKey))
+               return false;
+            try
+            {
+               strValue = m_reParameterResolver.Replace(strValue, m_fnGetKeyValue, MaxRegexMatchCount);
+            }
+            finally
+            {
+               s_ResolvingKeys.Remove(strKey);
+            }
             return true;
          }
 
@@ -79,7 +90,7 @@ namespace ArduinoIntegration
 
       /// <summary>
       /// Recursion lets a value reference keys that themselves hold placeholders; a key that refers
-      /// back to itself keeps recursing with no depth limit.
+      /// back to one still being resolved is left as written.
       /// </summary>
       private string GetKeyValue(Match m)
       {
@@ -101,6 +112,9 @@ namespace ArduinoIntegration
       private readonly Dictionary<string, string> m_LocalParameters = new Dictionary<string, string>();
       private readonly ParameterStore m_Parent;
       private readonly MatchEvaluator m_fnGetKeyValue;
+
+      [ThreadStatic]
+      private static HashSet<string> s_ResolvingKeys;
 
       /// <summary>
       /// Key names may hold letters, digits, underscore, dot and dash; the two-second timeout
