@@ -137,6 +137,7 @@ namespace ZENVAREL.Communications
 
 							if (nResult == 0)
 							{
+								m_Description.State = OperationState.Failed_Cancelled;
 								break;
 							}
 							else if (nResult == 1)
@@ -154,7 +155,7 @@ namespace ZENVAREL.Communications
 								m_Description.State = OperationState.Failed_Timeout;
 								// The using block closes the partly written file and leaves it on
 								// disk.
-								return;
+								break;
 							}
 						}
 						else
@@ -164,6 +165,10 @@ namespace ZENVAREL.Communications
 							// 3000 ms before finishing.
 							if (whAbort.WaitOne(3000))
 							{
+								if (bMoreToTransfer)
+								{
+									m_Description.State = OperationState.Failed_Cancelled;
+								}
 								break;
 							}
 						}
@@ -183,6 +188,10 @@ namespace ZENVAREL.Communications
 			}
 			catch (Exception e)
 			{
+				lock (m_oLock)
+				{
+					m_LocalFile = null;
+				}
 				m_Description.SetFailed(e);
 			}
 		}
@@ -221,6 +230,7 @@ namespace ZENVAREL.Communications
 		public void ReceivedData(uint uStartAddress, byte[] abyData, bool bMoreToCome)
 		{
 			int nNextByte;
+			bool bWritten = false;
 
 			lock (m_oLock)
 			{
@@ -235,6 +245,7 @@ namespace ZENVAREL.Communications
 						m_bMoreToTransfer = false;
 					}
 					m_TimeTracker.CompleteTransmission();
+					bWritten = true;
 				}
 				nNextByte = m_nNextByte;
 			}
@@ -257,7 +268,7 @@ namespace ZENVAREL.Communications
 			m_Description.UpdateBytesTransferred(nNextByte, m_Description.Size);
 
 			// The file is complete
-			if (bMoreToCome == false)
+			if (bWritten && bMoreToCome == false)
 			{
 				m_Description.State = OperationState.Succeeded;
 				// Let the other side know that we are done so it can clean up memory
