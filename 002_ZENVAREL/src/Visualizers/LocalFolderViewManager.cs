@@ -166,10 +166,14 @@ namespace ZENVAREL.Visualizers
 						if (strExt.Length > 4) {
 							strExt = strExt.Substring(0, 4);
 						}
-						// Names over 12 characters become the first 8 characters plus up to 4 of
-						// the extension, counting the dot. For example "reportfinal.text" becomes
-						// "reportfi.tex".
-						strRemoteName = strRemoteName.Substring(0, 8) + strExt;
+						// Names over 12 characters become up to the first 8 characters of the base
+						// name plus up to 4 of the extension, counting the dot. For example
+						// "reportfinal.text" becomes "reportfi.tex".
+						string strBase = Path.GetFileNameWithoutExtension(strRemoteName);
+						if (strBase.Length > 8) {
+							strBase = strBase.Substring(0, 8);
+						}
+						strRemoteName = strBase + strExt;
 					}
 					// remote path does not support spaces in file name
 					strRemoteName = strRemoteName.Replace(' ', '_');
@@ -217,9 +221,14 @@ namespace ZENVAREL.Visualizers
 			if (context == null) {
 				return null;
 			}
-			// Any exception from building the jobs goes out of the MouseMove handler that started
-			// the drag.
-			return CreateSendOperationsForSelection(context).Cast<IFileOperation>().ToList();
+			// A missing file or a too small device buffer is shown to the user and no drag starts.
+			try {
+				return CreateSendOperationsForSelection(context).Cast<IFileOperation>().ToList();
+			}
+			catch (Exception ex) when (ex is FileNotFoundException || ex is DeviceFileTransferException) {
+				MessageBox.Show(m_lvFiles, ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return null;
+			}
 		}
 	}
 }
