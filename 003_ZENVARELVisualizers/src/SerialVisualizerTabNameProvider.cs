@@ -99,12 +99,13 @@ namespace ZENVAREL.Visualizers
 				Rename.CurrentName = m_Visualizer.ContentName;
 				Rename.ShowPortName = this.ShowPortName;
 				Rename.ShowSourceName = this.ShowSourceName;
-				// The tab title is not refreshed here after OK.
+				// The tab title is refreshed here after OK.
 				if( Rename.ShowDialog( m_Visualizer ) == DialogResult.OK )
 				{
 					m_Visualizer.ContentName = Rename.CurrentName;
 					ShowPortName = Rename.ShowPortName;
 					ShowSourceName = Rename.ShowSourceName;
+					UpdateVisualizerText();
 				}
 			}
 		}
