@@ -57,7 +57,7 @@ namespace ZENVAREL.Update
         }
         else
         {
-          SetToolButtonIndicator(EButtonIndicator.None);
+          if (m_ToolButton != null) SetToolButtonIndicator(EButtonIndicator.None);
         }
       }
       catch (UpdateException eUpdate)
