@@ -33,12 +33,15 @@ namespace ZENVAREL.DocumentationEditor
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (components != null))
+            if (disposing)
             {
-                components.Dispose();
-                // Only the name-changed handler is detached here; the Disposed handler stays on
-                // the content.
-                m_Content.ContentNameChanged -= Content_ContentNameChanged;
+                if (components != null) components.Dispose();
+                // Both content handlers are detached here.
+                if (m_Content != null)
+                {
+                    m_Content.ContentNameChanged -= Content_ContentNameChanged;
+                    m_Content.Disposed -= Content_Destroyed;
+                }
             }
 
             base.Dispose(disposing);
