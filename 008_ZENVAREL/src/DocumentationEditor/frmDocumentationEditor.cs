@@ -137,7 +137,16 @@ namespace ZENVAREL.DocumentationEditor
                     System.Windows.Forms.MessageBox.Show( this, string.Format( "{0} is too large. It must be less than {1} kb", s, 300000 / 1024F ), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning );
                     return;
                 }
-                Image img = Image.FromFile( ofnImportImage.FileName );
+                Image img;
+                try
+                {
+                    img = Image.FromFile( ofnImportImage.FileName );
+                }
+                catch ( Exception ex ) when ( ex is OutOfMemoryException || ex is ArgumentException || ex is IOException )
+                {
+                    System.Windows.Forms.MessageBox.Show( this, string.Format( "{0} could not be loaded as an image.", s ), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning );
+                    return;
+                }
                 m_Store.AddImage( img, s );
             }
         }
