@@ -453,7 +453,7 @@ namespace ZENVAREL.Programmers.AVRDude
         {
             if (e.PropertyName == nameof(m_ProgrammingData.DisplayName))
             {
-                if (!string.Equals(m_Controls?.Description.Text, m_ProgrammingData.DisplayName))
+                if (m_Controls?.Description != null && !string.Equals(m_Controls.Description.Text, m_ProgrammingData.DisplayName))
                 {
                     m_Controls.Description.Text = m_ProgrammingData.DisplayName;
                 }
