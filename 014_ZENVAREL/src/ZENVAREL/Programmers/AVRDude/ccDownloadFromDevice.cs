@@ -97,7 +97,7 @@ namespace ZENVAREL.Programmers.AVRDude
         protected override bool ReadyToProgram
         {
             // Besides the base checks, a download also needs a non-empty destination.
-            get { return base.ReadyToProgram && !m_DownloadData.Destination.Empty; }
+            get { return base.ReadyToProgram && m_DownloadData.Destination != null && !m_DownloadData.Destination.Empty; }
         }
 
         /// <inheritdoc cref="ccAVRDudeProgrammerBase.CreateProgrammer"/>
