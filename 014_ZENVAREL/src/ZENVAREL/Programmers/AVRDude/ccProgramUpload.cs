@@ -124,7 +124,7 @@ namespace ZENVAREL.Programmers.AVRDude
             try
             {
                 string FullSourcePath = GetFullSourcePath();
-                if (!String.IsNullOrEmpty(FullSourcePath))
+                if (!String.IsNullOrEmpty(FullSourcePath) && File.Exists(FullSourcePath))
                 {
                     return File.GetLastWriteTime(FullSourcePath);
                 }
