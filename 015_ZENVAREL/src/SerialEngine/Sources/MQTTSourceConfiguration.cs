@@ -67,6 +67,8 @@ namespace ZENVAREL.SerialEngine.Sources
                 builder.WithTls ( );
             if ( CleanSession )
                 builder.WithCleanSession ( true );
+            else
+                builder.WithCleanSession ( false );
             // Gives the final client id. For example, ClientId "Tool" becomes "Tool.<instance
             // guid>". With an empty ClientId, no client id is set.
             if ( !string.IsNullOrEmpty ( ClientId ) )
