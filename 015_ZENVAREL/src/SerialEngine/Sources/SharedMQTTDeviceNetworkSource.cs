@@ -92,6 +92,7 @@ namespace ZENVAREL.SerialEngine.Sources
                 m_DeviceNetworkTopics.StreamTopic = sr.ProjectSettings.GetOrDefault ( "stream-topic", m_DeviceNetworkTopics.StreamTopic );
                 m_DeviceNetworkTopics.CommandTopic = sr.ProjectSettings.GetOrDefault ( "command-topic", m_DeviceNetworkTopics.CommandTopic );
                 m_DeviceNetworkTopics.ResponseTopic = sr.ProjectSettings.GetOrDefault ( "response-topic", m_DeviceNetworkTopics.ResponseTopic );
+                RegisterTopicsToSubscribe ( );
 
                 // An empty stored id leaves the current destination unchanged, because
                 // MqttEndPointAddress rejects empty ids.
