@@ -271,6 +271,7 @@ namespace ZENVAREL.SerialEngine.Sources
 		/// </summary>
 		public async Task SubscribeTo(IEnumerable<ITopic> NewTopics, CancellationToken ctAbort)
 		{
+			bool bOwnsUpdate = false;
 			try
 			{
 				HashSet<ITopic> TopicsToUnsubscribe = null;
@@ -281,6 +282,7 @@ namespace ZENVAREL.SerialEngine.Sources
 					if (m_bUpdatingSubscriptions)
 						throw new SerialConnectionException("Already updating subscriptions. Try again later.");
 					m_bUpdatingSubscriptions = true;
+					bOwnsUpdate = true;
 
 					// The desired set is updated before any broker call, so it holds the new
 					// topics even when subscribing later fails.
@@ -379,9 +381,12 @@ namespace ZENVAREL.SerialEngine.Sources
 			}
 			finally
 			{
-				lock (m_oLock)
+				if (bOwnsUpdate)
 				{
-					m_bUpdatingSubscriptions = false;
+					lock (m_oLock)
+					{
+						m_bUpdatingSubscriptions = false;
+					}
 				}
 			}
 		}
@@ -569,7 +574,7 @@ namespace ZENVAREL.SerialEngine.Sources
 				using (var cts = new CancellationTokenSource(m_nSendTimeout))
 				{
 					// Blocks the caller until the publish completes or the timeout cancels it.
-					var mqttPublishResult = m_Client.PublishAsync(payload, cts.Token).Result;
+					var mqttPublishResult = m_Client.PublishAsync(payload, cts.Token).GetAwaiter().GetResult();
 					if (mqttPublishResult.ReasonCode != MqttClientPublishReasonCode.Success)
 					{
 						throw new SerialConnectionException("Publishing to " + strTopic + " failed: " + mqttPublishResult.ReasonString);
