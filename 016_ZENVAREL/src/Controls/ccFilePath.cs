@@ -113,7 +113,7 @@ namespace ZENVAREL.Controls
                     || (m_Current != null && m_Current.Equals(value) == false))
                 {
                     m_Current = value;
-                    txtSource.Text = m_Current.DisplayPath;
+                    txtSource.Text = m_Current == null ? string.Empty : m_Current.DisplayPath;
                     OnPathChanged();
                 }
             }
