@@ -94,12 +94,12 @@ namespace ZENVAREL.Visualizers {
 					ofd.FilterIndex = m_nDefaultOpenFilterIndex;
 					// The stored value replaces the default only when it exists; the default is
 					// set first so it serves as the fallback for GetValue.
-					ofd.FilterIndex = (int)rkSettings.GetValue(RV_OpenFilterIndex, ofd.FilterIndex);
+					ofd.FilterIndex = (int)(rkSettings?.GetValue(RV_OpenFilterIndex, ofd.FilterIndex) ?? ofd.FilterIndex);
 					if (ofd.ShowDialog(m_frmParentForm) == DialogResult.OK) {
 						strFilePath = ofd.FileName;
 						// The filter index is stored only after OK, so cancelling keeps the
 						// previous choice.
-						rkSettings.SetValue(RV_OpenFilterIndex, ofd.FilterIndex, Microsoft.Win32.RegistryValueKind.DWord);
+						rkSettings?.SetValue(RV_OpenFilterIndex, ofd.FilterIndex, Microsoft.Win32.RegistryValueKind.DWord);
 						return true;
 					}
 				}
@@ -115,10 +115,10 @@ namespace ZENVAREL.Visualizers {
 					sfd.FilterIndex = m_nDefaultSaveFilterIndex;
 					// Same fallback order as PromptOpen: the constructor default first, then the
 					// stored index.
-					sfd.FilterIndex = (int)rkSettings.GetValue(RV_SaveFilterIndex, sfd.FilterIndex);
+					sfd.FilterIndex = (int)(rkSettings?.GetValue(RV_SaveFilterIndex, sfd.FilterIndex) ?? sfd.FilterIndex);
 					if (sfd.ShowDialog(m_frmParentForm) == DialogResult.OK) {
 						strFilePath = sfd.FileName;
-						rkSettings.SetValue(RV_SaveFilterIndex, sfd.FilterIndex, Microsoft.Win32.RegistryValueKind.DWord);
+						rkSettings?.SetValue(RV_SaveFilterIndex, sfd.FilterIndex, Microsoft.Win32.RegistryValueKind.DWord);
 						return true;
 					}
 				}
