@@ -230,7 +230,7 @@ namespace ZENVAREL.Visualizers {
 			// Only closes started by the user are confirmed; closing all windows or shutting down
 			// the application skips the prompt.
 			if (e.CloseReason == CloseReason.UserClosing) {
-				if (this.m_bPromptToClose) {
+				if (this.m_bPromptToClose && this.m_Visualizer != null) {
 					if (MessageBox.Show(this, "Are you sure you want to close " + this.m_Visualizer.UI.Text + "? This change can not be undone.", "Close " + this.m_Visualizer.UI.Text,
 							MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) != DialogResult.Yes) {
 						e.Cancel = true;
