@@ -850,7 +850,7 @@ namespace XBeeTools
 					else
 					{
 						// try and send!
-						Source.SendPayload( m_SelectedAddress, m_lbyBytesToSend.ToArray() );
+						Source.SendPayload( ((XBeeDevice)cbDestinationAddresses.SelectedItem).Address, m_lbyBytesToSend.ToArray() );
 					}
 				}
 				else
@@ -874,7 +874,8 @@ namespace XBeeTools
             // the maximum in ASCII mode was 100 bytes
             if (abyData.Length + m_lbyBytesToSend.Count > 100)
             {
-                throw new ApplicationException("Payload exceeds maximum size");
+                ReportStatus("Payload exceeds maximum size", XBeeConst.EStatusMessageType.Error);
+                return;
             }
 
             for (int i = 0; i < abyData.Length; i++)
