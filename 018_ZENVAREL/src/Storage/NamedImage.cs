@@ -65,7 +65,8 @@ namespace ZENVAREL.Storage
             if (img == null)
                 throw new ArgumentNullException(@"img");
 
-            using (MemoryStream ms = new MemoryStream())
+            // The stream stays open because the image reads from it for its whole life.
+            MemoryStream ms = new MemoryStream();
             {
                 ImageFormat imgFmt = img.RawFormat;
                 if (!(imgFmt.Equals(ImageFormat.Png) || imgFmt.Equals(ImageFormat.Jpeg)))
