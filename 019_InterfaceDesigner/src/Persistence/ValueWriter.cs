@@ -163,7 +163,7 @@ namespace InterfaceDesigner.Persistence
                 XmlNode xnArg = xdDesign.CreateElement("argument");
                 if (SaveValue(
                         oArg,
-                        TypeDescriptor.GetConverter(oArg),
+                        oArg == null ? null : TypeDescriptor.GetConverter(oArg),
                         xnArg))
                 {
                     xnRet.AppendChild(xnArg);
