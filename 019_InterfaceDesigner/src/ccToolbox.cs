@@ -50,6 +50,7 @@ namespace InterfaceDesigner
                     try
                     {
                         lvTools.Items.Clear();
+                        lvTools.Groups.Clear();
 
                         foreach (IToolboxItemProvider provider in catalog.Providers)
                         {
@@ -100,7 +101,8 @@ namespace InterfaceDesigner
             // type; a tool is listed once per category.
             if (strCategories == null || strCategories.Length == 0)
             {
-                Attribute[] attribs = Attribute.GetCustomAttributes(tbiTool.GetType(m_DesignerHost), typeof(CategoryAttribute));
+                Type toolType = tbiTool.GetType(m_DesignerHost);
+                Attribute[] attribs = toolType == null ? new Attribute[0] : Attribute.GetCustomAttributes(toolType, typeof(CategoryAttribute));
 
                 if (attribs.Length > 0)
                 {
