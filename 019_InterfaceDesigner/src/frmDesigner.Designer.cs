@@ -749,6 +749,7 @@ namespace InterfaceDesigner {
             this.mnuFormatOrderMoveForward.Name = "mnuFormatOrderMoveForward";
             this.mnuFormatOrderMoveForward.Size = new System.Drawing.Size(158, 22);
             this.mnuFormatOrderMoveForward.Text = "Move Forward";
+            this.mnuFormatOrderMoveForward.Click += new System.EventHandler(this.Menu_Click);
             // 
             // mnuFormatOrderMoveBackward
             // 
@@ -756,6 +757,7 @@ namespace InterfaceDesigner {
             this.mnuFormatOrderMoveBackward.Name = "mnuFormatOrderMoveBackward";
             this.mnuFormatOrderMoveBackward.Size = new System.Drawing.Size(158, 22);
             this.mnuFormatOrderMoveBackward.Text = "Move Backward";
+            this.mnuFormatOrderMoveBackward.Click += new System.EventHandler(this.Menu_Click);
             // 
             // toolStripMenuItem5
             // 
@@ -768,6 +770,7 @@ namespace InterfaceDesigner {
             this.mnuFormatOrderMoveToFront.Name = "mnuFormatOrderMoveToFront";
             this.mnuFormatOrderMoveToFront.Size = new System.Drawing.Size(158, 22);
             this.mnuFormatOrderMoveToFront.Text = "Move to Front";
+            this.mnuFormatOrderMoveToFront.Click += new System.EventHandler(this.Menu_Click);
             // 
             // mnuFormatOrderMoveToBack
             // 
@@ -775,6 +778,7 @@ namespace InterfaceDesigner {
             this.mnuFormatOrderMoveToBack.Name = "mnuFormatOrderMoveToBack";
             this.mnuFormatOrderMoveToBack.Size = new System.Drawing.Size(158, 22);
             this.mnuFormatOrderMoveToBack.Text = "Move to Back";
+            this.mnuFormatOrderMoveToBack.Click += new System.EventHandler(this.Menu_Click);
             // 
             // mnuMakeSameSize
             // 
