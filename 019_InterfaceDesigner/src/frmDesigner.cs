@@ -118,7 +118,7 @@ namespace InterfaceDesigner
                     components.Dispose();
                 }
 
-                m_ParentServices.GetService<IApplicationProjectComponentsManager>().Remove(this);
+                m_ParentServices.GetService<IApplicationProjectComponentsManager>()?.Remove(this);
             }
             base.Dispose(disposing);
         }
