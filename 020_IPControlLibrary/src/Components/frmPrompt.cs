@@ -48,10 +48,10 @@ namespace IPControlLibrary.Components
 
       bttnSelectAll.Visible = nNumPrompts > 1;
 
-      bttnStopSending.Visible = nNumPendingResponses > 5 && nNumPrompts > 5;
+      bttnStopSending.Visible = nNumPendingResponses > 5;
 
       bttnSelectAll.Enabled = nNumPrompts > 1;
-      bttnStopSending.Enabled = nNumPrompts > 1;
+      bttnStopSending.Enabled = nNumPendingResponses > 0;
 
       // Label
       lblSending.Text = string.Format("Sending {0} responses", nNumPendingResponses);
@@ -161,6 +161,10 @@ namespace IPControlLibrary.Components
       {
         m_PendingResponses.Clear();
         // On the next tick the queue is empty, so the timer switches itself off.
+        tmrSend.Enabled = true;
+      }
+      else
+      {
         tmrSend.Enabled = true;
       }
     }
