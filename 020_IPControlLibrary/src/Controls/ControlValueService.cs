@@ -4,6 +4,8 @@ using System.IO;
 using System.Windows.Forms;
 using System.Collections;
 using System.ComponentModel;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml;
 using ZENVAREL.Protocols.Expressions;
@@ -362,7 +364,7 @@ public class ControlValueService : IControlValueService
         {
             if(pd.PropertyType.IsSerializable)
             {
-                var bf = new BinaryFormatter();
+                var bf = new BinaryFormatter { Binder = new PropertyTypeBinder(pd.PropertyType) };
                 using var ms = new MemoryStream(Convert.FromBase64String(strPropertyValue));
                 var oValue = bf.Deserialize(ms);
                 pd.SetValue(Value, oValue);
@@ -371,4 +373,28 @@ public class ControlValueService : IControlValueService
     }
 
     private bool IsConversionSupported(TypeConverter Converter, Type ConversionType) => Converter.CanConvertFrom(ConversionType) && Converter.CanConvertTo(ConversionType);
+
+    private sealed class PropertyTypeBinder : SerializationBinder
+    {
+        private readonly HashSet<Type> m_AllowedTypes = new();
+
+        public PropertyTypeBinder(Type RootType) => CollectTypes(RootType);
+
+        public override Type? BindToType(string assemblyName, string typeName)
+        {
+            var type = Type.GetType($"{typeName}, {assemblyName}");
+            if(type == null || !m_AllowedTypes.Contains(type)) throw new SerializationException($"Type {typeName} is not permitted for this value");
+            return type;
+        }
+
+        private void CollectTypes(Type type)
+        {
+            if(!m_AllowedTypes.Add(type)) return;
+            if(type.HasElementType) CollectTypes(type.GetElementType()!);
+            foreach(var arg in type.GetGenericArguments()) CollectTypes(arg);
+            for(var t = type; t != null; t = t.BaseType)
+                foreach(var fi in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if(!fi.IsNotSerialized) CollectTypes(fi.FieldType);
+        }
+    }
 }
