@@ -40,9 +40,9 @@ namespace IPControlLibrary.Controls.Design
 		{
 			DesignerActionItemCollection coll = new DesignerActionItemCollection();
 			coll.Add(new DesignerActionHeaderItem(Properties.Resources.DAH_Communications));
-			// Only the first command name property is offered as an action item, even when the
-			// host has more.
-			AddCommandNameProperty(0, coll);
+			// Each command name property is offered as an action item, up to the four supported.
+			for (int nProperty = 0; nProperty < 4; nProperty++)
+				AddCommandNameProperty(nProperty, coll);
 
 			return coll;
 		}
