@@ -79,10 +79,11 @@ namespace IPControlLibrary.Controls.Design
 				// issues with the sub-classing of a Control by custom controls
 				var desProps = TypeDescriptor.GetProperties(Component);
 				// TextAlign is read by name because controls declare it separately; without it the
-				// text is taken as middle-centred.
+				// text is taken as middle-centred, as it is when TextAlign is not a content alignment.
 				var textAlign = desProps["TextAlign"];
-				if (textAlign != null)
-					alignment = (ContentAlignment)textAlign.GetValue(Component);
+				var textAlignValue = textAlign != null ? textAlign.GetValue(Component) : null;
+				if (textAlignValue is ContentAlignment)
+					alignment = (ContentAlignment)textAlignValue;
 
 				// Baseline is the font-derived line for the alignment plus a per-control pixel
 				// adjustment for borders, glyphs and flat style.
