@@ -144,8 +144,7 @@ namespace IPControlLibrary.Controls
         #region Helper functions
 
         /// <summary>
-        /// Base OnClick is not called, so Click event subscribers on this control are never
-        /// notified.
+        /// Base OnClick is called, so Click event subscribers on this control are notified.
         /// </summary>
         protected override void OnClick(EventArgs e)
         {
@@ -154,6 +153,7 @@ namespace IPControlLibrary.Controls
             {
                 SendHelper.Send(this.OnClickSend, this.m_CommandManager, Site);
             }
+            base.OnClick(e);
         }
 
         /// <summary>
