@@ -56,6 +56,7 @@ namespace IPControlLibrary.Controls
 
         protected override void OnClick(EventArgs e)
         {
+            base.OnClick(e);
             if (Destination == null)
             {
                 MessageBox.Show(Properties.Resources.ERR_NoAddress, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
