@@ -86,9 +86,8 @@ namespace IPControlLibrary.Controls
         {
             foreach (IPValueListItem oItm in m_WrappedCollection)
             {
-                // This writes detached copies with a null Owner, not the stored items, so edits to
-                // the copies do not reach the list.
-                array[arrayIndex++] = new IPValueListItem { Name = oItm.Name, Owner = null, Value = oItm.Value };
+                // This writes the stored items themselves, so edits to them reach the list.
+                array[arrayIndex++] = oItm;
             }
         }
 
