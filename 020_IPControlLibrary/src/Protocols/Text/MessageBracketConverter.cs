@@ -171,7 +171,7 @@ namespace IPControlLibrary.Protocols.Text
                 {
                     try
                     {
-                        strValue = string.Format(strValue);
+                        strValue = ConvertFrom(context, System.Globalization.CultureInfo.CurrentCulture, strValue).ToString();
                     }
                     catch (FormatException)
                     {
