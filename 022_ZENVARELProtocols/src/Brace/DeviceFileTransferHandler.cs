@@ -170,6 +170,15 @@ namespace ZENVAREL.Protocols.Brace
             }
             catch (FormatException)
             {
+                dc.DataDestinations.Invoke<IDeviceFileTransfer>(
+                    x => 
+                        x.ReceivedErrorResult( DFTResultCode.ProtocolError ) );
+
+				lock ( m_oLock )
+				{
+					++m_nTotalProtocolErrors;
+				}
+                PlotErrorData(dc);
             }
         }
 
