@@ -110,8 +110,9 @@ namespace ZENVAREL.Protocols.UI
             using (var dlg = new frmChannelEditor(m_SelectedChannels, m_ActiveTracker))
             {
                 dlg.ShowDialog();
-                // The dialog edits m_SelectedChannels directly, so the button text is refreshed
-                // once it closes, whatever the dialog result.
+                // The dialog edits m_SelectedChannels directly, so the list and the button text
+                // are refreshed once it closes, whatever the dialog result.
+                DropDown_Opening(this, new CancelEventArgs());
                 UpdateSelection();
             }
         }
