@@ -58,7 +58,7 @@ namespace ZENVAREL.CoreInterface
             {
                 int nHash = 489141695;
                 nHash = (nHash * -1521134295) + Kind.GetHashCode();
-                nHash = (nHash * -1521134295) + EqualityComparer<string>.Default.GetHashCode(FilePath);
+                nHash = (nHash * -1521134295) + StringComparer.OrdinalIgnoreCase.GetHashCode(FilePath);
                 return nHash;
             }
         }
