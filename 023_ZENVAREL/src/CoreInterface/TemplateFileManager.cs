@@ -64,6 +64,10 @@ namespace ZENVAREL.CoreInterface
                 return;
             m_Watcher.Changed -= Watcher_Changed;
             m_Watcher.Dispose();
+            if (m_WatchTimer == null)
+                return;
+            m_WatchTimer.Elapsed -= WatchTimer_Elapsed;
+            m_WatchTimer.Dispose();
         }
 
         /// <summary> Gets the full, absolute, path to the user template folder. </summary>
