@@ -146,9 +146,9 @@ namespace ZENVAREL.Visualizers.Sources
             {
                 if (m_Source.AutoConnect)
                 {
-                    // Wait blocks the UI thread until the connection attempt finishes. This only
+                    // Waiting blocks the UI thread until the connection attempt finishes. This only
                     // happens when AutoConnect is set.
-                    m_Source.ConnectAsync().Wait();
+                    m_Source.ConnectAsync().GetAwaiter().GetResult();
                 }
             }
             catch (IOException ex)
