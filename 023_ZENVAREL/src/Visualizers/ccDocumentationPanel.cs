@@ -257,14 +257,15 @@ namespace ZENVAREL.Visualizers
                        };
         }
         /// <summary>
-        /// Only nodes with no Tag match. Root items and group nodes that already hold their header
-        /// item are never returned. The match ignores case, unlike the check against the previous
+        /// Only nodes with no Tag, or holding their group's header item, match. Root items are never
+        /// returned. The match ignores case, unlike the check against the previous
         /// group.
         /// </summary>
         private TreeNode FindGroupNode(string strGroup)
         {
             foreach (TreeNode node in tvItems.Nodes)
-                if (node.Tag == null && string.Equals(node.Text, strGroup, StringComparison.OrdinalIgnoreCase))
+                if ((node.Tag == null || (node.Tag is DocItem di && !string.IsNullOrEmpty(di.Group) && string.Equals(di.Group, node.Text)))
+                    && string.Equals(node.Text, strGroup, StringComparison.OrdinalIgnoreCase))
                     return node;
             return null;
         }
