@@ -13,7 +13,7 @@ namespace ZENVAREL.Visualizers
 			// X holds an XDate value, which is converted to a DateTime for output. The written
 			// times go down to ten-thousandths of a second.
 			DateTime d = XDate.XLDateToDateTime(DataPoint.X);
-			twData.Write("{0:yyyy-MM-dd HH:mm:ss.ffff}{1}{2}", d, strSeparator, DataPoint.Y);
+			twData.Write("{0:yyyy-MM-dd HH:mm:ss.ffff}{1}{2}", d, strSeparator, DataPoint.Y.ToString(CultureInfo.InvariantCulture));
 		}
 
 		public bool ParseValue(string strXValue, string strYValue, out PointPair ParsedValue)
