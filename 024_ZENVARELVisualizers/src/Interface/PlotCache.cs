@@ -72,8 +72,20 @@ namespace ZENVAREL.Visualizers.Interface
             {
                 // The loop ends when no data arrives for 200 ms, and the task then completes; the
                 // next SendData starts a fresh one.
-                while (m_evtMoreData.WaitOne(200))
+                while (true)
                 {
+                    if (!m_evtMoreData.WaitOne(200))
+                    {
+                        lock (m_oLock)
+                        {
+                            if (m_Cache.Count == 0)
+                            {
+                                m_GraphUpdateTask = null;
+                                break;
+                            }
+                        }
+                    }
+
                     List<PlotDataCache<TXType>> oOutstanding = null;
 
                     lock (m_oLock)
