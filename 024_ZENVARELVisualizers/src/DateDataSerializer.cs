@@ -13,15 +13,15 @@ namespace ZENVAREL.Visualizers
 			// X holds an XDate value, which is converted to a DateTime for output. The written
 			// times go down to ten-thousandths of a second.
 			DateTime d = XDate.XLDateToDateTime(DataPoint.X);
-			twData.Write("{0:yyyy-MM-dd HH:mm:ss.ffff}{1}{2}", d, strSeparator, DataPoint.Y.ToString(CultureInfo.InvariantCulture));
+			twData.Write("{0:yyyy-MM-dd HH:mm:ss.ffff}{1}{2}", d, strSeparator, DataPoint.Y);
 		}
 
 		public bool ParseValue(string strXValue, string strYValue, out PointPair ParsedValue)
 		{
 			DateTime d;
 			double x, y;
-			// The date is parsed with the current culture, and Y with the invariant culture.
-			if (DateTime.TryParse(strXValue, out d) && double.TryParse(strYValue, NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+			// The date and Y are parsed with the current culture, as they are written.
+			if (DateTime.TryParse(strXValue, out d) && double.TryParse(strYValue, out y))
 			{
 				x = XDate.DateTimeToXLDate(d);
 				ParsedValue = new PointPair(x, y);

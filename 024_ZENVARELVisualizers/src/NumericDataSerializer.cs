@@ -19,9 +19,9 @@ namespace ZENVAREL.Visualizers
         public bool ParseValue(string strXValue, string strYValue, out PointPair ParsedValue)
         {
             double x, y;
-            // Both values must parse, and Y is read with the invariant culture. On failure
-            // ParsedValue is null.
-            if (double.TryParse(strXValue, out x) && double.TryParse(strYValue, NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+            // Both values must parse, and are read with the current culture, as they are written.
+            // On failure ParsedValue is null.
+            if (double.TryParse(strXValue, out x) && double.TryParse(strYValue, out y))
             {
                 ParsedValue = new PointPair(x, y);
                 return true;
