@@ -81,7 +81,7 @@ namespace ZENVAREL.Visualizers
                 double  dblAverage   = dblSum / iN;
                 // Population variance computed as mean of squares minus square of mean, which
                 // divides by N rather than N − 1.
-                double  dblVariance  = dblSumSq / iN - dblAverage * dblAverage;
+                double  dblVariance  = Math.Max(0.0, dblSumSq / iN - dblAverage * dblAverage);
                 StandardDeviation    = Math.Sqrt( dblVariance );
             }
             else
