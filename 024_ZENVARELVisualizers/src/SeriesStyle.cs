@@ -12,7 +12,8 @@ namespace ZENVAREL.Visualizers {
     [Serializable]
     public class SeriesStyle {
         /// <summary>Which style options have been set for this configuration and need to be applied to the module.</summary>
-        public StylesUpdated ToUpdate { get; } = StylesUpdated.All;
+        [XmlIgnore]
+        public StylesUpdated ToUpdate { get; private set; } = StylesUpdated.All;
 
         /// <summary>
         /// Creates a new instance populated with default colors and styles
@@ -291,8 +292,7 @@ namespace ZENVAREL.Visualizers {
         }
 
         public SeriesStyle Clone() {
-            // FilledSymbol is not copied, so the copy always starts unfilled. ToUpdate has no
-            // setter and stays All, which means the copy applies every style.
+            // Every style value and the update flags are copied, so the copy applies the same styles.
             return new SeriesStyle() {
                 LineColor = this.LineColor,
                 LineStyle = this.LineStyle,
@@ -300,8 +300,10 @@ namespace ZENVAREL.Visualizers {
                 SymbolType = this.SymbolType,
                 SymbolColor = this.SymbolColor,
                 SymbolSize = this.SymbolSize,
+                FilledSymbol = this.FilledSymbol,
                 Visible = this.Visible,
-                AxisIndex = this.AxisIndex
+                AxisIndex = this.AxisIndex,
+                ToUpdate = this.ToUpdate
             };
         }
 
@@ -422,7 +424,7 @@ namespace ZENVAREL.Visualizers {
 
 
                 //--- Change symbol details ---
-                if (ToUpdate.HasFlag(StylesUpdated.SymbolType | StylesUpdated.SymbolColor)) {
+                if ((ToUpdate & (StylesUpdated.SymbolType | StylesUpdated.SymbolColor)) != StylesUpdated.None) {
                     liMyCurve.Symbol = new Symbol(eSymbol, clData);
 
                     // A freshly built symbol keeps its own fill unless a filled symbol was asked
@@ -437,7 +439,7 @@ namespace ZENVAREL.Visualizers {
                         liMyCurve.Symbol.Fill = new Fill();
                     }
                 }
-                if (ToUpdate.HasFlag(StylesUpdated.SymbolSize)) {
+                if (bForceFilled || ToUpdate.HasFlag(StylesUpdated.SymbolSize)) {
                     liMyCurve.Symbol.Size = fSymbolSize;
                 }
 
