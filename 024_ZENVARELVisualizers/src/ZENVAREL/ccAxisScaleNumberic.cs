@@ -315,11 +315,11 @@ namespace ZENVAREL
             {
                 throw new FormatException(string.Format(bLog ? Visualizers.Properties.Resources.InvalidMaxForLog : Visualizers.Properties.Resources.InvalidMax, strAxisName));
             }
-            if (!this.MajorTickAuto && double.IsNaN(this.MajorTick))
+            if (!this.MajorTickAuto && (double.IsNaN(this.MajorTick) || this.MajorTick <= 0))
             {
                 throw new FormatException(string.Format(Visualizers.Properties.Resources.InvalidMajorTick, strAxisName));
             }
-            if (!this.MinorTickAuto && double.IsNaN(this.MinorTick))
+            if (!this.MinorTickAuto && (double.IsNaN(this.MinorTick) || this.MinorTick <= 0))
             {
                 throw new FormatException(string.Format(Visualizers.Properties.Resources.InvalidMinorTick, strAxisName));
             }
