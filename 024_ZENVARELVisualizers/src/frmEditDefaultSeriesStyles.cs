@@ -296,19 +296,20 @@ namespace ZENVAREL.Visualizers
         }
 
         /// <summary>
-        /// Changes only the name and axis text of an existing row. The line and marker cells are
+        /// Changes the name, style and axis text of an existing row. The line and marker cells are
         /// repainted from the Tag by the owner-draw handler, hence the Invalidate.
         /// </summary>
         private void UpdateStyle(ListViewItem lviExisting, string strNewName, SeriesStyle style)
         {
             lviExisting.Text = strNewName;
+            lviExisting.Tag = style;
             SetAxisText(lviExisting, style);
             lvStyles.Invalidate();
         }
 
         /// <summary>
         /// Opens the series editor on the row's name and style. On OK the row takes the returned
-        /// name and axis.
+        /// name, style and axis.
         /// </summary>
         private void EditItem(ListViewItem lvi)
         {
