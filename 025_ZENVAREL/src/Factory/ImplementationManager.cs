@@ -153,9 +153,9 @@ namespace ZENVAREL.Factory
 
             foreach (var searchType in rgExports)
             {
-                // Abstract classes pass this test, so with RequireDefaultConstructor off,
-                // CreateInstance can fail later for them.
-                if (searchType.IsClass && typeof(TRequiredInterface).IsAssignableFrom(searchType))
+                // Abstract classes are skipped here, since CreateInstance cannot
+                // create them.
+                if (searchType.IsClass && !searchType.IsAbstract && typeof(TRequiredInterface).IsAssignableFrom(searchType))
                 {
                     var attrs = searchType.GetCustomAttributes(typeof(TAttribute), m_bAllowInheritance);
 
