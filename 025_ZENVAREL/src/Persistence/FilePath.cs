@@ -142,7 +142,8 @@ namespace ZENVAREL.Persistence
             if (m_bRelative)
                 return this;
 
-            return new FilePath(GetPathRelativeToProject(m_strPath, strProjectFolder), true);
+            var strRel = GetPathRelativeToProject(m_strPath, strProjectFolder);
+            return new FilePath(strRel, !System.IO.Path.IsPathRooted(strRel));
         }
 
         static private string GetPathRelativeToProject(string strPath, string strProjectFolder)
@@ -156,12 +157,18 @@ namespace ZENVAREL.Persistence
             // UriFormatException.
             var relThere = new Uri(strPath);
 
-            return Uri.UnescapeDataString(relProject.MakeRelativeUri(relThere).OriginalString).Replace('/', '\\');
+            var relResult = relProject.MakeRelativeUri(relThere);
+            // On a different drive or root no relative form exists; keep the absolute path.
+            if (relResult.IsAbsoluteUri)
+                return strPath;
+
+            return Uri.UnescapeDataString(relResult.OriginalString).Replace('/', '\\');
         }
 
         static public FilePath CreateRelativePath(string strAbsolutePath, string strProjectFolder)
         {
-            return new FilePath(GetPathRelativeToProject(strAbsolutePath, strProjectFolder), true);
+            var strRel = GetPathRelativeToProject(strAbsolutePath, strProjectFolder);
+            return new FilePath(strRel, !System.IO.Path.IsPathRooted(strRel));
         }
     }
 }
