@@ -136,7 +136,7 @@ namespace ZENVAREL.ServicesModel.Factory
 	{
 		private readonly Regex m_reNameValidator;
 
-		public NameCreationService() : this("[a-zA-Z][a-zA-Z0-9_]*")
+		public NameCreationService() : this("^[a-zA-Z][a-zA-Z0-9_]*$")
 		{
 		}
 
@@ -742,7 +742,7 @@ namespace ZENVAREL.Services
 			}
 			// Unlike the constructor, truncation never throws. The result counts as valid only
 			// when an address remains.
-			if (EmailAddress.Length > MaximumEmailLength)
+			if (EmailAddress != null && EmailAddress.Length > MaximumEmailLength)
 			{
 				EmailAddress = EmailAddress.Substring(0, MaximumEmailLength);
 			}
@@ -1152,10 +1152,11 @@ namespace ZENVAREL.ServicesModel.Plugins
 
 			var pci = m_PluginCollections.FirstOrDefault(x => x.Assembly == assembly);
 
-			if (pci == null)
+			if (pci != null)
 			{
-				pci = new PluginContainer(assembly);
+				return true;
 			}
+			pci = new PluginContainer(assembly);
 
 			try
 			{
