@@ -158,6 +158,13 @@ namespace SimulatedStream.Editor {
         }
 
         protected override void Dispose(bool disposing) {
+            if (disposing) {
+                m_StreamManager.NewStream -= StreamManager_NewStream;
+                m_StreamManager.RemovedStream -= StreamManager_RemovedStream;
+                foreach (IVirtualStream vs in lbStreams.Items) {
+                    vs.NameChanged -= Stream_NameChanged;
+                }
+            }
             if (disposing && components != null) {
                 components.Dispose();
             }
