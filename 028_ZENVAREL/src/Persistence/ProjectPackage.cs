@@ -47,9 +47,9 @@ namespace ZENVAREL.Persistence
 			bool bIgnoreGhostPackage = false,
 			bool bShadowWrites = true)
 		{
-			// FileMode.Create, or OpenOrCreate on a missing file, means a fresh package; there are
+			// FileMode.Create or CreateNew, or OpenOrCreate on a missing file, means a fresh package; there are
 			// no stored settings to read, so the ghost lookup is skipped.
-			bool bCreating = FileMode == FileMode.Create;
+			bool bCreating = FileMode == FileMode.Create || FileMode == FileMode.CreateNew;
 			bCreating |= FileMode == FileMode.OpenOrCreate && !File.Exists(strFilename);
 
 			bIgnoreGhostPackage |= bCreating;
