@@ -274,9 +274,9 @@ namespace ZENVAREL.Project
 
             public void Clear()
             {
-                // Every item's Data must be non-null here, or Dispose throws.
+                // Items whose Data is null are skipped when disposing.
                 m_Items.ForEach(y => {
-                                            y.Data.Dispose();
+                                            y.Data?.Dispose();
                                         });
                 m_Items.Clear();
             }
