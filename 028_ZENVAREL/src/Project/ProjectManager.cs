@@ -432,6 +432,12 @@ namespace ZENVAREL.Project
 
                 throw;
             }
+            catch
+            {
+                m_strProjectPath = string.Empty;
+
+                throw;
+            }
         }
 
         protected void DoProjectOpen(string strFilename, bool bTemplate)
