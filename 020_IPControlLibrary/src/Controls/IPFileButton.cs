@@ -52,6 +52,7 @@ namespace IPControlLibrary.Controls
 
         protected override void OnClick(EventArgs e)
         {
+            base.OnClick(e);
             // Throws if not sited or the host offers no project service.
             var project = Site?.GetService<IProjectFile>() ?? throw new InvalidOperationException("Project file information is not available");
 
