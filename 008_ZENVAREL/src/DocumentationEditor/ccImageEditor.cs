@@ -70,10 +70,18 @@ namespace ZENVAREL.DocumentationEditor
                     return;
                 }
 
-                // Unlike the drop handler, a file that cannot be decoded is not caught here.
-                var newImage = System.Drawing.Image.FromFile(ofnImportImage.FileName);
-                pbImage.Image = newImage;
-                MarkDirty();
+                // As in the drop handler, a file that cannot be decoded is reported as unsupported.
+                try
+                {
+                    var newImage = System.Drawing.Image.FromFile(ofnImportImage.FileName);
+                    pbImage.Image = newImage;
+                    MarkDirty();
+                }
+                catch (OutOfMemoryException)
+                {
+                    MessageBox.Show(this, Filename + " is not supported", Application.ProductName,
+                                    MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                }
             }
 
         }
