@@ -37,9 +37,19 @@ namespace ZENVAREL.CoreInterface.Dialog
                 if (dlg.ShowDialog(this) != DialogResult.OK)
                     return;
 
-                // A copy, so the file is not kept open.
-                using (Image Loaded = Image.FromFile(dlg.FileName))
-                    m_PreviewImage = new Bitmap(Loaded);
+                // A copy, so the file is not kept open. A file that cannot be decoded is reported
+                // as unsupported.
+                try
+                {
+                    using (Image Loaded = Image.FromFile(dlg.FileName))
+                        m_PreviewImage = new Bitmap(Loaded);
+                }
+                catch (OutOfMemoryException)
+                {
+                    MessageBox.Show(this, System.IO.Path.GetFileName(dlg.FileName) + " is not supported", Application.ProductName,
+                                    MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                    return;
+                }
                 pbPreview.Image = m_PreviewImage;
             }
         }
