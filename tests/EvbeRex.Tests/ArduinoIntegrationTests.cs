@@ -75,6 +75,21 @@ namespace EvbeRex.Tests
             Assert.NotEmpty(Contributions.GatherUploadPatterns());
         }
 
+        // A board value that extends its platform's value of the same name refers to itself, and
+        // that reference is left as written instead of recursing without end.
+        [Fact]
+        public void ParameterReferringToItselfResolvesWithoutRecursing()
+        {
+            var Platform = new ParameterStore();
+            Platform.Set("compiler.flags", "-Os");
+            var Board = new ParameterStore(Platform);
+            Board.Set("build.mcu", "atmega328p");
+            Board.Set("compiler.flags", "{compiler.flags} -mmcu={build.mcu}");
+
+            Assert.True(Board.TryResolveValue("compiler.flags", out string strFlags));
+            Assert.Equal("{compiler.flags} -mmcu=atmega328p", strFlags);
+        }
+
         [Fact]
         public void InstallationReadsTheIdeVersionAndTheSketchbookFromPreferences()
         {

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel.Design;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -117,28 +118,53 @@ namespace EvbeRex.Tests
             Assert.Equal(new DateTime(2024, 3, 5, 15, 0, 0), XDate.XLDateToDateTime(pane.XAxis.Scale.Max));
         }
 
-        // The data a plot exports (as a report does) is read back by another plot's import.
+        // The data a plot exports (as a report does) is read back by another plot's import, also
+        // in a culture whose decimal separator is a comma.
         [Theory]
-        [InlineData(typeof(ccScatterPlotter), "{XYPLOT|DATA|A|1|2.5|2|-3}\r\n{XYPLOT|DATA|B|7|0.125}\r\n")]
-        [InlineData(typeof(ccChart), "{TIMEPLOT|DATA|A|2024-03-05 14:30:00|2.5|2024-03-05 14:30:01.5|-3}\r\n{TIMEPLOT|DATA|B|2024-03-06 00:00:00|0.125}\r\n")]
-        public void ExportedDataImportsBack(Type tPlot, string strMessages)
+        [InlineData(typeof(ccScatterPlotter), "{XYPLOT|DATA|A|1|2.5|2|-3}\r\n{XYPLOT|DATA|B|7|0.125}\r\n", "")]
+        [InlineData(typeof(ccChart), "{TIMEPLOT|DATA|A|2024-03-05 14:30:00|2.5|2024-03-05 14:30:01.5|-3}\r\n{TIMEPLOT|DATA|B|2024-03-06 00:00:00|0.125}\r\n", "")]
+        [InlineData(typeof(ccScatterPlotter), "{XYPLOT|DATA|A|1.5|2.5|2|-3}\r\n{XYPLOT|DATA|B|7|0.125}\r\n", "de-DE")]
+        [InlineData(typeof(ccChart), "{TIMEPLOT|DATA|A|2024-03-05 14:30:00|2.5|2024-03-05 14:30:01.5|-3}\r\n{TIMEPLOT|DATA|B|2024-03-06 00:00:00|0.125}\r\n", "de-DE")]
+        public void ExportedDataImportsBack(Type tPlot, string strMessages, string strCulture)
         {
             var source = (ccPlotter)typeof(PlotTests).GetMethod(nameof(Show), BindingFlags.NonPublic | BindingFlags.Instance).MakeGenericMethod(tPlot).Invoke(this, null);
             Play(source, strMessages, 2);
-            ((ccReportSettings)source.CreateReportPropertiesUI()).Format = FileNameTemplateProcessor.Csv;
-            source.GenerateTo(new FileNameTemplateProcessor(m_Folder));
-            string strExported = Path.Combine(m_Folder, "Graph 1.csv");
+            CultureInfo Culture = CultureInfo.CurrentCulture;
+            if (strCulture != "") CultureInfo.CurrentCulture = new CultureInfo(strCulture);
+            try
+            {
+                ((ccReportSettings)source.CreateReportPropertiesUI()).Format = FileNameTemplateProcessor.Csv;
+                source.GenerateTo(new FileNameTemplateProcessor(m_Folder));
+                string strExported = Path.Combine(m_Folder, "Graph 1.csv");
 
-            var target = (ccPlotter)Activator.CreateInstance(tPlot);
-            m_Form.Controls.Add(target);
-            object serializer = typeof(ccPlotter).GetMethod("GetSerializer", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new object[] { "," });
-            using (var reader = new StreamReader(strExported))
-                serializer.GetType().GetMethod("Read").Invoke(serializer, new object[] { reader });
+                var target = (ccPlotter)Activator.CreateInstance(tPlot);
+                m_Form.Controls.Add(target);
+                object serializer = typeof(ccPlotter).GetMethod("GetSerializer", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new object[] { "," });
+                using (var reader = new StreamReader(strExported))
+                    serializer.GetType().GetMethod("Read").Invoke(serializer, new object[] { reader });
 
-            GraphPane from = PaneOf(source), to = PaneOf(target);
-            Assert.Equal(new[] { "A", "B" }, to.CurveList.Select(c => c.Label.Text));
-            foreach (string strSeries in new[] { "A", "B" })
-                Assert.Equal(Points(from.CurveList[strSeries]), Points(to.CurveList[strSeries]));
+                GraphPane from = PaneOf(source), to = PaneOf(target);
+                Assert.Equal(new[] { "A", "B" }, to.CurveList.Select(c => c.Label.Text));
+                foreach (string strSeries in new[] { "A", "B" })
+                    Assert.Equal(Points(from.CurveList[strSeries]), Points(to.CurveList[strSeries]));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = Culture;
+            }
+        }
+
+        // A style with only a marker changes the series' symbol and keeps its size.
+        [Fact]
+        public void MarkerOnlyStyleChangesTheSymbol()
+        {
+            var plot = Show<ccScatterPlotter>();
+            Play(plot, "{XYPLOT|DATA|A|1|2}\r\n", 1);
+            float fSize = ((LineItem)PaneOf(plot).CurveList["A"]).Symbol.Size;
+            Play(plot, "{XYPLOT|DATA|A:D|3|4}\r\n", 1);
+            Symbol symbol = ((LineItem)PaneOf(plot).CurveList["A"]).Symbol;
+            Assert.Equal(SymbolType.Diamond, symbol.Type);
+            Assert.Equal(fSize, symbol.Size);
         }
 
         // The tool bar's Properties button opens the plot settings; a title and a Y axis range set

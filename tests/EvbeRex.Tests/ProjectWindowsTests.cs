@@ -177,6 +177,22 @@ namespace EvbeRex.Tests
             });
         }
 
+        // A file that fails to open leaves the project with no path, so Save cannot write the
+        // empty project over it.
+        [Fact]
+        public void ProjectThatFailsToOpenIsNotSavedOver()
+        {
+            string strPath = Path.Combine(m_Folder, "broken.mlpz");
+            File.WriteAllText(strPath, "not a project");
+            m_App.Run(() =>
+            {
+                Assert.ThrowsAny<Exception>(() => m_App.Project.Load(strPath));
+                Assert.Equal(string.Empty, m_App.Project.ProjectPath);
+                Assert.Throws<FileNotFoundException>(() => m_App.Project.Save());
+            });
+            Assert.Equal("not a project", File.ReadAllText(strPath));
+        }
+
         [Theory]
         [InlineData(".mlpz", "ccErrorVisualizer")]
         [InlineData(".mlx", "ccMLPErrorVisualizer")]
