@@ -20,8 +20,8 @@ namespace ZENVAREL.Visualizers
 		{
 			DateTime d;
 			double x, y;
-			// The date is parsed with the current culture, and Y with the invariant culture.
-			if (DateTime.TryParse(strXValue, out d) && double.TryParse(strYValue, NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+			// The date and Y are parsed with the current culture, as they are written.
+			if (DateTime.TryParse(strXValue, out d) && double.TryParse(strYValue, out y))
 			{
 				x = XDate.DateTimeToXLDate(d);
 				ParsedValue = new PointPair(x, y);
