@@ -67,15 +67,13 @@ namespace ZENVAREL.Storage
 
             // The stream stays open because the image reads from it for its whole life.
             MemoryStream ms = new MemoryStream();
-            {
-                ImageFormat imgFmt = img.RawFormat;
-                if (!(imgFmt.Equals(ImageFormat.Png) || imgFmt.Equals(ImageFormat.Jpeg)))
-                    imgFmt = ImageFormat.Png;
+            ImageFormat imgFmt = img.RawFormat;
+            if (!(imgFmt.Equals(ImageFormat.Png) || imgFmt.Equals(ImageFormat.Jpeg)))
+                imgFmt = ImageFormat.Png;
 
-                img.Save(ms, imgFmt);
-                ms.Position = 0;
-                m_Image = Image.FromStream(ms);
-            }
+            img.Save(ms, imgFmt);
+            ms.Position = 0;
+            m_Image = Image.FromStream(ms);
 
             // The name is assigned only after the image has been replaced, so a failed encode
             // leaves the name unchanged.

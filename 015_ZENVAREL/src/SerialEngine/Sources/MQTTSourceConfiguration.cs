@@ -65,10 +65,7 @@ namespace ZENVAREL.SerialEngine.Sources
 
             if ( UseTls )
                 builder.WithTls ( );
-            if ( CleanSession )
-                builder.WithCleanSession ( true );
-            else
-                builder.WithCleanSession ( false );
+            builder.WithCleanSession ( CleanSession );
             // Gives the final client id. For example, ClientId "Tool" becomes "Tool.<instance
             // guid>". With an empty ClientId, no client id is set.
             if ( !string.IsNullOrEmpty ( ClientId ) )
