@@ -353,28 +353,28 @@ namespace ZENVAREL
 
 			SourceManagerPersistor SourceHandler = new SourceManagerPersistor(m_SourceManager, m_SourceFactory);
 			Manager.ApplicationProjectComponents.Register(SourceHandler);
-            ProjectPersistor.AddMomentor(SourceHandler, MomentorGroup.AppState);
-            Package.AddMomentor(SourceHandler, MomentorGroup.AppState);
+            ProjectPersistor.AddPersistor(SourceHandler, PersistorGroup.AppState);
+            Package.AddPersistor(SourceHandler, PersistorGroup.AppState);
 
             var DataStoreHandler = new SharedVisualizerDataPersistor(StoreManager);
             Manager.ApplicationProjectComponents.Register(StoreManager);
-            ProjectPersistor.AddMomentor(DataStoreHandler, MomentorGroup.Content);
-            Package.AddMomentor(new DataStoreManagerPersistor(StoreManager), MomentorGroup.Content);
+            ProjectPersistor.AddPersistor(DataStoreHandler, PersistorGroup.Content);
+            Package.AddPersistor(new DataStoreManagerPersistor(StoreManager), PersistorGroup.Content);
 
             Manager.ApplicationProjectComponents.Register(m_MainForm.WindowManager);
-			ProjectPersistor.AddMomentor(new WindowManagerXmlPersistor(m_MainForm.WindowManager), MomentorGroup.Layout);
-            Package.AddMomentor(new WindowManagerPackagePersistor(m_MainForm.WindowManager), MomentorGroup.Layout);
+			ProjectPersistor.AddPersistor(new WindowManagerXmlPersistor(m_MainForm.WindowManager), PersistorGroup.Layout);
+            Package.AddPersistor(new WindowManagerPackagePersistor(m_MainForm.WindowManager), PersistorGroup.Layout);
 
-            ProjectPersistor.AddMomentor(m_ReportingManager, MomentorGroup.AppState);
-            Package.AddMomentor(m_ReportingManager, MomentorGroup.AppState);
+            ProjectPersistor.AddPersistor(m_ReportingManager, PersistorGroup.AppState);
+            Package.AddPersistor(m_ReportingManager, PersistorGroup.AppState);
 
             // Audio clips are kept in the .mlpz package only.
             Manager.ApplicationProjectComponents.Register(m_AudioLibrary);
             m_AudioLibrary.ProjectFile = Manager;
-            Package.AddMomentor(m_AudioLibrary, MomentorGroup.Content);
+            Package.AddPersistor(m_AudioLibrary, PersistorGroup.Content);
 
             Manager.ApplicationProjectComponents.Register(m_PolicyManager);
-            Package.AddMomentor(m_PolicyManager, MomentorGroup.Content);
+            Package.AddPersistor(m_PolicyManager, PersistorGroup.Content);
 
 			// The .mlx format never saves policies, while the .mlpz package does. Data stores use
 			// a different momentor in each format.

@@ -45,7 +45,7 @@ namespace EvbeRex.Tests
             var persistor = new PackagePersistor(true);
             m_Project.PersistenceEngines.Register(".mlpz", "Project", persistor);
             m_Project.ApplicationProjectComponents.Register(m_Stores);
-            persistor.AddMomentor(new DataStoreManagerPersistor(m_Stores), MomentorGroup.Content);
+            persistor.AddPersistor(new DataStoreManagerPersistor(m_Stores), PersistorGroup.Content);
         }
 
         public void Dispose() => File.Delete(m_Path);

@@ -25,14 +25,14 @@ namespace ZENVAREL.Install
 		{
 			m_Bridge = new Bridge(Container);
 			Services.GetService<ProtocolManager>()?.GlobalDataHandlers.Register<IPushover>(m_Bridge);
-			Services.GetService<PersistenceEngine<IApplicationComponentPackagePersistor>>()?.AddMomentor(m_Bridge, MomentorGroup.Components);
+			Services.GetService<PersistenceEngine<IApplicationComponentPackagePersistor>>()?.AddPersistor(m_Bridge, PersistorGroup.Components);
 			Services.GetService<IApplicationProjectComponentsManager>()?.Register(m_Bridge);
 		}
 
 		public void RemoveComponent(IContainer Container, IServiceProvider Services)
 		{
 			Services.GetService<ProtocolManager>()?.GlobalDataHandlers.RemoveAllInterfaces(m_Bridge);
-			Services.GetService<PersistenceEngine<IApplicationComponentPackagePersistor>>()?.RemoveMomentor(m_Bridge);
+			Services.GetService<PersistenceEngine<IApplicationComponentPackagePersistor>>()?.RemovePersistor(m_Bridge);
 			Services.GetService<IApplicationProjectComponentsManager>()?.Remove(m_Bridge);
 			Container.Remove(m_Bridge);
 		}

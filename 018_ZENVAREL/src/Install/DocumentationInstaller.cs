@@ -31,7 +31,7 @@ namespace ZENVAREL.Install
         {
             Services.GetService<IServiceContainer>()?.AddService(typeof(IDocumentationStore), m_Store);
 
-            Services.GetService<PersistenceEngine<IApplicationComponentPackagePersistor>>()?.AddMomentor(m_Store, MomentorGroup.Storage);
+            Services.GetService<PersistenceEngine<IApplicationComponentPackagePersistor>>()?.AddPersistor(m_Store, PersistorGroup.Storage);
             Services.GetService<IApplicationProjectComponentsManager>()?.Register(m_Store);
         }
 
@@ -42,7 +42,7 @@ namespace ZENVAREL.Install
         {
             Services.GetService<IServiceContainer>()?.RemoveService(typeof(IDocumentationStore));
 
-            Services.GetService<PersistenceEngine<IApplicationComponentPackagePersistor>>()?.RemoveMomentor(m_Store);
+            Services.GetService<PersistenceEngine<IApplicationComponentPackagePersistor>>()?.RemovePersistor(m_Store);
             Services.GetService<IApplicationProjectComponentsManager>()?.Remove(m_Store);
         }
 

@@ -68,9 +68,9 @@ namespace ZENVAREL.Storage
 
 					// Each momentor writes its own child elements under the root; its Load
 					// counterpart reads them back from the same root element.
-					foreach (IXmlDataSerializer oMomentor in this.Momentors)
+					foreach (IXmlDataSerializer oPersistor in this.Persistors)
 					{
-						oMomentor.SaveState(writer, bTemplate);
+						oPersistor.SaveState(writer, bTemplate);
 					}
 					writer.WriteEndElement();
 					writer.WriteEndDocument();
@@ -110,11 +110,11 @@ namespace ZENVAREL.Storage
 				throw new ProjectFileException(Properties.Resources.Err_ProjectToNew);
 			}
 
-			// Momentors are loaded in registration order, each one from the whole document
+			// Persistors are loaded in registration order, each one from the whole document
 			// element.
-			foreach (IXmlDataSerializer oMomentor in this.Momentors)
+			foreach (IXmlDataSerializer oPersistor in this.Persistors)
 			{
-				oMomentor.LoadState(xProjectFile.DocumentElement);
+				oPersistor.LoadState(xProjectFile.DocumentElement);
 			}
 		}
 

@@ -38,9 +38,9 @@ namespace ZENVAREL.Persistence
                     throw new IncompatibleFileException(Path.GetFileName(strFilePath) + " was created with an incompatible version of the application.");
                 }
 
-                // Momentors are visited in ascending MomentorGroup order, because AddMomentor
+                // Persistors are visited in ascending PersistorGroup order, because AddPersistor
                 // re-sorts the list after every addition.
-                foreach (var Persistor in Momentors)
+                foreach (var Persistor in Persistors)
                 {
                     Persistor.Load(pkg);
                 }
@@ -68,7 +68,7 @@ namespace ZENVAREL.Persistence
                     pkg.Set(AppProperties);
                 }
 
-                foreach (var Persistor in Momentors)
+                foreach (var Persistor in Persistors)
                 {
                     Persistor.Save(pkg, Scope);
                 }

@@ -3,7 +3,7 @@ namespace ZENVAREL.Persistence
 	/// <summary>
 	/// The explicit values fix the numbering of each group regardless of member order.
 	/// </summary>
-	public enum MomentorGroup
+	public enum PersistorGroup
 	{
 		Services = 0,
 		Components = 1,
