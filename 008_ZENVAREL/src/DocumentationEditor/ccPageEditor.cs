@@ -11,7 +11,7 @@ namespace ZENVAREL.DocumentationEditor
 
 	using ScintillaNET;
 
-	using ccCmd = System.ComponentModel.Design.CommandID;
+	using CommandID = System.ComponentModel.Design.CommandID;
 
 	/// <summary>
 	/// Registered as the visualizer for editor pages but hidden from the UI visualizer list.
@@ -315,12 +315,12 @@ namespace ZENVAREL.DocumentationEditor
 
 		#region IContentEditor Members
 		#region command handlers
-		public bool CanDo(ccCmd cmd)
+		public bool CanDo(CommandID cmd)
 		{
 			return false;
 		}
 
-		public void Execute(ccCmd cmd)
+		public void Execute(CommandID cmd)
 		{
 		}
 		#endregion

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
-using Point = System.Windows.Forms.TableLayoutPanelCellPosition;
+using CellPosition = System.Windows.Forms.TableLayoutPanelCellPosition;
 
 namespace InterfaceDesigner.Persistence
 {
@@ -61,7 +61,7 @@ namespace InterfaceDesigner.Persistence
                 // control is added again.
                 if (DictionaryService.GetValue(LastCellPositionStore) == null)
                 {
-                    DictionaryService.SetValue(LastCellPositionStore, new Point(-1, -1));
+                    DictionaryService.SetValue(LastCellPositionStore, new CellPosition(-1, -1));
                     e.Control.LocationChanged += Control_LocationChanged;
                 }
 
@@ -83,13 +83,13 @@ namespace InterfaceDesigner.Persistence
                 IDictionaryService DictionaryService = ctrl.GetService<IDictionaryService>();
 
                 var p = DictionaryService.GetValue(LastCellPositionStore);
-                Point OldPosition;
+                CellPosition OldPosition;
 
-                // A missing or non-Point entry counts as (-1, -1), so the first move reports an
+                // A missing or non-CellPosition entry counts as (-1, -1), so the first move reports an
                 // old position of (-1, -1).
-                OldPosition = ((p is Point pt) ? (pt) : new Point(-1, -1));
+                OldPosition = ((p is CellPosition pt) ? (pt) : new CellPosition(-1, -1));
 
-                Point NewPosition;
+                CellPosition NewPosition;
 
                 if(ctrl.Parent is TableLayoutPanel tlp)
                 {
@@ -100,7 +100,7 @@ namespace InterfaceDesigner.Persistence
                 }
                 else
                 {
-                    NewPosition = new Point(-1, -1);
+                    NewPosition = new CellPosition(-1, -1);
 
                     // Once the control has left a table the tracking ends: the handler is removed
                     // and the entry cleared, so a later ControlAdded seeds and hooks it afresh.

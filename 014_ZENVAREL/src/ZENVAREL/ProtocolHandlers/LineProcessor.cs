@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
-using PlacesFile = System.ValueTuple
+using ProcessResult = System.ValueTuple
 <
 	ZENVAREL.ProtocolHandlers.MessagePartContext,    // Currently processing
 	bool    // Complete
@@ -76,7 +76,7 @@ namespace ZENVAREL.ProtocolHandlers
 		/// <summary>
 		/// A part whose Process returns false stays current and runs again on the next call.
 		/// </summary>
-		public PlacesFile Process ()
+		public ProcessResult Process ()
 		{
 			if (m_nNextPartToProcess < m_Parts.Count)
 			{
@@ -86,10 +86,10 @@ namespace ZENVAREL.ProtocolHandlers
 					++m_nNextPartToProcess;
 				}
 
-				return new PlacesFile (mp.Context, Complete);
+				return new ProcessResult (mp.Context, Complete);
 			}
 
-			return new PlacesFile (null, true);
+			return new ProcessResult (null, true);
 		}
 
 		/// <summary>
