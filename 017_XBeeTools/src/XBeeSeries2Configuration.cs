@@ -802,32 +802,32 @@ namespace XBeeTools
         /// This maps a two-character firmware prefix to a role label. Any other input comes back
         /// unchanged.
         /// </summary>
-        private string GetFirmwareType(string s2)
+        private string GetFirmwareType(string strFirmware)
         {
-            switch (s2)
+            switch (strFirmware)
             {
                 case "20":
-                    s2 = "Coordinator AT: ";
+                    strFirmware = "Coordinator AT: ";
                     break;
                 case "21":
-                    s2 = "Coordinator API: ";
+                    strFirmware = "Coordinator API: ";
                     break;
                 case "22":
-                    s2 = "Router AT: ";
+                    strFirmware = "Router AT: ";
                     break;
                 case "23":
-                    s2 = "Router API: ";
+                    strFirmware = "Router API: ";
                     break;
                 case "28":
-                    s2 = "End Device AT: ";
+                    strFirmware = "End Device AT: ";
                     break;
                 case "29":
-                    s2 = "End Device API: ";
+                    strFirmware = "End Device API: ";
                     break;
                 default:
                     break;
             }
-            return s2;
+            return strFirmware;
         }
 
         #region Local Panel and events

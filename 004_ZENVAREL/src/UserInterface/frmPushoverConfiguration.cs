@@ -79,9 +79,9 @@ namespace ZENVAREL.UserInterface
 			{
 				cbDefaultSound.Items.Add(value);
 			}
-			foreach (Priority value2 in Enum.GetValues(typeof(Priority)))
+			foreach (Priority priority in Enum.GetValues(typeof(Priority)))
 			{
-				cbDefaultPriority.Items.Add(value2);
+				cbDefaultPriority.Items.Add(priority);
 			}
 			chkAllowSerialCommands.Checked = ConfigToEdit.EnablePushoverSerial;
 			rbMLPTrialKey.Checked = !ConfigToEdit.UseCustomKey;
@@ -109,10 +109,10 @@ namespace ZENVAREL.UserInterface
 			txtDevice.Enabled = rbSendToDevice.Checked;
 			// Test needs a key source (the trial key, or a non-empty custom key), a recipient key,
 			// and either all devices or a named device.
-			bool num = rbMLPTrialKey.Checked || txtUserKey.TextLength > 0;
-			bool flag = txtRecepientKey.TextLength > 0;
-			bool flag2 = rbSendToAllDevices.Checked || txtDevice.TextLength > 0;
-			bttnTest.Enabled = num & flag & flag2;
+			bool bHasKeySource = rbMLPTrialKey.Checked || txtUserKey.TextLength > 0;
+			bool bHasRecipientKey = txtRecepientKey.TextLength > 0;
+			bool bHasDeviceTarget = rbSendToAllDevices.Checked || txtDevice.TextLength > 0;
+			bttnTest.Enabled = bHasKeySource & bHasRecipientKey & bHasDeviceTarget;
 		}
 
 		private void rbUserKey_CheckedChanged(object sender, EventArgs e)
@@ -169,29 +169,29 @@ namespace ZENVAREL.UserInterface
 		private void bttnTest_Click(object sender, EventArgs e)
 		{
 			// The shared key is used unless the custom key option is checked.
-			string text = "WW91ckFwaVRva2Vu".Format64();
+			string strApiToken = "WW91ckFwaVRva2Vu".Format64();
 			if (rbUserKey.Checked)
 			{
-				text = txtUserKey.Text;
+				strApiToken = txtUserKey.Text;
 			}
 			// An empty device sends the test to all of the recipient's devices.
-			string text2 = string.Empty;
+			string strDevice = string.Empty;
 			if (rbSendToDevice.Checked)
 			{
-				text2 = txtDevice.Text;
+				strDevice = txtDevice.Text;
 			}
-			PushoverClient.Pushover val = new PushoverClient.Pushover(text);
+			PushoverClient.Pushover pushover = new PushoverClient.Pushover(strApiToken);
 			Priority priority = (Priority)cbDefaultPriority.SelectedItem;
 			NotificationSound sound = (NotificationSound)cbDefaultSound.SelectedItem;
-			PushResponse val2 = val.Push("MegunoLink", "Hello from MegunoLink", txtRecepientKey.Text, text2, priority, (DateTime?)DateTime.Now, sound);
+			PushResponse response = pushover.Push("MegunoLink", "Hello from MegunoLink", txtRecepientKey.Text, strDevice, priority, (DateTime?)DateTime.Now, sound);
 			// Status 1 counts as sent; any other status lists the returned errors.
-			if (val2.Status == 1)
+			if (response.Status == 1)
 			{
 				MessageBox.Show(this, "Message sent", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			}
 			else
 			{
-				MessageBox.Show(this, "Error sending message: " + string.Join("; ", val2.Errors), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+				MessageBox.Show(this, "Error sending message: " + string.Join("; ", response.Errors), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			}
 		}
 

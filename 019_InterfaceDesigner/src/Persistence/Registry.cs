@@ -34,9 +34,9 @@ namespace InterfaceDesigner.Persistence
 		/// </summary>
 		public static bool GetValue(string strName, bool bDefault)
 		{
-			string strDefault = GetValue(strName, string.Empty);
+			string strStored = GetValue(strName, string.Empty);
 			bool bOut;
-			if (!string.IsNullOrEmpty(strDefault) && bool.TryParse(strDefault, out bOut))
+			if (!string.IsNullOrEmpty(strStored) && bool.TryParse(strStored, out bOut))
 				return bOut;
 			return bDefault;
 		}

@@ -269,9 +269,9 @@ namespace ZENVAREL.Reporting {
 		}
 
 		void Load(XmlDocument xdSource) {
-			XmlNode dtLastReport = xdSource.SelectSingleNode("//app-stats/last-report/text()");
-			if (dtLastReport != null)
-				m_dtLastReport = XmlConvert.ToDateTime(dtLastReport.Value, XmlDateTimeSerializationMode.RoundtripKind);
+			XmlNode xnLastReport = xdSource.SelectSingleNode("//app-stats/last-report/text()");
+			if (xnLastReport != null)
+				m_dtLastReport = XmlConvert.ToDateTime(xnLastReport.Value, XmlDateTimeSerializationMode.RoundtripKind);
 
 			var tsConnected = xdSource.SelectSingleNode("//app-stats/connected/text()");
 			if (tsConnected != null)

@@ -59,19 +59,19 @@ namespace ZENVAREL.Persistence
                 // each time.
                 using (Stream S = GetCatalogPart(PersistentScopeSelection.Master).GetStream(FileMode.Create, FileAccess.ReadWrite))
                 {
-                    using (XmlWriter xr = XmlWriter.Create(S, new XmlWriterSettings() { Indent = true }))
+                    using (XmlWriter xw = XmlWriter.Create(S, new XmlWriterSettings() { Indent = true }))
                     {
-                        xr.WriteStartDocument(true);
-                        xr.WriteStartElement(m_strCatalogName);
+                        xw.WriteStartDocument(true);
+                        xw.WriteStartElement(m_strCatalogName);
 
                         XmlSerializer EntrySerializer = new XmlSerializer(typeof(CatalogEntry));
 
                         foreach (CatalogEntry E in m_Entries)
                         {
-                            EntrySerializer.Serialize(xr, E);
+                            EntrySerializer.Serialize(xw, E);
                         }
 
-                        xr.WriteEndElement();
+                        xw.WriteEndElement();
                     }
                 }
 
