@@ -70,8 +70,8 @@ namespace ZENVAREL.Visualizers.Interface
         {
             return new Task(() => 
             {
-                // The loop ends when no data arrives for 200 ms, and the task then completes; the
-                // next SendData starts a fresh one.
+                // The loop ends when no data arrives for 200 ms and nothing is cached, and the task
+                // then completes; the next SendData starts a fresh one.
                 while (true)
                 {
                     if (!m_evtMoreData.WaitOne(200))
