@@ -1,4 +1,4 @@
-// A stand-in for the maker's web services ("Ferret", 006_FerretServices Api) that the program reaches
+// A stand-in for the maker's web services ("Ferret", the Ferret.Services Api) that the program reaches
 // through App.config. It listens on http://127.0.0.1:<port>/ and answers each call in the
 // DataContractSerializer XML the client reads. Every request body is recorded as a file in the folder
 // given on the command line. Newsletter subscriptions succeed, trial status is accepted, bug reports
