@@ -182,10 +182,13 @@ namespace EvbeRex.Tests
         }
 
         // The radio answers a transmit request with its delivery status; a module can't send to itself.
+        // The payload goes to the chosen destination, also when the attached module is chosen as the
+        // remote module after it.
         [Theory]
-        [InlineData(2, "Packet transmitted successfully")]
-        [InlineData(0, "Packet transmission failed: SelfAddressed")]
-        public void APayloadSentToADestinationGetsItsTransmitStatus(int nDestination, string strStatus)
+        [InlineData(2, false, "Packet transmitted successfully")]
+        [InlineData(0, false, "Packet transmission failed: SelfAddressed")]
+        [InlineData(2, true, "Packet transmitted successfully")]
+        public void APayloadSentToADestinationGetsItsTransmitStatus(int nDestination, bool bAttachedModuleChosenAsRemote, string strStatus)
         {
             ConnectToRadio();
             Discover();
@@ -193,6 +196,13 @@ namespace EvbeRex.Tests
             Click("bttnStringAdd_Click");
 
             Field<ComboBox>("cbDestinationAddresses").SelectedIndex = nDestination;
+            if (bAttachedModuleChosenAsRemote)
+            {
+                Field<ComboBox>("cbRemoteAddresses").SelectedIndex = 1;
+                Pump(() => Status.EndsWith("0013A20040A1B2D4 read"));
+                Field<ComboBox>("cbRemoteAddresses").SelectedIndex = 0;
+                Pump(() => Status.EndsWith("0013A20040A1B2C3 read"));
+            }
             Click("bttnSend_Click");
             Pump(() => Status.Contains("Packet"));
 
