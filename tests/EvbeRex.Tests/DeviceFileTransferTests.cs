@@ -215,7 +215,8 @@ namespace EvbeRex.Tests
             Assert.True(WaitFor(() => m_Manager.Files.Count == 0));
         }
 
-        // Cancelling the transfer in progress stops it and the next queued operation still runs.
+        // Cancelling the transfer in progress stops it and the next queued operation still runs; a
+        // last block that arrives after the cancel is dropped and the transfer stays cancelled.
         [Fact]
         public void CancellingTheCurrentTransferLetsTheNextOneRun()
         {
@@ -231,6 +232,9 @@ namespace EvbeRex.Tests
             Assert.Equal(OperationState.Failed_Cancelled, slow.Description.State);
             Assert.Equal(OperationState.Succeeded, next.Description.State);
             Assert.Equal("small", File.ReadAllText(Path.Combine(m_LocalDir, "small.txt")));
+
+            slow.ReceivedData(0, new byte[] { 1 }, false);
+            Assert.Equal(OperationState.Failed_Cancelled, slow.Description.State);
         }
     }
 }
