@@ -183,7 +183,7 @@ namespace ZENVAREL.UserInterface
 			PushoverClient.Pushover pushover = new PushoverClient.Pushover(strApiToken);
 			Priority priority = (Priority)cbDefaultPriority.SelectedItem;
 			NotificationSound sound = (NotificationSound)cbDefaultSound.SelectedItem;
-			PushResponse response = pushover.Push("MegunoLink", "Hello from MegunoLink", txtRecepientKey.Text, strDevice, priority, (DateTime?)DateTime.Now, sound);
+			PushResponse response = pushover.Push("MegunoLink", "Hello from MegunoLink", txtRecepientKey.Text, strDevice, priority, DateTime.Now, sound);
 			// Status 1 counts as sent; any other status lists the returned errors.
 			if (response.Status == 1)
 			{
