@@ -221,9 +221,17 @@ namespace ZENVAREL.Visualizers
 			if (context == null) {
 				return null;
 			}
-			// A missing file or a too small device buffer is shown to the user and no drag starts.
+			return TryCreateSendOperationsForSelection(context);
+		}
+
+		/// <summary>
+		/// A missing file or a too small device buffer is shown to the user and gives null, so
+		/// neither a drag nor the Send button starts a transfer.
+		/// </summary>
+		internal List<IFileOperation> TryCreateSendOperationsForSelection(IDataContext context)
+		{
 			try {
-				return CreateSendOperationsForSelection(context).Cast<IFileOperation>().ToList();
+				return CreateSendOperationsForSelection(context);
 			}
 			catch (Exception ex) when (ex is FileNotFoundException || ex is DeviceFileTransferException) {
 				MessageBox.Show(m_lvFiles, ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -323,16 +323,11 @@ namespace ZENVAREL.Visualizers
             var ctx = ccSourceSelector.SelectedDataContext;
             if (ctx != null)
             {
-                // A missing file or a too small device buffer is shown to the user and nothing is sent.
-                try
+                var ops = m_LocalFilesManager.TryCreateSendOperationsForSelection(ctx);
+                if (ops != null)
                 {
-                    var ops = m_LocalFilesManager.CreateSendOperationsForSelection(ctx);
                     ConfirmOverwrite(ops);
                     m_TransferManager.QueueFileOperations(ops);
-                }
-                catch (Exception ex) when (ex is System.IO.FileNotFoundException || ex is DeviceFileTransferException)
-                {
-                    MessageBox.Show(this, ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             UpdateControls();
