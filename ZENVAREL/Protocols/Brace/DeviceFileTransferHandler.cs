@@ -157,29 +157,30 @@ namespace ZENVAREL.Protocols.Brace
                 }
                 else
                 {
-                    dc.DataDestinations.Invoke<IDeviceFileTransfer>(
-                        x => 
-                            x.ReceivedErrorResult( DFTResultCode.ProtocolError ) );
-
-					lock ( m_oLock )
-					{
-						++m_nTotalProtocolErrors;
-					}
-                    PlotErrorData(dc);
+                    ReportProtocolError(dc);
                 }
             }
             catch (FormatException)
             {
-                dc.DataDestinations.Invoke<IDeviceFileTransfer>(
-                    x => 
-                        x.ReceivedErrorResult( DFTResultCode.ProtocolError ) );
-
-				lock ( m_oLock )
-				{
-					++m_nTotalProtocolErrors;
-				}
-                PlotErrorData(dc);
+                ReportProtocolError(dc);
             }
+        }
+
+        /// <summary>
+        /// A block with the wrong number of fields, or data that is not valid base64: the
+        /// destinations are told, and the error is counted and plotted.
+        /// </summary>
+        private void ReportProtocolError(IDataContext dc)
+        {
+            dc.DataDestinations.Invoke<IDeviceFileTransfer>(
+                x => 
+                    x.ReceivedErrorResult( DFTResultCode.ProtocolError ) );
+
+			lock ( m_oLock )
+			{
+				++m_nTotalProtocolErrors;
+			}
+            PlotErrorData(dc);
         }
 
         private void PlotErrorData(IDataContext dc)
