@@ -70,18 +70,7 @@ namespace ZENVAREL.DocumentationEditor
                     return;
                 }
 
-                // As in the drop handler, a file that cannot be decoded is reported as unsupported.
-                try
-                {
-                    var newImage = System.Drawing.Image.FromFile(ofnImportImage.FileName);
-                    pbImage.Image = newImage;
-                    MarkDirty();
-                }
-                catch (OutOfMemoryException)
-                {
-                    MessageBox.Show(this, Filename + " is not supported", Application.ProductName,
-                                    MessageBoxButtons.OK, MessageBoxIcon.Stop);
-                }
+                LoadImageFile(ofnImportImage.FileName);
             }
 
         }
@@ -122,26 +111,33 @@ namespace ZENVAREL.DocumentationEditor
             var fileNames = e.Data.GetData(DataFormats.FileDrop) as string[];
             if (fileNames.Length == 1)
             {
-                var fileName = fileNames[0];
-                try
-                {
-                    // For a file it cannot decode, Image.FromFile throws OutOfMemoryException, so
-                    // that exception is treated as an unsupported format.
-                    var newImage = System.Drawing.Image.FromFile(fileName);
-                    pbImage.Image = newImage;
-                    MarkDirty();
-                }
-                catch (OutOfMemoryException)
-                {
-                    MessageBox.Show(this, System.IO.Path.GetFileName(fileName) + " is not supported",
-                                    Application.ProductName,
-                                    MessageBoxButtons.OK, MessageBoxIcon.Stop);
-                }
+                LoadImageFile(fileNames[0]);
             }
             else
             {
                 MessageBox.Show(this, "Drop one file only", Application.ProductName, MessageBoxButtons.OK,
                                 MessageBoxIcon.Stop);
+            }
+        }
+
+        /// <summary>
+        /// Shows the image in the file, from the import button or a drop.
+        /// </summary>
+        private void LoadImageFile(string fileName)
+        {
+            try
+            {
+                // For a file it cannot decode, Image.FromFile throws OutOfMemoryException, so
+                // that exception is treated as an unsupported format.
+                var newImage = System.Drawing.Image.FromFile(fileName);
+                pbImage.Image = newImage;
+                MarkDirty();
+            }
+            catch (OutOfMemoryException)
+            {
+                MessageBox.Show(this, System.IO.Path.GetFileName(fileName) + " is not supported",
+                                Application.ProductName,
+                                MessageBoxButtons.OK, MessageBoxIcon.Stop);
             }
         }
 
