@@ -180,19 +180,17 @@ namespace ZENVAREL.Communications
 					}
 				}
 #endregion
-
-				lock (m_oLock)
-				{
-					m_LocalFile = null;
-				}
 			}
 			catch (Exception e)
+			{
+				m_Description.SetFailed(e);
+			}
+			finally
 			{
 				lock (m_oLock)
 				{
 					m_LocalFile = null;
 				}
-				m_Description.SetFailed(e);
 			}
 		}
 
