@@ -46,6 +46,11 @@ namespace EvbeRex.Tests
             public string Text { get { lock (Writes) return string.Concat(Writes); } }
         }
 
+        // The designer's surface manager keeps its surfaces, and these stay too: a collected Mono
+        // ControlDesigner throws on the messages of a control it designed, and with no error handler
+        // Mono then ends the message loops of the thread, a later test's dialog among them.
+        private static readonly List<HostSurface> s_Surfaces = new List<HostSurface>();
+
         private readonly string m_File = Path.GetTempFileName();
         private readonly SerialSourceManager m_Sources;
 
@@ -72,6 +77,7 @@ namespace EvbeRex.Tests
             designerServices.AddService(typeof(IToolboxService), new InterfaceDesigner.Toolbox());
             var surface = new HostSurface(designerServices);
             surface.InitializeWithDesign(panel.Design);
+            s_Surfaces.Add(surface);
             return surface;
         }
 
