@@ -27,6 +27,15 @@ namespace InterfaceDesigner.Design
 
         private void Control_SplitterMoved(object sender, SplitterEventArgs e)
         {
+            if (m_bMoving)
+            {
+                IComponentChangeService changeSvc = m_Control.GetService<IComponentChangeService>();
+                if (changeSvc != null)
+                {
+                    var pd = System.ComponentModel.TypeDescriptor.GetProperties(m_Control)["SplitterDistance"];
+                    changeSvc.OnComponentChanged(m_Control, pd, null, m_Control.SplitterDistance);
+                }
+            }
             m_bMoving = false;
         }
 
