@@ -142,8 +142,7 @@ namespace ZENVAREL.Persistence
             if (m_bRelative)
                 return this;
 
-            var strRel = GetPathRelativeToProject(m_strPath, strProjectFolder);
-            return new FilePath(strRel, !System.IO.Path.IsPathRooted(strRel));
+            return CreateRelativePath(m_strPath, strProjectFolder);
         }
 
         static private string GetPathRelativeToProject(string strPath, string strProjectFolder)
