@@ -160,13 +160,10 @@ namespace IPControlLibrary.Components
       if (MessageBox.Show(this, strMessage, "Confirm Discard Responses", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
       {
         m_PendingResponses.Clear();
-        // On the next tick the queue is empty, so the timer switches itself off.
-        tmrSend.Enabled = true;
       }
-      else
-      {
-        tmrSend.Enabled = true;
-      }
+      // Sending resumes either way; after a discard the queue is empty, so the next tick switches
+      // the timer off.
+      tmrSend.Enabled = true;
     }
 
     private void tmrSend_Tick(object sender, EventArgs e)
