@@ -80,9 +80,7 @@ namespace DeviceProgramming.FileMonitoring
             if (!m_bDisposed)
             {
                 m_dtLastModified = dtModified;
-                // The event args hold the folder being watched, not the file path, though the
-                // property is named FilePath.
-                EventHelper.Dispatch(ModifiedTimeChanged, this, () => new FileWatcherEventArgs(m_Watcher.Path, dtModified, bPolling));
+                EventHelper.Dispatch(ModifiedTimeChanged, this, () => new FileWatcherEventArgs(WatchedFilePath, dtModified, bPolling));
             }
         }
 

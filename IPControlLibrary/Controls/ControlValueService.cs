@@ -374,7 +374,7 @@ public class ControlValueService : IControlValueService
 
     private bool IsConversionSupported(TypeConverter Converter, Type ConversionType) => Converter.CanConvertFrom(ConversionType) && Converter.CanConvertTo(ConversionType);
 
-    private sealed class PropertyTypeBinder : SerializationBinder
+    internal sealed class PropertyTypeBinder : SerializationBinder
     {
         private readonly HashSet<Type> m_AllowedTypes = new();
 
@@ -392,6 +392,8 @@ public class ControlValueService : IControlValueService
             if(!m_AllowedTypes.Add(type)) return;
             if(type.HasElementType) CollectTypes(type.GetElementType()!);
             foreach(var arg in type.GetGenericArguments()) CollectTypes(arg);
+            // A type's serialized form may hold its own nested types (a ListViewItem its sub-items).
+            foreach(var nested in type.GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic)) CollectTypes(nested);
             for(var t = type; t != null; t = t.BaseType)
                 foreach(var fi in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if(!fi.IsNotSerialized) CollectTypes(fi.FieldType);

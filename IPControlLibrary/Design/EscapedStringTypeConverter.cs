@@ -45,6 +45,10 @@ namespace IPControlLibrary.Design
 
                         switch (strValue[i])
                         {
+                            case '\\':
+                                strResult.Append('\\');
+                                break;
+
                             case '0':
                                 strResult.Append('\0');
                                 break;
@@ -128,8 +132,8 @@ namespace IPControlLibrary.Design
         }
 
         /// <summary>
-        /// Reverse direction: control characters become escapes and all other characters are copied
-        /// unchanged.
+        /// Reverse direction: control characters and the backslash become escapes and all other
+        /// characters are copied unchanged.
         /// </summary>
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
         {
@@ -186,6 +190,10 @@ namespace IPControlLibrary.Design
                                 strResult.AppendFormat(@"\x{0:X4}", (int)c);
                                 break;
                         }
+                    }
+                    else if (c == '\\')
+                    {
+                        strResult.Append("\\\\");
                     }
                     else
                     {

@@ -392,7 +392,7 @@ namespace InterfaceDesigner.Persistence
                 }
                 else
                 {
-                    if (ReadValue(xnProperty, pdProperty.Converter, out object oPropertyValue))
+                    if (ReadValue(xnProperty, pdProperty.Converter, pdProperty.PropertyType, out object oPropertyValue))
                     {
                         try
                         {
@@ -465,7 +465,7 @@ namespace InterfaceDesigner.Persistence
                     if (tProperty != null)
                     {
                         TypeConverter tcProperty = TypeDescriptor.GetConverter(tProperty);
-                        if (ReadValue(xnProperty, tcProperty, out object oPropertyValue))
+                        if (ReadValue(xnProperty, tcProperty, tProperty, out object oPropertyValue))
                         {
                             string strSetter = "Set" + strName;
                             MethodInfo miSetter = tExtender.GetMethod(strSetter, new Type[] { tControl, tProperty });
@@ -517,9 +517,10 @@ namespace InterfaceDesigner.Persistence
         /// </summary>
         /// <param name="xnPropertyValue"></param>
         /// <param name="tcProperty"></param>
+        /// <param name="tValue">The type the value must have: binary data may hold only it and the types its serialized form needs.</param>
         /// <param name="oPropertyValue"></param>
         /// <returns></returns>
-        private bool ReadValue(XmlNode xnPropertyValue, TypeConverter tcProperty, out object oPropertyValue)
+        private bool ReadValue(XmlNode xnPropertyValue, TypeConverter tcProperty, Type tValue, out object oPropertyValue)
         {
             foreach (XmlNode xnContent in xnPropertyValue.ChildNodes)
             {
@@ -537,7 +538,7 @@ namespace InterfaceDesigner.Persistence
                         return true;
                     }
 
-                    BinaryFormatter bf = new BinaryFormatter();
+                    BinaryFormatter bf = new BinaryFormatter { Binder = new IPControlLibrary.Controls.ControlValueService.PropertyTypeBinder(tValue) };
 
                     using (MemoryStream ms = new MemoryStream(abyData))
                     {
@@ -553,7 +554,7 @@ namespace InterfaceDesigner.Persistence
                 }
                 else if (xnContent.Name.Equals("instance-descriptor"))
                 {
-                    oPropertyValue = ReadInstanceDescriptor(xnContent);
+                    oPropertyValue = ReadInstanceDescriptor(xnContent, tValue);
                     return oPropertyValue != null;
                 }
                 else if (xnContent.Name.Equals("object"))
@@ -609,7 +610,7 @@ namespace InterfaceDesigner.Persistence
                     }
                     else
                     {
-                        if (ReadValue(xnItem, TypeDescriptor.GetConverter(tType), out object oPropertyValue))
+                        if (ReadValue(xnItem, TypeDescriptor.GetConverter(tType), tType, out object oPropertyValue))
                         {
                             PropertyList.Add(oPropertyValue);
                         }
@@ -648,7 +649,7 @@ namespace InterfaceDesigner.Persistence
 
                 try
                 {
-                    if (ReadValue(xnItem, TypeDescriptor.GetConverter(tType), out object oPropertyValue))
+                    if (ReadValue(xnItem, TypeDescriptor.GetConverter(tType), tType, out object oPropertyValue))
                     {
                         PropertyList.Add(oPropertyValue);
                     }
@@ -682,8 +683,9 @@ namespace InterfaceDesigner.Persistence
         /// static constructor for an object, or a method to be invoked.
         /// </summary>
         /// <param name="xnInstanceDescriptor"></param>
+        /// <param name="tValue">The type the member must create.</param>
         /// <returns></returns>
-        private object ReadInstanceDescriptor(XmlNode xnInstanceDescriptor)
+        private object ReadInstanceDescriptor(XmlNode xnInstanceDescriptor, Type tValue)
         {
             //	Look for the member that matches the property.
             XmlAttribute aMember = xnInstanceDescriptor.Attributes["member"];
@@ -695,12 +697,20 @@ namespace InterfaceDesigner.Persistence
 
             byte[] bytes = Convert.FromBase64String(aMember.Value);
 
-            BinaryFormatter bf = new BinaryFormatter();
+            // The data may name only a member, which BinaryFormatter keeps in a MemberInfoSerializationHolder.
+            BinaryFormatter bf = new BinaryFormatter { Binder = new IPControlLibrary.Controls.ControlValueService.PropertyTypeBinder(Type.GetType("System.Reflection.MemberInfoSerializationHolder")) };
             MemberInfo mi;
             object[] arguments = null;
             using (MemoryStream ms = new MemoryStream(bytes))
             {
                 mi = (MemberInfo)bf.Deserialize(ms);
+            }
+
+            Type tCreated = mi is ConstructorInfo ? mi.DeclaringType : (mi as MethodInfo)?.ReturnType ?? (mi as PropertyInfo)?.PropertyType ?? (mi as FieldInfo)?.FieldType;
+            if (tCreated == null || !tValue.IsAssignableFrom(tCreated))
+            {
+                AddError($"Member {mi.Name} does not create a {tValue.FullName}.");
+                return null;
             }
 
             if (mi is MethodBase mb)
@@ -713,7 +723,7 @@ namespace InterfaceDesigner.Persistence
                 {
                     if (xnChild.Name.Equals("argument"))
                     {
-                        if (!ReadValue(xnChild, TypeDescriptor.GetConverter(ParameterInfoC[iArgument].ParameterType), out object oValue))
+                        if (!ReadValue(xnChild, TypeDescriptor.GetConverter(ParameterInfoC[iArgument].ParameterType), ParameterInfoC[iArgument].ParameterType, out object oValue))
                         {
                             return null;
                         }

@@ -230,9 +230,8 @@ namespace ZENVAREL.ProtocolHandlers
 			if (null != ti)
 			{
 				m_Triggers.Remove (ti);
+				TriggerRemoved.Dispatch (this, () => new TriggerChangedEventArgs (ti));
 			}
-
-			TriggerRemoved.Dispatch (this, () => new TriggerChangedEventArgs (ti));
 		}
 
 		public TriggerInfo FindTrigger (string strName)

@@ -7,7 +7,8 @@ using System.Linq;
 namespace ZENVAREL.Visualizers
 {
     /// <summary>
-    /// Describes a visualizer type by reading the attributes declared directly on it.
+    /// Describes a visualizer type by reading the attributes declared directly on it, and the
+    /// inherited SingletonVisualizerAttribute.
     /// </summary>
     public class VisualizerDescription : Visualizers.IVisualizerDescription
     {
@@ -59,6 +60,7 @@ namespace ZENVAREL.Visualizers
         /// </summary>
         private void ProcessAttributes(System.Type tVisualizer, bool bIgnoreIdentity)
         {
+            Singleton = (Attribute.GetCustomAttribute(tVisualizer, typeof(SingletonVisualizerAttribute), true) as SingletonVisualizerAttribute)?.Singleton ?? false;
             foreach (var a in tVisualizer.GetCustomAttributes(false))
             {
                 if (a is System.ComponentModel.DescriptionAttribute att)

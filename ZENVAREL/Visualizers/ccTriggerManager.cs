@@ -40,13 +40,12 @@ namespace ZENVAREL.Visualizers
                 }
 
                 m_TriggerManager = value;
+                // Clears the rows and unhooks each row's TriggerInfo before the list is rebuilt
+                // from the new manager, if any.
+                RemoveAllItems();
 
                 if (m_TriggerManager != null)
                 {
-                    // Clears the rows and unhooks each row's TriggerInfo before the list is
-                    // rebuilt from the new manager.
-                    RemoveAllItems();
-
                     foreach (ZENVAREL.ProtocolHandlers.TriggerInfo ti in m_TriggerManager.Triggers)
                     {
                         Add(ti);

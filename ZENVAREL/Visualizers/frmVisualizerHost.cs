@@ -103,8 +103,8 @@ namespace ZENVAREL.Visualizers {
 
 		protected override string GetPersistString() {
 			// The dock layout stores this string, which the reader later passes to its catalog
-			// lookup; the visualizer must be set before the layout is saved.
-			return Visualizer.InstanceId;
+			// lookup; a window with no visualizer has none.
+			return Visualizer?.InstanceId;
 		}
 
 		public void Activate() {

@@ -116,7 +116,7 @@ namespace AvrBoard
                     case 0x45: // SET_DEVICE_EXT: a length byte counting itself, then the parameters
                         Read(s, ReadByte(s) - 1);
                         break;
-                    case 0x55: // LOAD_ADDRESS, low byte first
+                    case 0x55: // LOAD_ADDRESS, low byte first, in words for flash and EEPROM alike (as optiboot takes it)
                         byte[] abyAddress = Read(s, 2);
                         m_nAddress = abyAddress[0] | (abyAddress[1] << 8);
                         break;
@@ -134,7 +134,7 @@ namespace AvrBoard
                         if (abyHeader[2] == 'F')
                             Array.Copy(abyData, 0, Flash, m_nAddress * 2, Math.Min(abyData.Length, Flash.Length - m_nAddress * 2));
                         else
-                            Array.Copy(abyData, 0, Eeprom, m_nAddress, Math.Min(abyData.Length, Eeprom.Length - m_nAddress));
+                            Array.Copy(abyData, 0, Eeprom, m_nAddress * 2, Math.Min(abyData.Length, Eeprom.Length - m_nAddress * 2));
                         break;
                     case 0x74: // READ_PAGE
                         byte[] abyRead = Read(s, 3);
@@ -143,7 +143,7 @@ namespace AvrBoard
                         if (abyRead[2] == 'F')
                             Array.Copy(Flash, m_nAddress * 2, abyReply, 0, Math.Min(nLength, Flash.Length - m_nAddress * 2));
                         else
-                            Array.Copy(Eeprom, m_nAddress, abyReply, 0, Math.Min(nLength, Eeprom.Length - m_nAddress));
+                            Array.Copy(Eeprom, m_nAddress * 2, abyReply, 0, Math.Min(nLength, Eeprom.Length - m_nAddress * 2));
                         break;
                     case 0x75: // READ_SIGN
                         abyReply = m_abySignature;

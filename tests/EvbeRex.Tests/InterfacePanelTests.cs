@@ -227,5 +227,14 @@ namespace EvbeRex.Tests
 
             Assert.Same(host.RootComponent, ((Control)host.Container.Components["Label1"]).Parent);
         }
+
+        // The text form the design keeps of a message ending, with a backslash in it.
+        [Fact]
+        public void MessageEndingKeepsItsBackslashThroughItsTextForm()
+        {
+            var conv = TypeDescriptor.GetProperties(typeof(IPControlLibrary.Protocols.Text.TextCommandManager))["EndOfMessage"].Converter;
+            Assert.Equal(@"\\\r\n", conv.ConvertToInvariantString("\\\r\n"));
+            Assert.Equal("\\\r\n", conv.ConvertFromInvariantString(@"\\\r\n"));
+        }
     }
 }

@@ -128,5 +128,31 @@ namespace EvbeRex.Tests
             PumpUntil(() => !engine.IsSending, 3000);
             Assert.Equal(bReleased ? "beforeafter" : "before", source.Written);
         }
+
+        [Fact]
+        public void RemovingATriggerThatIsNotThereChangesNothing()
+        {
+            m_Triggers.AddTrigger(new TriggerInfo("go"));
+            int nRemoved = 0;
+            m_Triggers.TriggerRemoved += (s, e) => ++nRemoved;
+
+            m_Triggers.RemoveTrigger("other");
+
+            Assert.Equal((0, 1), (nRemoved, m_Triggers.Triggers.Count));
+        }
+
+        // The trigger list of the monkey's window empties when its manager goes.
+        [Fact]
+        public void TriggerListEmptiesWhenItsManagerIsTakenAway()
+        {
+            m_Triggers.AddTrigger(new TriggerInfo("go"));
+            var list = new ZENVAREL.Visualizers.ccTriggerManager { TriggerManager = m_Triggers };
+            var rows = (ListView)list.Controls.Find("lvTriggers", true)[0];
+            Assert.Equal(1, rows.Items.Count);
+
+            list.TriggerManager = null;
+
+            Assert.Equal(0, rows.Items.Count);
+        }
     }
 }

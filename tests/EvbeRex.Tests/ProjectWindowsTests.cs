@@ -343,6 +343,35 @@ namespace EvbeRex.Tests
             });
         }
 
+        // A window that holds no visualizer yet does not stop the project's layout from saving.
+        [Fact]
+        public void ProjectWithAnEmptyWindowSaves()
+        {
+            string strPath = Path.Combine(m_Folder, "empty-window.mlpz");
+            m_App.Run(() =>
+            {
+                var Empty = m_App.Windows.CreateEmptyWindow();
+                Empty.Show(m_App.Windows.DockPanelWindowHost);
+                try
+                {
+                    m_App.Project.SaveAs(strPath, true);
+                }
+                finally
+                {
+                    Empty.Close();
+                }
+            });
+            Assert.True(File.Exists(strPath));
+        }
+
+        private class DerivedToolbox : ccVisualizerToolbox { }
+
+        [Fact]
+        public void VisualizerDerivedFromASingletonIsASingleton()
+        {
+            Assert.True(new VisualizerDescription(new ZENVAREL.Factory.CreationId("Derived"), "Derived", typeof(DerivedToolbox)).Singleton);
+        }
+
         private static void EditXml(string strPath, Action<XmlDocument> Edit)
         {
             var Document = new XmlDocument();

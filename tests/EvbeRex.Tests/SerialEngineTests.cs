@@ -134,5 +134,17 @@ namespace EvbeRex.Tests
             Assert.Contains(m_Errors.Raised, e => e.Contains("bad frame"));
             Assert.Equal(new[] { "After:5,6" }, plot.Received);
         }
+
+        // A full stream view with no line feed keeps the newest bytes of its one line.
+        [Fact]
+        public void FullStreamViewWithoutLineFeedsKeepsTheNewestBytes()
+        {
+            var buffer = new ZENVAREL.Controls.Stream.StreamViewBuffer(4, 4, 4);
+            buffer.Append("abcdef", ZENVAREL.Controls.Stream.SerialData.DataDirection.Received);
+
+            var data = new ZENVAREL.Controls.Stream.SerialData[8];
+            int nCount = buffer.GetLineData(0, 0, data);
+            Assert.Equal("cdef", new string(data.Take(nCount).Select(d => (char)d.Data).ToArray()));
+        }
     }
 }

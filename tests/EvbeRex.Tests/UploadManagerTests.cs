@@ -186,7 +186,8 @@ namespace EvbeRex.Tests
 
             Assert.True(RunAll());
 
-            Assert.Equal(new byte[] { 0x41, 0x42, 0x00, 0x00, 0x12, 0x34, 0xFF }, m_Board.Flash.Skip(0x100).Take(7).ToArray());
+            Assert.Equal(new byte[] { 0x41, 0x42, 0x00, 0x00, 0x12, 0x34, 0xFF }, m_Board.Eeprom.Skip(0x100).Take(7).ToArray());
+            Assert.All(m_Board.Flash, b => Assert.Equal(0xFF, b));
             Assert.Equal(0x1235u, id.CurrentNumericId);
         }
 
@@ -258,6 +259,47 @@ namespace EvbeRex.Tests
             Assert.Equal(strShown, step.Controls.Find("txtTestResult", true).Single().Text);
             PumpUntil(() => Log.Contains("step ran"), 2000);
             Assert.Contains("step ran", Log);
+        }
+
+        // A program that outruns its timeout is ended: the step fails once, as TIMEOUT, and is idle.
+        [Fact]
+        public void ExternalProgramThatOutrunsItsTimeoutIsEndedAndFailsOnce()
+        {
+            string strScript = Path.Combine(m_Dir, "slow.sh");
+            File.WriteAllText(strScript, "#!/bin/sh\nsleep 30\n");
+            Process.Start("chmod", "+x \"" + strScript + "\"").WaitForExit();
+            var step = AddStep<ccStartExternalProgram>(new ExternalProgramConfiguration
+            {
+                ProgramPath = new FilePath(strScript, false),
+                WaitForProgramToClose = true,
+                CheckResultCodeForSuccess = true,
+                TimeOut = 1
+            });
+            int nReports = 0;
+            step.ProgrammingComplete += (s, e) => ++nReports;
+            step.StartProgramming();
+            Assert.True(step.IsProgramming);
+
+            PumpUntil(() => nReports > 0, 5000);
+            PumpUntil(() => false, 500);
+
+            Assert.Equal((1, "TIMEOUT", false), (nReports, step.Controls.Find("txtTestResult", true).Single().Text, step.IsProgramming));
+        }
+
+        // The file a program upload step watches is the one its change reports.
+        [Fact]
+        public void FileWatcherReportsTheWatchedFile()
+        {
+            string strFile = Path.Combine(m_Dir, "fw.hex");
+            File.WriteAllText(strFile, ":00000001FF");
+            using (var watcher = new DeviceProgramming.FileMonitoring.FileWatcher())
+            {
+                string strReported = null;
+                watcher.ModifiedTimeChanged += (s, e) => strReported = e.FilePath;
+                watcher.WatchedFilePath = strFile;
+                PumpUntil(() => strReported != null, 5000);
+                Assert.Equal(strFile, strReported);
+            }
         }
 
         // The upload monitor as Setup Integration installs it (the wrapper over avrdude.exe, the

@@ -135,8 +135,9 @@ namespace ZENVAREL.Controls.Stream
                                 m_Lines.RemoveAt(0);
                                 Oldest = m_Lines.Count > 0 ? m_Lines[0] : m_CurrentLine;
                             } else {
-                                // Or delete the data within the line and shift the start position forwards (so nothing is actually deleted)
-                                Oldest.BufferStartIndex = (Oldest.BufferStartIndex + LineFeed) % m_nMaximumBufferCapacity;
+                                // Or delete the line's first byte and shift the start position forwards
+                                Oldest.BufferStartIndex = (Oldest.BufferStartIndex + 1) % m_nMaximumBufferCapacity;
+                                Oldest.Length--;
                             }
                             
                             // The dropped data may have been the longest line, so the cache is

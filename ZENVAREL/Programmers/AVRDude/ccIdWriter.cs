@@ -135,11 +135,10 @@ namespace ZENVAREL.Programmers.AVRDude
 
             // build the ID command line
             var device = m_DeviceTemplateManager.GetTemplateWithId(m_WriterData.DeviceTemplateId);
-            // The memory type passed here is always Flash, even though the data file is named as
-            // EEPROM data.
+            // The ID is written to the device's EEPROM.
             var strCommandLine =
                 device.BuildUploadToDeviceCommandLine(path, strAVRDudeConfigPath, m_WriterData.ProgrammerId,
-                                                      m_WriterData.PortName, DeviceTemplate.EMemoryType.Flash,
+                                                      m_WriterData.PortName, DeviceTemplate.EMemoryType.EEPROM,
                                                       m_WriterData.VerifyUpload);
 
             var programmer = new AVRDudeProgrammer(

@@ -91,9 +91,9 @@ namespace ZENVAREL.Programmers.Test
 
       public IProgrammingInfo Data => m_Config;
       /// <summary>
-      /// This is true while no process is running.
+      /// This is true while a process is running.
       /// </summary>
-      public bool IsProgramming => m_Process == null;
+      public bool IsProgramming => m_Process != null;
       public bool IsProgrammingEnabled => !chkLock.Checked;
 
       public void BeginProgrammingSequence()
@@ -226,6 +226,8 @@ namespace ZENVAREL.Programmers.Test
          {
             // If the exit code is not checked, any exit counts as a pass.
             bool bSuccess = true;
+            // The timeout stops the timer and has already shown and reported its result.
+            bool bTimedOut = !tmrTimeout.Enabled;
 
             try
             {
@@ -234,7 +236,10 @@ namespace ZENVAREL.Programmers.Test
                   bSuccess = (m_Process.ExitCode == m_Config.ResultForSuccess);
                }
 
-               UpdateState(bSuccess ? TestState.Pass : TestState.Fail);
+               if (!bTimedOut)
+               {
+                  UpdateState(bSuccess ? TestState.Pass : TestState.Fail);
+               }
                if ((m_PortsToRestore != null) && (m_SourceManager != null))
                {
                   m_SourceManager.ReconnectPorts(m_PortsToRestore);
@@ -250,7 +255,7 @@ namespace ZENVAREL.Programmers.Test
                m_Process = null;
                // When the sequence is not waiting for the program, completion was already reported
                // at start, so it is not reported a second time here.
-               if (m_Config.WaitForProgramToClose)
+               if (m_Config.WaitForProgramToClose && !bTimedOut)
                {
                   EventHelper.Dispatch(ProgrammingComplete, this, () => new ProgrammingCompleteEventArgs(bSuccess, m_Config));
                }
@@ -273,9 +278,10 @@ namespace ZENVAREL.Programmers.Test
       {
          if (m_Process != null)
          {
-            // Kill does not wait for the process to exit. The Exited event that follows is ignored
-            // because cleanup clears m_Process first.
+            // Kill does not wait for the process to exit, so the exit code can be read only after
+            // the wait. An Exited event that follows is ignored because cleanup clears m_Process.
             m_Process.Kill();
+            m_Process.WaitForExit();
             CleanupExternalProcess();
          }
 
@@ -317,8 +323,7 @@ namespace ZENVAREL.Programmers.Test
                {
                   txtTestResult.Text = "TIMEOUT";
                   txtTestResult.BackColor = Color.LightCoral;
-                  // A timeout does not mark the test complete and does not stop the process. It
-                  // only reports failure.
+                  // A timeout does not mark the test complete. UpdateTestResult ends the process.
                   m_bTestComplete = false;
                }
 
@@ -327,8 +332,9 @@ namespace ZENVAREL.Programmers.Test
       }
 
       /// <summary>
-      /// Called from the timer tick. It stops the timer once the test completes or times out, and
-      /// only a timeout raises ProgrammingComplete here. A pass or fail is reported by the cleanup.
+      /// Called from the timer tick. It stops the timer once the test completes or times out. A
+      /// timeout ends the process and, where the sequence waits for it, reports failure here. A
+      /// pass or fail is reported by the cleanup.
       /// </summary>
       private void UpdateTestResult()
       {
@@ -342,7 +348,11 @@ namespace ZENVAREL.Programmers.Test
             if (bTimedOut)
             {
                UpdateState(TestState.TimeOut);
-               EventHelper.Dispatch(ProgrammingComplete, this, () => new ProgrammingCompleteEventArgs(false, m_Config));
+               AbortProgramming();
+               if (m_Config.WaitForProgramToClose)
+               {
+                  EventHelper.Dispatch(ProgrammingComplete, this, () => new ProgrammingCompleteEventArgs(false, m_Config));
+               }
             }
          }
       }
