@@ -266,7 +266,7 @@ namespace EvbeRex.Tests
         public void ExternalProgramThatOutrunsItsTimeoutIsEndedAndFailsOnce()
         {
             string strScript = Path.Combine(m_Dir, "slow.sh");
-            File.WriteAllText(strScript, "#!/bin/sh\nsleep 30\n");
+            File.WriteAllText(strScript, "#!/bin/sh\nexec sleep 30\n");
             Process.Start("chmod", "+x \"" + strScript + "\"").WaitForExit();
             var step = AddStep<ccStartExternalProgram>(new ExternalProgramConfiguration
             {
